@@ -1,0 +1,99 @@
+using UnityEngine;
+
+/// <summary>
+/// Binds on-screen buttons to the Madar fighter and shows each skill button only when that skill's
+/// cooldown is ready.
+/// </summary>
+public class MadaraControll : MonoBehaviour
+{
+    public Madar player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+    void Start()
+    {
+        // Assumes exactly one Madar exists in the scene. Otherwise player is null and Update
+        // throws.
+        player = FindObjectOfType<Madar>();
+    }
+
+
+    void Update()
+    {
+        // Chan is hidden while the game is paused at timeScale 0.
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else
+        {
+            b1.SetActive(false);
+        }
+
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+
+    public void cLeft()
+    {
+        player.MoveL();
+    }
+
+    public void cRight()
+    {
+        player.MoveR();
+    }
+
+    public void cThoi()
+    {
+        player.Move0();
+    }
+
+    public void dJumpp()
+    {
+        player.Jumpp();
+    }
+
+    public void eAttackkkk()
+    {
+        player.Attackk();
+    }
+
+    public void fSkill1()
+    {
+        player.Skill1();
+    }
+    public void gSkill2()
+    {
+        player.Skill2();
+    }
+    public void hSkill3()
+    {
+        player.Skill3();
+    }
+}

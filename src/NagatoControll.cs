@@ -1,0 +1,102 @@
+using UnityEngine;
+
+/// <summary>
+/// On-screen controls for a Nagat character: the UI buttons call these methods, and skill icons
+/// show when each cooldown is ready.
+/// </summary>
+public class NagatoControll : MonoBehaviour
+{
+    public Nagat player;
+
+    public GameObject b1, b2, b3, Chan;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Binds to the first Nagat found; if none exists, Update throws on player.
+        player = FindObjectOfType<Nagat>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // Hides Chan while the game is paused (timeScale 0).
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+         
+        // An icon shows once its timer reaches its max, matching the cooldown check the skill
+        // uses.
+        if (player.t1 >= player.max1) 
+        {
+            b1.SetActive(true);
+        }
+        else 
+        {
+            b1.SetActive(false);
+        }
+
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+
+
+    public void cLeft()
+    {
+        player.MoveL();
+    }
+    public void cRight()
+    {
+        player.MoveR();
+    }
+    public void cThoi()
+    {
+        player.Move0();
+    }
+
+    public void dJumpp()
+    {
+        player.Jumpp();
+    }
+
+    public void eAttackkkk()
+    {
+        player.Attackk();
+    }
+
+    public void fSkill1()
+    {
+        player.Skill1();
+    }
+
+    public void gSkill2()
+    {
+        player.Skill2();
+    }
+
+    public void hSkill3()
+    {
+        player.Skill3();
+    }
+}

@@ -1,0 +1,529 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// AI-driven fighter that wanders, jumps, attacks and uses three timed skills against the object
+/// tagged "pla"; it takes damage from objects tagged "danh", "cau", "box" and "bay".
+/// </summary>
+public class SakurraEne : MonoBehaviour
+{
+    private Rigidbody2D mybody;
+    private Animator myanim;
+    public GameObject plaa;
+    private bool R;
+    private bool L;
+    public float speed;
+    public float jumpHigh;
+    public bool ground;
+    public bool doubleJump;
+    public Transform cek;
+    public LayerMask las;
+    public bool att;
+    public float attTimer;
+    public float MaxAttTimer;
+    public Transform cek1;
+    public GameObject skil2;
+    public GameObject skil3;
+    public bool sk1;
+    public float demSkil1;
+    public float demSkil2;
+    public float demm;
+    public Transform stat;
+    public Transform endd;
+    public Transform attt;
+    public bool sight;
+    public bool sightAtt;
+    public LayerMask mas;
+    public float t1;
+    public float t2;
+    public float t3;
+    public float max1;
+    public float max2;
+    public float max3;
+    public bool hurt;
+    public bool hurt1;
+    public bool hurt2;
+    public float hu1;
+    public float hu2;
+    private float ht1;
+    private float ht2;
+    public bool die;
+    public bool chet;
+    public float Mau;
+    public float mauMax;
+    /// <summary>
+    /// Resets the spawn delay and all skill cooldowns, so no skill fires until its max value has
+    /// elapsed after spawn.
+    /// </summary>
+    private void Start()
+    {
+        Mau = this.mauMax;
+        this.demm = 0f;
+        this.t1 = 0f;
+        this.t2 = 0f;
+        this.t3 = 0f;
+        this.plaa = GameObject.FindGameObjectWithTag("pla");
+        this.mybody = base.GetComponent<Rigidbody2D>();
+        this.myanim = base.GetComponent<Animator>();
+    }
+
+    private void Update()
+    {
+        // demm stops growing once it passes 3, so it acts as a one-time three-second delay after
+        // spawn before any movement starts.
+        if (demm < 3f)
+        {
+            demm += Time.deltaTime;
+        }
+
+        this.t1 += Time.deltaTime;
+        this.t2 += Time.deltaTime;
+        this.t3 += Time.deltaTime;
+        this.Animm();
+        // Defeat is read from the shared HealthEne.Mau, not the local Mau; once chet is set it is
+        // never cleared here, so movement stays off for good.
+        if (HealthEne.Mau <= 0f)
+        {
+            this.chet = true;
+        }
+
+        // Movement is blocked while a skill-1 dash runs, while hurt, during the spawn delay and
+        // after defeat; demm must strictly exceed 3.
+        if ((!this.sk1 && !this.hurt) && demm >3f && !this.chet)
+        {
+            this.Movve();
+        }
+
+        // Ground check is a circle of radius 0.1 at cek against the las layers; Jumpp and the
+        // skills all depend on it.
+        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, (int)this.las);
+        // A new facing coroutine starts every frame, so many run at once; each flip lands half a
+        // second after the frame that queued it, which makes turning toward the opponent lag
+        // behind.
+        if (base.transform.position.x > this.plaa.transform.position.x)
+        {
+            StartCoroutine(XOOay1());
+        }
+        else
+        {
+            StartCoroutine(XOOay2());
+        }
+        if (this.ground)
+        {
+            this.doubleJump = false;
+        }
+
+        // The sight flags keep their last values while hurt, so an attack in progress can carry on
+        // through a knockback.
+        if (!this.hurt)
+        {
+            Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
+            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, (int)this.mas);
+            Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.red);
+            // sightAtt traces from stat to attt, a separate point from the endd used for sight;
+            // only sightAtt starts an attack.
+            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);
+        }
+
+        if (this.sightAtt)
+        {
+            this.Attackk();
+        }
+        else
+        {
+            this.att = false;
+        }
+
+        // Skill 1 lasts just over one second of frame time; demSkil1 is zeroed whenever sk1 is
+        // off, so every dash starts its count from zero.
+        if (this.sk1)
+        {
+            demSkil1 += Time.deltaTime;
+            if (demSkil1 > 1)
+            {
+                demSkil1 = 0;
+                this.sk1 = false;
+            }
+        }
+        else
+        {
+            demSkil1 = 0;
+        }
+
+        // Light damage over time drains 1 point per second until ht1 passes hu1; with hu1 = 0.5
+        // that is about 0.5 health per hit.
+        if (this.hurt1)
+        {
+            Mau -= Time.deltaTime;
+            HealthEne.TruMau();
+            this.ht1 += Time.deltaTime;
+            if (this.ht1 > this.hu1)
+            {
+                this.die = false;
+                this.ht1 = 0f;
+                this.hurt = false;
+                this.hurt1 = false;
+            }
+        }
+
+        // Heavy damage over time drains twice as fast as hurt1; with hu2 = 1 that is about 2
+        // health. Both drains can run at once and each clears hurt on its own.
+        if (this.hurt2)
+        {
+            Mau -= 2 * Time.deltaTime;
+            HealthEne.TruNhiuMau();
+            this.ht2 += Time.deltaTime;
+            if (this.ht2 > this.hu2)
+            {
+                this.die = false;
+                this.ht2 = 0f;
+                this.hurt = false;
+                this.hurt2 = false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Faces left by mirroring the scale on x; 3.2 is the sprite's display scale, so the magnitude
+    /// must stay matched with XOOay2.
+    /// </summary>
+    IEnumerator XOOay1()
+    {
+        yield return new WaitForSeconds(0.5f);
+        base.transform.localScale = new Vector3(-3.2f, 3.2f, 1);
+    }
+    
+    IEnumerator XOOay2()
+    {
+        yield return new WaitForSeconds(0.5f);
+        base.transform.localScale = new Vector3(3.2f, 3.2f, 1);
+    }
+    
+    /// <summary>
+    /// Parameter names must match the Animator controller exactly; speed is the absolute x
+    /// velocity, so left and right run the same animation.
+    /// </summary>
+    private void Animm()
+    {
+        this.myanim.SetBool("ground", this.ground);
+        this.myanim.SetBool("att", this.att);
+        this.myanim.SetBool("skil1", this.sk1);
+        this.myanim.SetBool("hurt", this.hurt);
+        this.myanim.SetBool("die", this.die);
+        this.myanim.SetBool("chet", this.chet);
+        this.myanim.SetFloat("speed", Mathf.Abs(this.mybody.velocity.x));
+    }
+
+    /// <summary>
+    /// Each frame one roll from 1 to 149 (the upper bound is exclusive) picks an action. Walking
+    /// has 10/149, stopping 4/149, and the jump and each skill have 1/149, with the skills further
+    /// gated by their cooldowns.
+    /// </summary>
+    private void Movve()
+    {
+        int num = UnityEngine.Random.Range(1, 150);
+        if (!this.hurt && !this.att)
+        {
+            if (num >= 1 && num <= 10)
+            {
+                // A positive x scale means facing right, so walking always goes toward the current
+                // facing.
+                if (base.transform.localScale.x > 0f)
+                {
+                    this.mybody.velocity = new Vector2(this.speed, this.mybody.velocity.y);
+                }
+                else
+                {
+                    this.mybody.velocity = new Vector2(-this.speed, this.mybody.velocity.y);
+                }
+            }
+
+            if (num > 10 && num < 15 && this.ground)
+            {
+                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
+            }
+
+            if (num == 80)
+            {
+                this.Jumpp();
+            }
+
+            if (num == 20 && this.t1 >= this.max1)
+            {
+                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
+                this.Skill1();
+            }
+
+            if (num == 30 && this.t2 >= this.max2)
+            {
+                this.Skill2();
+            }
+
+            if (num == 40 && this.t3 >= this.max3)
+            {
+                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
+                this.Skill3();
+            }
+        }
+    }
+
+    /// <summary>
+    /// On the ground both branches run, so the first jump also uses up doubleJump. In the air only
+    /// one extra jump is allowed until ground resets it.
+    /// </summary>
+    public void Jumpp()
+    {
+        if (this.ground)
+        {
+            this.mybody.velocity = new Vector2(this.mybody.velocity.x, this.jumpHigh);
+        }
+
+        if (!this.doubleJump)
+        {
+            this.mybody.velocity = new Vector2(this.mybody.velocity.x, this.jumpHigh);
+            this.doubleJump = true;
+        }
+    }
+
+    /// <summary>
+    /// Attacking creeps forward at a quarter of walking speed, and att being set stops Movve from
+    /// picking new actions.
+    /// </summary>
+    public void Attackk()
+    {
+        this.att = true;
+        if (base.transform.localScale.x > 0f)
+        {
+            this.mybody.velocity = new Vector2(this.speed / 4f, this.mybody.velocity.y);
+        }
+        else
+        {
+            this.mybody.velocity = new Vector2(-this.speed / 4f, this.mybody.velocity.y);
+        }
+    }
+
+    public void Skill1()
+    {
+        if (ground && !this.hurt)
+        {
+            t1 = 0;
+            this.sk1 = true;
+            StartCoroutine(SKK1());
+        }
+    }
+
+    /// <summary>
+    /// The dash starts 0.3 s after the animation so it lines up with the skill-1 wind-up; the
+    /// facing is read when the delay ends.
+    /// </summary>
+    IEnumerator SKK1()
+    {
+        yield return new WaitForSeconds(0.3f);
+        if (base.transform.localScale.x > 0f)
+        {
+            this.mybody.velocity = new Vector2(this.speed, this.mybody.velocity.y);
+        }
+        else
+        {
+            this.mybody.velocity = new Vector2(-this.speed, this.mybody.velocity.y);
+        }
+    }
+
+    public void Skill2()
+    {
+        if (ground && !this.hurt)
+        {
+            t2 = 0;
+            this.myanim.SetTrigger("skil2");
+            StartCoroutine(ski2());
+        }
+    }
+
+    /// <summary>
+    /// hurt is checked only before the wait, so a hit taken during the 0.2 s delay still lets the
+    /// projectile spawn.
+    /// </summary>
+    IEnumerator ski2()
+    {
+        if(!this.hurt)
+        {
+        yield return new WaitForSeconds(0.2f);
+        Instantiate(this.skil2, this.cek.transform.position, Quaternion.identity);
+        }
+    }
+
+    /// <summary>
+    /// Unlike the other skills, skill 3 also fires while hurt, needing only the ground check.
+    /// </summary>
+    public void Skill3()
+    {
+        if (ground)
+        {
+            t3 = 0;
+            Instantiate(this.skil3, this.cek1.transform.position, Quaternion.identity);
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+        
+        if (col.tag == "danh")
+        {
+            base.GetComponent<AudioSource>().Play();
+            this.hurt = true;
+            this.hurt1 = true;
+            // Range(1, 9) gives 1 to 8, so one hit in eight is a heavy knockback (die) that
+            // launches the character upward and away from the hitter. The rest push horizontally
+            // at half speed and cancel vertical speed.
+            int num = UnityEngine.Random.Range(1, 9);
+            if (num == 1)
+            {
+                this.die = true;
+                if (base.transform.position.x > col.transform.position.x)
+                {
+                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                }
+                else
+                {
+                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                }
+            }
+            else if (base.transform.position.x > col.transform.position.x)
+            {
+                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+            }
+            else
+            {
+                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+            }
+        }
+
+        if (col.tag == "cau")
+        {
+            this.hurt = true;
+            this.hurt2 = true;
+            int num1 = UnityEngine.Random.Range(1, 9);
+            if (num1 == 1)
+            {
+                this.die = true;
+                if (base.transform.position.x > col.transform.position.x)
+                {
+                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                }
+                else
+                {
+                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                }
+            }
+            else if (base.transform.position.x > col.transform.position.x)
+            {
+                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+            }
+            else
+            {
+                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+            }
+        }
+
+        // Touching a "box" gives the heavy drain and the knockdown animation with no push;
+        // OnTriggerStay2D repeats this every physics step while in contact.
+        if (col.tag == "box")
+        {
+            this.hurt = true;
+            this.hurt2 = true;
+            this.die = true;
+        }
+
+        if (col.tag == "bay")
+        {
+            this.hurt = true;
+            this.hurt1 = true;
+            this.die = true;
+            // The "bay" knockback uses a fixed horizontal speed of 10, not speed.
+            if (base.transform.position.x > col.transform.position.x)
+            {
+                this.mybody.velocity = new Vector2(10, this.jumpHigh);
+            }
+            else
+            {
+                this.mybody.velocity = new Vector2(-10, this.jumpHigh);
+            }
+        }
+    }
+
+    private void OnTriggerStay2D(Collider2D col)
+    {
+        if (col.tag == "box")
+        {
+            this.hurt = true;
+            this.hurt2 = true;
+            this.die = true;
+        }
+    }
+    
+    /// <summary>
+    /// "cau" can arrive as a solid collision as well as a trigger. The Stay handler re-rolls every
+    /// physics step, so holding contact keeps restarting hurt2 and rolling for the launch.
+    /// </summary>
+    private void OnCollisionEnter2D(Collision2D col)
+    {
+        if (col.gameObject.tag == "cau")
+        {
+            this.hurt = true;
+            this.hurt2 = true;
+            int num1 = UnityEngine.Random.Range(1, 9);
+            if (num1 == 1)
+            {
+                this.die = true;
+                if (base.transform.position.x > col.transform.position.x)
+                {
+                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                }
+                else
+                {
+                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                }
+            }
+            else if (base.transform.position.x > col.transform.position.x)
+            {
+                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+            }
+            else
+            {
+                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+            }
+        }
+    }
+
+    private void OnCollisionStay2D(Collision2D col)
+    {
+        if (col.gameObject.tag == "cau")
+        {
+            this.hurt = true;
+            this.hurt2 = true;
+            int num = UnityEngine.Random.Range(1, 9);
+            if (num == 1)
+            {
+                this.die = true;
+                if (base.transform.position.x > col.transform.position.x)
+                {
+                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                }
+                else
+                {
+                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                }
+            }
+            else if (base.transform.position.x > col.transform.position.x)
+            {
+                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+            }
+            else
+            {
+                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+            }
+        }
+    }
+}
