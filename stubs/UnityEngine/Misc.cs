@@ -1,0 +1,128 @@
+// Stand-in for the Unity engine (UnityEngine): time, logging, saved preferences, animator, audio,
+// camera, application, immediate-mode GUI and plain assets.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        /// <summary>The frame's time times timeScale.</summary>
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float timeScale = 1;
+        public static float time => (float)Engine.time;
+        public static int frameCount { get; internal set; }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+        /// <summary>Lines are drawn only in the editor's scene view: nothing to do here.</summary>
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+    }
+
+    /// <summary>Saved integers, kept in the file that the host names (Engine.PrefsFile).</summary>
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static string file;
+
+        internal static void Open(string path)
+        {
+            file = path;
+            ints.Clear();
+            if (File.Exists(path))
+                foreach (var line in File.ReadAllLines(path))
+                {
+                    int eq = line.LastIndexOf('=');
+                    if (eq > 0 && int.TryParse(line.Substring(eq + 1), out int v)) ints[line.Substring(0, eq)] = v;
+                }
+        }
+
+        static void Save()
+        {
+            if (file != null) File.WriteAllLines(file, ints.Select(p => p.Key + "=" + p.Value));
+        }
+
+        public static void SetInt(string key, int value) { ints[key] = value; Save(); }
+        public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int v) ? v : defaultValue;
+        public static bool HasKey(string key) => ints.ContainsKey(key);
+        public static void DeleteAll() { ints.Clear(); Save(); }
+        /// <summary>Every saved key and value, for the host to show.</summary>
+        public static IReadOnlyDictionary<string, int> All => ints;
+    }
+
+    public class RuntimeAnimatorController : Object { }
+    public class Texture : Object { }
+    public class Texture2D : Texture { }
+    public class Sprite : Object { }
+
+    /// <summary>Records what the scripts set and play. What a clip would animate is given by
+    /// Bind: while a bool is set, or for a while after a trigger or a played state, the bound
+    /// object is shown.</summary>
+    public class Animator : Behaviour
+    {
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        Dictionary<string, float> floats = new Dictionary<string, float>();
+        HashSet<string> triggers = new HashSet<string>();
+        public RuntimeAnimatorController runtimeAnimatorController;
+        /// <summary>The state last played.</summary>
+        public string state { get; private set; }
+
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        public void SetFloat(string name, float value) => floats[name] = value;
+        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
+        public void SetTrigger(string name) => triggers.Add(name);
+        public bool IsTriggered(string name) => triggers.Contains(name);
+        public void Play(string stateName) => state = stateName;
+
+        internal void Evaluate() { }
+
+        internal override Component Clone()
+        {
+            var a = (Animator)base.Clone();
+            a.bools = new Dictionary<string, bool>(bools);
+            a.floats = new Dictionary<string, float>(floats);
+            a.triggers = new HashSet<string>(triggers);
+            return a;
+        }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        /// <summary>How many times Play was called.</summary>
+        public int plays;
+        public void Play() => plays++;
+    }
+
+    public static class AudioListener
+    {
+        public static float volume = 1;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float aspect = 16f / 9f;
+        /// <summary>The first active camera tagged "MainCamera".</summary>
+        public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
+    }
+
+    public static class Application
+    {
+        public static void Quit() => Engine.QuitAsked = true;
+        public static void OpenURL(string url) => Console.WriteLine("open " + url);
+    }
+
+    /// <summary>Immediate-mode buttons: a button drawn in OnGUI answers true in the frame that a
+    /// click (Engine.Click) falls inside it.</summary>
+    public static class GUI
+    {
+        internal static Vector2? click;
+        public static bool Button(Rect position, Texture image) =>
+            click is Vector2 p && position.Contains(p);
+    }
+}
