@@ -96,7 +96,7 @@ public static class Game
         foreach (var f in Active().Where(g => g.transform.parent == null && (g.tag == "pla" || g.tag == "ene")))
         {
             var script = f.GetComponents<MonoBehaviour>().FirstOrDefault();
-            var flags = script?.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
+            var flags = script?.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
                 .Where(x => x.FieldType == typeof(bool) && (bool)x.GetValue(script)).Select(x => x.Name);
             s.AppendLine($"{f.tag} {f.name} at {f.transform.position} facing {(f.transform.localScale.x < 0 ? "left" : "right")}: {string.Join(" ", flags ?? new string[0])}");
         }

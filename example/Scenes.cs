@@ -16,6 +16,19 @@ public static partial class Scenes
         "ShiS", "Tobi", "Tobiram", "Tsunadde", "rdHokage", "zaBu",
     };
 
+    /// <summary>Each fighter's control, in the same order.</summary>
+    public static readonly string[] Controls =
+    {
+        "DanzooControll", "DiedaControll", "GaaraControll", "HashiControll", "Hidancontroll", "Itachicontroll",
+        "JiraiyaControll", "KakashiControll", "KakuzControll", "KisameControll", "KonanControl", "MadaraControll",
+        "MinatoControll", "NagatoControll", "NarutoControll", "OrochimaControll", "PainControl", "SakurControll",
+        "SasoriControll", "SasukeControll", "ShisuiControll", "TobiControl", "TobiramControll", "TsunadeControll",
+        "rdHokageControll", "ZabuzaControll",
+    };
+
+    /// <summary>The adventure's 20 opponent slots, as Adv1..Adv11 of SelecImp name them.</summary>
+    public static readonly string[] Opponents = Enumerable.Repeat("NarutoEne", 20).ToArray();
+
     public static void Build(string scene)
     {
         switch (scene)
@@ -24,6 +37,7 @@ public static partial class Scenes
             case "Mode": Mode(); break;
             case "Map": Map(); break;
             case "Choose": Choose(); break;
+            case "Adventure": Adventure(); break;
             default: Console.WriteLine("no scene " + scene); break;
         }
     }
@@ -96,5 +110,74 @@ public static partial class Scenes
         m.ve = "Map";
         Button(m, "VS1", label: "start");
         Button(m, "VEE");
+    }
+
+    /// <summary>A place in the match, such as a spawn point.</summary>
+    static Transform Point(string name, float x, float y)
+    {
+        var g = new GameObject(name);
+        g.transform.position = new Vector3(x, y);
+        return g.transform;
+    }
+
+    static void Solid(string name, string tag, int layer, float x, float y, float w, float h)
+    {
+        var g = new GameObject(name) { tag = tag, layer = layer };
+        g.transform.position = new Vector3(x, y);
+        g.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
+    }
+
+    /// <summary>What both match scenes hold: ground and walls, each side's health and bar, the
+    /// pause menu, the start sign, the exit, the camera and the GUI button.</summary>
+    static thoatTroLai Arena()
+    {
+        NewCanvas();
+        Solid("ground", "ground", Prefabs.GroundLayer, 0, -6, 60, 2);
+        Solid("wallL", "wall", 0, -16, 5, 2, 30);
+        Solid("wallR", "wall", 0, 16, 5, 2, 30);
+        var hp = Script<HealthPla>("HealthPla");
+        hp.mauMax = 10;
+        hp.thanh = Ui("barPla").AddComponent<Image>();
+        var he = Script<HealthEne>("HealthEne");
+        he.mauMax = 10;
+        he.thanh = Ui("barEne").AddComponent<Image>();
+        var pause = Script<Paume>("Paume");
+        pause.menuCho = "Menu";
+        Button(pause, "Dung");
+        pause.pauMe = Ui("pauMe", active: false);
+        Button(pause, "Tieppp", pause.pauMe);
+        Button(pause, "Ve", pause.pauMe);
+        var on = Button(pause, "AudiON", pause.pauMe);
+        var off = Button(pause, "AudiOff", pause.pauMe);
+        pause.nu1 = on.gameObject;
+        pause.nut2 = off.gameObject;
+        on.show = off.hide = new[] { off.gameObject };
+        on.hide = off.show = new[] { on.gameObject };
+        Script<GameMana>("GameMana").dem = Ui("dem", active: false);
+        var exit = Script<thoatTroLai>("thoatTroLai");
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        var scale = cam.AddComponent<cameraScale>();
+        scale.width = 16;
+        scale.height = 9;
+        Script<VDgui>("VDgui").text = new Texture2D { name = "but1" };
+        return exit;
+    }
+
+    static void Adventure()
+    {
+        var exit = Arena();
+        var s = Script<SelecImp>("SelecImp");
+        s.cekk = Point("cekk", -6, -3);
+        s.check = Point("check", 6, -3);
+        s.pla = Fighters.Select(f => Prefabs.Fighter(f, true)).ToArray();
+        s.contr = Controls.Select(Prefabs.Control).ToArray();
+        s.ene = Opponents.Select(f => Prefabs.Fighter(f, false)).ToArray();
+        var r = Script<ResulImpos>("ResulImpos");
+        r.win = Ui("win", active: false);
+        r.lose = Ui("lose", active: false);
+        r.draw = Ui("draw", active: false);
+        r.thoat = Ui("thoat", active: false);
+        Button(exit, "Thoat", r.thoat);
     }
 }

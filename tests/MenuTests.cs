@@ -23,16 +23,13 @@ public class MenuTests : Play
     [Fact]
     public void ModeMenuLoadsEachModeAndGoesBack()
     {
+        Press("Fightt", "VEE");
+        Assert.Equal("Menu", Engine.SceneName);
         Press("Fightt", "VS1");
         Assert.Equal("Map", Engine.SceneName);
         Press("Vee", "Fightt", "VS2");
         Assert.Equal("Choose2", Engine.SceneName);
-        Game.Start(Path());
-        Press("Fightt", "VEE");
-        Assert.Equal("Menu", Engine.SceneName);
     }
-
-    static string Path() => System.IO.Path.GetTempFileName();
 
     [Fact]
     public void MapShowsOneStageButtonPerUnlockedStageAndSavesTheChoice()

@@ -23,4 +23,27 @@ public abstract class Play : IDisposable
     {
         foreach (var c in calls) Assert.True(Game.Press(c), "no button " + c + " in " + Engine.SceneName);
     }
+
+    /// <summary>The adventure match with fighter k (1-based, as con1..con26) at stage n; stage 0
+    /// brings no opponents. Waits until the control has come.</summary>
+    protected static GameObject Match(int k, int n = 0)
+    {
+        PlayerPrefs.SetInt("pla1", k);
+        PlayerPrefs.SetInt("sprit", n);
+        Engine.Load("Adventure");
+        Game.Wait(3);
+        return GameObject.FindGameObjectWithTag("pla");
+    }
+
+    /// <summary>A hit of the given tag, made by the test, on the target for one frame.</summary>
+    protected static void Hit(GameObject target, string tag)
+    {
+        var h = new GameObject("hit") { tag = tag };
+        h.transform.position = target.transform.position;
+        h.AddComponent<Rigidbody2D>().gravityScale = 0;
+        h.AddComponent<BoxCollider2D>().isTrigger = true;
+        Game.Wait(Game.Frame);
+        UnityEngine.Object.Destroy(h);
+        Game.Wait(Game.Frame);
+    }
 }

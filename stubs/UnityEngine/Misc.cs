@@ -61,8 +61,8 @@ namespace UnityEngine
     public class Sprite : Object { }
 
     /// <summary>Records what the scripts set and play. What a clip would animate is given by
-    /// Bind: while a bool is set, or for a while after a trigger or a played state, the bound
-    /// object is shown.</summary>
+    /// Bind: while a bool is set, or for some seconds after a trigger or a played state, the
+    /// bound object is shown, unless an overriding state holds.</summary>
     public class Animator : Behaviour
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -71,16 +71,46 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         /// <summary>The state last played.</summary>
         public string state { get; private set; }
+        string[] clips = new string[0];
+        GameObject[] shows = new GameObject[0];
+        float[] lengths = new float[0];
+        double[] until = new double[0];
+        string[] over = new string[0];
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
-        public void SetTrigger(string name) => triggers.Add(name);
+        public void SetTrigger(string name) { triggers.Add(name); Run(name); }
         public bool IsTriggered(string name) => triggers.Contains(name);
-        public void Play(string stateName) => state = stateName;
+        public void Play(string stateName) { state = stateName; Run(stateName); }
 
-        internal void Evaluate() { }
+        /// <summary>Shows target while the bool clip is set, or for seconds after the trigger or
+        /// state clip starts.</summary>
+        public void Bind(string clip, GameObject target, float seconds = 0)
+        {
+            clips = clips.Append(clip).ToArray();
+            shows = shows.Append(target).ToArray();
+            lengths = lengths.Append(seconds).ToArray();
+            until = until.Append(0).ToArray();
+        }
+
+        /// <summary>While any of these bools is set (a death or hurt state), that state's clip
+        /// plays instead, and no bound object is shown.</summary>
+        public void Overriding(params string[] bools) => over = bools;
+
+        void Run(string clip)
+        {
+            for (int i = 0; i < clips.Length; i++)
+                if (clips[i] == clip) until[i] = Engine.time + lengths[i];
+        }
+
+        internal void Evaluate()
+        {
+            bool held = over.Any(GetBool);
+            for (int i = 0; i < clips.Length; i++)
+                if (shows[i]) shows[i].SetActive(!held && (GetBool(clips[i]) || until[i] > Engine.time));
+        }
 
         internal override Component Clone()
         {

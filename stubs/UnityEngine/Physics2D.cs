@@ -55,7 +55,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
-        const float Skin = 0.02f;
+        const float Skin = 0.02f, Friction = 0.4f;
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         static List<Collider2D> Colliders() =>
@@ -167,6 +167,12 @@ namespace UnityEngine
             {
                 body.transform.position += new Vector3(0, dy, 0);
                 if (body.velocity.y * dy < 0) body.velocity.y = 0;
+                if (dy > 0)
+                {
+                    // Resting on top: the ground's friction slows sliding, as the engine's default material does.
+                    float slow = Friction * Math.Abs(gravity.y * body.gravityScale) * Time.deltaTime;
+                    body.velocity.x = Math.Sign(body.velocity.x) * Math.Max(0, Math.Abs(body.velocity.x) - slow);
+                }
             }
         }
 

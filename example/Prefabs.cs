@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Builds the fighters' prefabs from their scripts' own fields, as a prefab file would hold them:
+/// a child for each Transform field, a skill object for each GameObject field that the script
+/// instantiates, and plain inspector values. What a fighter's animation clips show (the attack's
+/// hit box, a form's armour) is bound to its Animator. Skills (below) names, per script, the
+/// objects that differ from a plain hit zone.
+/// </summary>
+public partial class Prefabs
+{
+    public const int GroundLayer = 8, PlaLayer = 9, EneLayer = 10;
+
+    /// <summary>Plain inspector values, by field name.</summary>
+    static readonly Dictionary<string, float> values = new Dictionary<string, float>
+    {
+        ["speed"] = 10, ["jumpHigh"] = 12, ["MaxAttTimer"] = 0.3f, ["max1"] = 3, ["max2"] = 5, ["max3"] = 12,
+        ["hu1"] = 0.3f, ["hu2"] = 0.5f, ["mauMax"] = 10,
+    };
+
+    /// <summary>Where a Transform field stands on the fighter, in its own units (the body is
+    /// 0.5 by 1): the feet under it, the sight line ahead, spawn points in front.</summary>
+    static Vector3 Place(string field) => field switch
+    {
+        "cek" => new Vector3(0, -0.5f),
+        "stat" => Vector3.zero,
+        "endd" => new Vector3(6, 0),
+        "attt" => new Vector3(0.6f, 0),
+        _ => new Vector3(0.5f, 0),
+    };
+
+    /// <summary>GameObject fields that the scripts fill in themselves at Start.</summary>
+    static readonly string[] found = { "plaa", "Chu", "oper", "ten" };
+
+    public readonly GameObject root;
+    /// <summary>"" for the player side, "1" for the enemy side: the suffix of the tags that hurt the other side.</summary>
+    public readonly string side;
+    /// <summary>The name the fighter has in the scene, where skill objects look for it.</summary>
+    public readonly string owner;
+    readonly MonoBehaviour script;
+
+    Prefabs(Type type, bool playerSide)
+    {
+        side = playerSide ? "" : "1";
+        root = new GameObject(type.Name) { tag = playerSide ? "pla" : "ene", layer = playerSide ? PlaLayer : EneLayer };
+        owner = root.name + "(Clone)";
+        root.transform.localScale = new Vector3(2.8f, 2.9f, 1);
+        root.AddComponent<Rigidbody2D>().gravityScale = 3;
+        root.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
+        root.AddComponent<Animator>().Overriding("chet", "hurt");
+        root.AddComponent<AudioSource>();
+        script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(root, null);
+    }
+
+    /// <summary>A played fighter, an ally (player side) or an opponent, ready for Instantiate.</summary>
+    public static GameObject Fighter(string scriptName, bool playerSide)
+    {
+        var type = typeof(HealthPla).Assembly.GetType(scriptName);
+        var p = new Prefabs(type, playerSide);
+        p.Hitbox(p.root, "att", "danh");
+        foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            if (f.FieldType == typeof(Transform)) f.SetValue(p.script, p.Child(f.Name, Place(f.Name)).transform);
+            else if (f.FieldType == typeof(GameObject) && !found.Contains(f.Name)) f.SetValue(p.script, p.Zone("cau", 1, 1));
+            else if (f.FieldType == typeof(LayerMask)) f.SetValue(p.script, (LayerMask)(1 << (f.Name == "las" ? GroundLayer : playerSide ? EneLayer : PlaLayer)));
+            else if (f.FieldType == typeof(float) && values.TryGetValue(f.Name, out float v)) f.SetValue(p.script, v);
+            else if (f.FieldType == typeof(RuntimeAnimatorController[])) f.SetValue(p.script, new[] { new RuntimeAnimatorController { name = "base" }, new RuntimeAnimatorController { name = "form" } });
+        }
+        if (Skills.TryGetValue(scriptName, out var special)) special(p);
+        return Engine.Prefab(p.root);
+    }
+
+    /// <summary>Sets a field of the fighter's script.</summary>
+    public void Set(string field, object value) => script.GetType().GetField(field).SetValue(script, value);
+
+    public GameObject Child(string name, Vector3 at, GameObject parent = null, bool active = true)
+    {
+        var g = new GameObject(name);
+        g.transform.SetParent((parent ?? root).transform);
+        g.transform.localPosition = at;
+        g.transform.localScale = Vector3.one;
+        g.SetActive(active);
+        return g;
+    }
+
+    /// <summary>A hit box in front of the body, tagged for the other side, shown while the clip
+    /// plays (a bool, or a trigger or state for seconds).</summary>
+    public GameObject Hitbox(GameObject holder, string clip, string tag, float seconds = 0)
+    {
+        var h = Child(tag + "Box", new Vector3(0.4f, 0), holder, false);
+        h.tag = tag + side;
+        var c = h.AddComponent<BoxCollider2D>();
+        c.isTrigger = true;
+        c.size = new Vector2(0.5f, 0.8f);
+        (holder.GetComponent<Animator>() ?? holder.AddComponent<Animator>()).Bind(clip, h, seconds);
+        return h;
+    }
+
+    /// <summary>A child object (armour, mask, shadow...) that a clip of the fighter shows.</summary>
+    public GameObject Part(string field, string clip, float seconds = 0)
+    {
+        var g = Child(field, Vector3.zero, active: false);
+        g.AddComponent<Animator>();
+        root.GetComponent<Animator>().Bind(clip, g, seconds);
+        Set(field, g);
+        return g;
+    }
+
+    /// <summary>A skill object: a trigger of size w by h, tagged for the other side (or harmless
+    /// with no tag), with a body that gravity leaves alone.</summary>
+    public GameObject Zone(string tag, float w, float h, string name = null)
+    {
+        var g = new GameObject(name ?? tag ?? "bomb") { tag = tag == null ? "Untagged" : tag + side };
+        g.AddComponent<Rigidbody2D>().gravityScale = 0;
+        var c = g.AddComponent<BoxCollider2D>();
+        c.isTrigger = true;
+        c.size = new Vector2(w, h);
+        g.AddComponent<Animator>();
+        g.AddComponent<AudioSource>();
+        return Engine.Prefab(g);
+    }
+
+    /// <summary>A skill object carrying one of the project's skill scripts.</summary>
+    public GameObject Zone<T>(string tag, float w, float h, Action<T> set) where T : MonoBehaviour, new()
+    {
+        var g = Zone(tag, w, h, typeof(T).Name);
+        set(g.AddComponent<T>());
+        return g;
+    }
+
+    /// <summary>A zone that stays seconds, turned to its owner's facing (JuBiBi).</summary>
+    public GameObject Blast(string tag, float w, float h, float seconds = 0.5f) =>
+        Zone<JuBiBi>(tag, w, h, j => { j.chet = seconds; j.ten = owner; });
+
+    /// <summary>A shot launched the way its owner faces (PaperBull).</summary>
+    public GameObject Shot(string tag, float speed = 12, float jump = 0, float delay = 0) =>
+        Zone<PaperBull>(tag, 1, 1, b => { b.ten = owner; b.speed = speed; b.jump = jump; b.de = delay; });
+
+    /// <summary>The control prefab: its script, the ready indicators, and under Chan a button for
+    /// each public method that the control declares.</summary>
+    public static GameObject Control(string scriptName)
+    {
+        var type = typeof(HealthPla).Assembly.GetType(scriptName);
+        var root = new GameObject(scriptName);
+        var script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(root, null);
+        var canvas = new GameObject("Canvas");
+        canvas.transform.SetParent(root.transform);
+        GameObject Ui(string name, GameObject parent)
+        {
+            var g = new GameObject(name);
+            g.transform.SetParent(parent.transform);
+            return g;
+        }
+        var chan = Ui("Chan", canvas);
+        foreach (var f in type.GetFields().Where(f => f.FieldType == typeof(GameObject)))
+            f.SetValue(script, f.Name == "Chan" ? chan : Ui(f.Name, canvas));
+        foreach (var m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => m.GetParameters().Length == 0))
+        {
+            var b = Ui(m.Name, chan).AddComponent<Btn>();
+            b.target = script;
+            b.call = m.Name;
+        }
+        return Engine.Prefab(root);
+    }
+}
