@@ -6,8 +6,9 @@ using UnityEngine;
 
 /// <summary>
 /// Builds the fighters' prefabs from their scripts' own fields, as a prefab file would hold them:
-/// a child for each Transform field, a skill object for each GameObject field that the script
-/// instantiates, and plain inspector values. What a fighter's animation clips show (the attack's
+/// a child for each Transform field, an object for each GameObject field that the script
+/// instantiates (harmless and gone in a second, unless Fighters/ makes it a skill), and plain
+/// inspector values. What a fighter's animation clips show (the attack's
 /// hit box, a form's armour) is bound to its Animator. Skills (below) names, per script, the
 /// objects that differ from a plain hit zone.
 /// </summary>
@@ -65,7 +66,7 @@ public partial class Prefabs
         foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
             if (f.FieldType == typeof(Transform)) f.SetValue(p.script, p.Child(f.Name, Place(f.Name)).transform);
-            else if (f.FieldType == typeof(GameObject) && !found.Contains(f.Name)) f.SetValue(p.script, p.Zone("cau", 1, 1));
+            else if (f.FieldType == typeof(GameObject) && !found.Contains(f.Name)) f.SetValue(p.script, p.Blast(null, 1, 1, 1));
             else if (f.FieldType == typeof(LayerMask)) f.SetValue(p.script, (LayerMask)(1 << (f.Name == "las" ? GroundLayer : playerSide ? EneLayer : PlaLayer)));
             else if (f.FieldType == typeof(float) && values.TryGetValue(f.Name, out float v)) f.SetValue(p.script, v);
             else if (f.FieldType == typeof(RuntimeAnimatorController[])) f.SetValue(p.script, new[] { new RuntimeAnimatorController { name = "base" }, new RuntimeAnimatorController { name = "form" } });
@@ -73,6 +74,15 @@ public partial class Prefabs
         if (Skills.TryGetValue(scriptName, out var special)) special(p);
         return Engine.Prefab(p.root);
     }
+
+    /// <summary>The script's class name, such as Narutoo, NarutoEne or NaruPla.</summary>
+    public string Script => script.GetType().Name;
+
+    /// <summary>Whether the script has this public field.</summary>
+    public bool Has(string field) => script.GetType().GetField(field) != null;
+
+    /// <summary>The value of a field of the fighter's script, such as a child Transform.</summary>
+    public object Get(string field) => script.GetType().GetField(field).GetValue(script);
 
     /// <summary>Sets a field of the fighter's script.</summary>
     public void Set(string field, object value) => script.GetType().GetField(field).SetValue(script, value);

@@ -16,6 +16,22 @@ public static partial class Scenes
         "ShiS", "Tobi", "Tobiram", "Tsunadde", "rdHokage", "zaBu",
     };
 
+    /// <summary>Each fighter as a computer opponent, in the same order.</summary>
+    public static readonly string[] Enemies =
+    {
+        "DanzEne", "DiedaEne", "Gaaraa2En", "HashiramaEne", "HidaEne", "Itachi2E", "JiraiyaaEne", "KakashiiEne",
+        "KakuzuEne", "KisamEne", "KoNaEn", "MadaraEne", "MinatEne", "Nagat2Ene", "NarutoEne", "OrochimEne", "PainnEn",
+        "SakurraEne", "SasoriEn", "Sasuk2", "ShiS2e", "TobiwaEnem", "TobiramaEm", "Tsunaddenee", "rdHokagEne", "zaBuEne",
+    };
+
+    /// <summary>Each fighter as a computer ally, in the same order.</summary>
+    public static readonly string[] Allies =
+    {
+        "DanzPlaa", "DieDaPla", "GaraPla", "HashiramPla", "HidanPlla", "ItachiiiPla", "JiraiyayPla", "KakashiiPla",
+        "KakuzuPlaa", "KisamPla", "KoNaPla", "MadarPla", "MinatPlaa", "NagatPla", "NaruPla", "OrochimPla", "Painpl",
+        "SakuuraPla", "SasorPla", "SasukePlaa", "ShisuPlaa", "TobiWaPla", "TobiRamaplaa", "TsunaddpLa", "rdHokagPla", "zaBuPla",
+    };
+
     /// <summary>Each fighter's control, in the same order.</summary>
     public static readonly string[] Controls =
     {

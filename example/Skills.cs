@@ -1,31 +1,21 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
+using System.Linq;
 
 /// <summary>
-/// What each fighter's prefab holds beyond the plain parts: the skill objects that its script
-/// instantiates, with the project's own skill script where one fits, and the parts and hit boxes
-/// that its clips show.
+/// What each fighter's prefab holds beyond the plain parts (Fighters/): the skill objects that its
+/// scripts instantiate, with the project's own skill script where one fits, and the parts and hit
+/// boxes that its clips show. One method serves a fighter's played, opponent and ally scripts.
 /// </summary>
 public partial class Prefabs
 {
-    static readonly Dictionary<string, Action<Prefabs>> Skills = new Dictionary<string, Action<Prefabs>>
+    static readonly Action<Prefabs>[] specs =
     {
-        ["Narutoo"] = p => Naruto(p, "Giap"),
-        ["NarutoEne"] = p => Naruto(p, "Giaapp"),
-        ["NaruPla"] = p => Naruto(p, "Giaapp"),
+        Danzoz, Diedara, Gaaraa, Hashi, Hidan1, Itachhii, Jiraiyya, Kakashii, Kakuz, Kisam, KoNaN, Madar, Minatoo,
+        Nagat, Narutoo, Orochim, Painn, Sakuraa, Sasori, Sasukke, ShiS, Tobi, Tobiram, Tsunadde, rdHokage, zaBu,
     };
 
-    /// <summary>Skill 1 a shot, skill 2 a charging ball, skill 3 the armour form that strikes,
-    /// charges and throws a bomb.</summary>
-    static void Naruto(Prefabs p, string armour)
-    {
-        p.Hitbox(p.root, "skil2", "cau");
-        var giap = p.Part(armour, "skil3");
-        giap.AddComponent<KyuuBi>();
-        p.Hitbox(giap, "attack", "danh", 0.3f);
-        p.Hitbox(giap, "Rasen", "cau", 0.5f);
-        p.Set("skil1", p.Shot("cau"));
-        p.Set("bom", p.Zone<bomo>(null, 1, 1, b => { b.cho = 1; b.no = p.Blast("cau", 3, 3); }));
-    }
+    static readonly Dictionary<string, Action<Prefabs>> Skills = Enumerable.Range(0, specs.Length)
+        .SelectMany(i => new[] { Scenes.Fighters[i], Scenes.Enemies[i], Scenes.Allies[i] }.Select(n => (n, s: specs[i])))
+        .ToDictionary(x => x.n, x => x.s);
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public partial class Prefabs
+{
+    static void Painn(Prefabs p)
+    {
+    }
+}

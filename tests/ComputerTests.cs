@@ -1,0 +1,44 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class ComputerTests : Play
+{
+    public static TheoryData<int> Each = new TheoryData<int>(Enumerable.Range(1, 26));
+
+    /// <summary>Whether the fighter faces the point: its scale's sign, as the scripts set it.</summary>
+    static bool Faces(GameObject f, Vector3 at) => (at.x - f.transform.position.x) * f.transform.localScale.x > 0;
+
+    [Theory, MemberData(nameof(Each))]
+    public void EachOpponentTurnsToAStandingFighterAndHurtsIt(int k)
+    {
+        var me = Match(15);
+        var foe = Object.Instantiate(Prefabs.Fighter(Scenes.Enemies[k - 1], false), new Vector3(0, -3), Quaternion.identity);
+        bool turned = false;
+        for (int i = 0; i < 300 && HealthPla.Mau >= 10; i++)
+        {
+            Game.Wait(0.1f);
+            turned |= Faces(foe, me.transform.position);
+        }
+        Assert.True(turned, "turns to the fighter");
+        Assert.True(HealthPla.Mau < 10, "hurts the fighter");
+    }
+
+    [Theory, MemberData(nameof(Each))]
+    public void EachAllyTurnsToAStandingOpponentAndHurtsIt(int k)
+    {
+        Match(15);
+        var foe = Target.Make("ene", new Vector3(2, -3));
+        var ally = Object.Instantiate(Prefabs.Fighter(Scenes.Allies[k - 1], true), new Vector3(6, -3), Quaternion.identity);
+        bool turned = false;
+        for (int i = 0; i < 300 && foe.hits.Count == 0 && HealthEne.Mau >= 10; i++)
+        {
+            Game.Wait(0.1f);
+            turned |= Faces(ally, foe.transform.position);
+            foe.transform.position = new Vector3(2, foe.transform.position.y);
+        }
+        Assert.True(turned, "turns to the opponent");
+        Assert.True(foe.hits.Count > 0 || HealthEne.Mau < 10, "hurts the opponent");
+    }
+}
