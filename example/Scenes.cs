@@ -54,6 +54,8 @@ public static partial class Scenes
             case "Map": Map(); break;
             case "Choose": Choose(); break;
             case "Adventure": Adventure(); break;
+            case "Choose2": Choose2(); break;
+            case "Match2v2": Match2v2(); break;
             default: Console.WriteLine("no scene " + scene); break;
         }
     }
@@ -190,6 +192,52 @@ public static partial class Scenes
         s.contr = Controls.Select(Prefabs.Control).ToArray();
         s.ene = Opponents.Select(f => Prefabs.Fighter(f, false)).ToArray();
         var r = Script<ResulImpos>("ResulImpos");
+        r.win = Ui("win", active: false);
+        r.lose = Ui("lose", active: false);
+        r.draw = Ui("draw", active: false);
+        r.thoat = Ui("thoat", active: false);
+        Button(exit, "Thoat", r.thoat);
+    }
+
+    /// <summary>The 2-versus-2 choice: the fighter, the ally, then the two opponents, a panel
+    /// each; each choice shows the next panel, and the last shows the start.</summary>
+    static void Choose2()
+    {
+        NewCanvas();
+        var m = Script<MenuMode>("MenuMode");
+        m.c2 = "Match2v2";
+        m.ve = "Mode";
+        Button(m, "VEE");
+        var start = Ui("start", active: false);
+        Button(m, "VS2", start, label: "start");
+        MonoBehaviour[] choosers = { Script<chose2Pa1>("chose2Pa1"), Script<chose2Pla11>("chose2Pla11"), Script<chose2Pla2>("chose2Pla2"), Script<chose2Pla22>("chose2Pla22") };
+        string[] who = { "fighter", "ally", "opponent", "opponent2" };
+        var next = start;
+        for (int c = 3; c >= 0; c--)
+        {
+            var panel = Ui(who[c], active: c == 0);
+            var names = c < 2 ? Fighters : Enemies;
+            for (int i = 1; i <= 26; i++)
+            {
+                var b = Button(choosers[c], "con" + i, panel, label: names[i - 1]);
+                b.hide = new[] { panel };
+                b.show = new[] { next };
+            }
+            next = panel;
+        }
+    }
+
+    static void Match2v2()
+    {
+        var exit = Arena();
+        var s = Script<SelectPla2v2>("SelectPla2v2");
+        s.plaa = Point("plaa", -6, -3);
+        s.enee = Point("enee", 6, -3);
+        s.pla = Fighters.Select(f => Prefabs.Fighter(f, true)).ToArray();
+        s.contr = Controls.Select(Prefabs.Control).ToArray();
+        s.pla2 = Allies.Select(f => Prefabs.Fighter(f, true)).ToArray();
+        s.ene = s.ene2 = Enemies.Select(f => Prefabs.Fighter(f, false)).ToArray();
+        var r = Script<ResultMenuFight>("ResultMenuFight");
         r.win = Ui("win", active: false);
         r.lose = Ui("lose", active: false);
         r.draw = Ui("draw", active: false);
