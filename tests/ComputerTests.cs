@@ -41,4 +41,32 @@ public class ComputerTests : Play
         Assert.True(turned, "turns to the opponent");
         Assert.True(foe.hits.Count > 0 || HealthEne.Mau < 10, "hurts the opponent");
     }
+
+    [Fact]
+    public void SightStartsAnAttackHitsHurtAndDeathStopsIt()
+    {
+        var me = Match(15);
+        var foe = Object.Instantiate(Prefabs.Fighter("NarutoEne", false), new Vector3(-4, -3.55f), Quaternion.identity).GetComponent<NarutoEne>();
+        Game.Wait(0.1f);
+        Assert.False(foe.sight || foe.att);
+        Game.Wait(0.6f);
+        Assert.True(foe.sight && foe.sightAtt && foe.att);
+        Assert.True(HealthPla.Mau < 10);
+
+        Hit(foe.gameObject, "danh1");
+        Assert.False(foe.hurt);
+        Hit(foe.gameObject, "danh");
+        Assert.True(foe.hurt && foe.hurt1);
+        Game.Wait(1);
+        Assert.Equal(10 - foe.hu1, HealthEne.Mau, 1);
+
+        HealthEne.Mau = 0;
+        me.transform.position = foe.transform.position + new Vector3(-1.5f, 0);
+        Game.Wait(0.2f);
+        Assert.True(foe.chet);
+        Assert.Null(Game.Find("danhBox"));
+        float pla = HealthPla.Mau;
+        Game.Wait(3);
+        Assert.Equal(pla, HealthPla.Mau);
+    }
 }
