@@ -71,9 +71,8 @@ public class Tsunadde : MonoBehaviour
         t1 += Time.deltaTime; t2 += Time.deltaTime; t3 += Time.deltaTime;
         Animm();
 
-        // Death reads the shared HealthPla value, not Mau; it needs a strictly negative value, so
-        // exactly zero does not yet set chet.
-        if(HealthPla.Mau < 0)
+        // Death reads the shared HealthPla value, not Mau.
+        if(HealthPla.Mau <= 0)
         {
             chet = true;
         }

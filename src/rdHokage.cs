@@ -63,8 +63,7 @@ public class rdHokage : MonoBehaviour
         t2 += Time.deltaTime;
         t3 += Time.deltaTime;
         Animm();
-        // Uses a strict < 0 here, so health of exactly 0 does not set chet in this class.
-        if (HealthPla.Mau < 0f)
+        if (HealthPla.Mau <= 0f)
         {
             chet = true;
         }

@@ -2,7 +2,19 @@ using UnityEngine;
 
 public partial class Prefabs
 {
+    /// <summary>Skill 1 a dashing punch, skill 2 a heel drop that breaks the ground at her feet,
+    /// skill 3 a summoned slug that spits acid the way she faces.</summary>
     static void Tsunadde(Prefabs p)
     {
+        p.Hitbox(p.root, "skil1", "box");
+        p.Set("skil2", p.Blast("bay", 6, 2));
+        p.Set("skil3", p.Zone<MonsterBa>(null, 2, 1.5f, m =>
+        {
+            m.ten = p.owner;
+            m.delay = 0.5f;
+            m.dan = p.Shot("cau");
+            m.bann = p.Child("bann", new Vector3(0.5f, 0), m.gameObject).transform;
+            Engine.Prefab(m.gameObject);
+        }));
     }
 }
