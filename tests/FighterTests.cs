@@ -39,9 +39,12 @@ public class FighterTests : Play
     public void EachFighterPlaysThroughItsControlAndItsSkillsReachAnOpponent(int k)
     {
         string name = Scenes.Fighters[k - 1];
-        me = Match(k);
-        Assert.Equal(name + "(Clone)", me.name);
+        PlayerPrefs.SetInt("pla1", k);
+        Engine.Load("Adventure");
         foe = Target.Make("ene", Vector3.zero);
+        Game.Wait(3);
+        me = GameObject.FindGameObjectWithTag("pla");
+        Assert.Equal(name + "(Clone)", me.name);
         Face();
         Press("cLeft");
         Game.Wait(0.3f);
