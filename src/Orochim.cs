@@ -60,8 +60,7 @@ public class Orochim : MonoBehaviour {
 		t3 += Time.deltaTime;
 
 		Animm();
-// A strict < 0 is used here, so a value of exactly 0 does not set chet.
-if(HealthPla.Mau < 0){
+if(HealthPla.Mau <= 0){
 			chet = true;
 		}
 
