@@ -2,7 +2,14 @@ using UnityEngine;
 
 public partial class Prefabs
 {
+    /// <summary>Skill 1 a dashing punch, skill 2 a ground-breaking blow at her feet, skill 3 a
+    /// summoned slug that spits a shot.</summary>
     static void Sakuraa(Prefabs p)
     {
+        p.Hitbox(p.root, "skil1", "cau");
+        p.Set("skil2", p.Blast("cau", 5, 2, 0.6f));
+        var slug = p.Zone<MonsterBa>(null, 1.5f, 1.5f, m => { m.ten = p.owner; m.delay = 0.5f; m.dan = p.Shot("cau"); });
+        slug.GetComponent<MonsterBa>().bann = p.Child("bann", new Vector3(0.5f, 0), slug).transform;
+        p.Set("skil3", Engine.Prefab(slug));
     }
 }
