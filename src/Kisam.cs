@@ -88,9 +88,8 @@ public class Kisam : MonoBehaviour
         t2 += Time.deltaTime;
         t3 += Time.deltaTime;
         Animm();
-        // Defeat is read from the shared HealthPla value, not from Mau, and only when it drops
-        // strictly below zero; exactly zero does not set chet.
-        if (HealthPla.Mau < 0)
+        // Defeat is read from the shared HealthPla value, not from Mau.
+        if (HealthPla.Mau <= 0)
         {
             chet = true;
         }

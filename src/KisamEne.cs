@@ -95,7 +95,6 @@ public class KisamEne : MonoBehaviour
         t3 += Time.deltaTime; 
         Animm();
         
-        // Defeat uses <= 0 here, unlike the player's < 0 check.
         if (HealthEne.Mau<=0)
         {
             chet = true;

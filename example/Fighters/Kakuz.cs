@@ -2,7 +2,21 @@ using UnityEngine;
 
 public partial class Prefabs
 {
+    /// <summary>The three masks' shots (skil1, skil2, skil3) from three points one over another
+    /// in front (cek1 top to cek3 bottom), each after a harmless puff khoi1: skill 1 the first,
+    /// skill 2 the second and third, skill 3 all three in turn.</summary>
     static void Kakuz(Prefabs p)
     {
+        // The prefab's scale is the 2.7 its scripts turn it to;
+        // the body keeps a fighter's size (1.4 by 2.9), with the feet at its foot.
+        p.root.transform.localScale = new Vector3(2.7f, 2.7f, 1);
+        p.root.GetComponent<BoxCollider2D>().size = new Vector2(1.4f / 2.7f, 2.9f / 2.7f);
+        ((Transform)p.Get("cek")).localPosition = new Vector3(0, -1.45f / 2.7f);
+        ((Transform)p.Get("cek1")).localPosition = new Vector3(0.5f, 0.25f);
+        ((Transform)p.Get("cek2")).localPosition = new Vector3(0.5f, 0);
+        ((Transform)p.Get("cek3")).localPosition = new Vector3(0.5f, -0.25f);
+        p.Set("skil1", p.Shot("cau"));
+        p.Set("skil2", p.Shot("cau"));
+        p.Set("skil3", p.Shot("cau"));
     }
 }
