@@ -9,7 +9,7 @@ public class FighterTests : Play
 
     /// <summary>Skills whose effect acts on the fighter itself (a form that strikes through
     /// its attack), as "Fighter:button".</summary>
-    static readonly string[] OnSelf = { "Narutoo:hSkill3", "Itachhii:hSkill3", "Jiraiyya:hSkill3", "Sasukke:hSkill3", "ShiS:hSkill3" };
+    static readonly string[] OnSelf = { "Narutoo:hSkill3", "Itachhii:hSkill3", "Jiraiyya:hSkill3", "Sasukke:hSkill3", "ShiS:hSkill3", "Madar:hSkill3" };
 
     static GameObject me;
     static Target foe;
@@ -22,7 +22,7 @@ public class FighterTests : Play
         me.transform.position = new Vector3(-6, -3.5f, me.transform.position.z);
         foe.transform.position = new Vector3(-4, -3.5f);
         foe.hits.Clear();
-        Game.Wait(0.1f);
+        Game.Wait(0.3f);
     }
 
     static bool Reached(float seconds, Vector3 at)
