@@ -9,7 +9,7 @@ public class FighterTests : Play
 
     /// <summary>Skills whose effect acts on the fighter itself (a form that strikes through
     /// its attack), as "Fighter:button".</summary>
-    static readonly string[] OnSelf = { "Narutoo:hSkill3" };
+    static readonly string[] OnSelf = { "Narutoo:hSkill3", "Danzoz:hSkill3", "Diedara:hSkill3", "Gaaraa:hSkill3", "Hashi:hSkill3" };
 
     static GameObject me;
     static Target foe;
