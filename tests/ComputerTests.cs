@@ -49,8 +49,9 @@ public class ComputerTests : Play
         var foe = Object.Instantiate(Prefabs.Fighter("NarutoEne", false), new Vector3(-4, -3.55f), Quaternion.identity).GetComponent<NarutoEne>();
         Game.Wait(0.1f);
         Assert.False(foe.sight || foe.att);
-        Game.Wait(0.6f);
+        for (int i = 0; i < 60 && !foe.att; i++) Game.Wait(Game.Frame);
         Assert.True(foe.sight && foe.sightAtt && foe.att);
+        Game.Wait(0.2f);
         Assert.True(HealthPla.Mau < 10);
 
         Hit(foe.gameObject, "danh1");

@@ -14,6 +14,7 @@ public abstract class Play : IDisposable
     protected Play()
     {
         File.Delete(prefs);
+        UnityEngine.Random.InitState(0);
         Game.Start(prefs);
     }
 
