@@ -43,7 +43,12 @@ public static partial class Scenes
     };
 
     /// <summary>The adventure's 20 opponent slots, as Adv1..Adv11 of SelecImp name them.</summary>
-    public static readonly string[] Opponents = Enumerable.Repeat("NarutoEne", 20).ToArray();
+    public static readonly string[] Opponents =
+    {
+        "SakurraEne", "Tsunaddenee", "Sasuk2", "Itachi2E", "rdHokagEne", "KakashiiEne", "Gaaraa2En", "zaBuEne",
+        "KisamEne", "OrochimEne", "Nagat2Ene", "KakuzuEne", "HidaEne", "DiedaEne", "SasoriEn", "KoNaEn", "PainnEn",
+        "TobiwaEnem", "MadaraEne", "HashiramaEne",
+    };
 
     public static void Build(string scene)
     {

@@ -49,8 +49,8 @@ public class Sakuraa : MonoBehaviour {
         t2 += Time.deltaTime;
         t3 += Time.deltaTime;
         Animm();
-        // chet needs health strictly below 0 here. It latches and is never cleared in this class.
-        if (HealthPla.Mau < 0) {
+        // chet latches and is never cleared in this class.
+        if (HealthPla.Mau <= 0) {
             chet = true;
         }
         ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);

@@ -97,7 +97,7 @@ public class Sasori : MonoBehaviour
 
         Animm();
         // Death follows the shared HealthPla value, not this component's own Mau.
-        if (HealthPla.Mau < 0)
+        if (HealthPla.Mau <= 0)
         {
             chet = true;
         }
