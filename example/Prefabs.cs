@@ -87,6 +87,15 @@ public partial class Prefabs
     /// <summary>Sets a field of the fighter's script.</summary>
     public void Set(string field, object value) => script.GetType().GetField(field).SetValue(script, value);
 
+    /// <summary>The scale that the fighter's scripts turn it to, where it isn't the plain 2.8 by
+    /// 2.9; the body keeps a fighter's size (1.4 by 2.9), with the feet at its foot.</summary>
+    public void Scale(float x, float y)
+    {
+        root.transform.localScale = new Vector3(x, y, 1);
+        root.GetComponent<BoxCollider2D>().size = new Vector2(1.4f / x, 2.9f / y);
+        ((Transform)Get("cek")).localPosition = new Vector3(0, -1.45f / y);
+    }
+
     public GameObject Child(string name, Vector3 at, GameObject parent = null, bool active = true)
     {
         var g = new GameObject(name);
@@ -94,20 +103,35 @@ public partial class Prefabs
         g.transform.localPosition = at;
         g.transform.localScale = Vector3.one;
         g.SetActive(active);
+        if (g.transform.parent.gameObject.isPrefab) Engine.Prefab(g);
         return g;
     }
 
-    /// <summary>A hit box in front of the body, tagged for the other side, shown while the clip
-    /// plays (a bool, or a trigger or state for seconds).</summary>
-    public GameObject Hitbox(GameObject holder, string clip, string tag, float seconds = 0)
+    /// <summary>A hit box in front of the body (x ahead, w by h), tagged for the other side, shown
+    /// while the clip plays (a bool, or a trigger or state for seconds).</summary>
+    public GameObject Hitbox(GameObject holder, string clip, string tag, float seconds = 0, float x = 0.4f, float w = 0.5f, float h = 0.8f)
     {
-        var h = Child(tag + "Box", new Vector3(0.4f, 0), holder, false);
-        h.tag = tag + side;
-        var c = h.AddComponent<BoxCollider2D>();
+        var b = Trigger(Child(tag + "Box", new Vector3(x, 0), holder, false), tag, w, h);
+        (holder.GetComponent<Animator>() ?? holder.AddComponent<Animator>()).Bind(clip, b, seconds);
+        return b;
+    }
+
+    /// <summary>A hidden hit box x ahead that the script itself shows, such as a blade, set into
+    /// the field.</summary>
+    public GameObject Blade(string field, float x, float w, float h, string tag = "cau")
+    {
+        var b = Trigger(Child(field, new Vector3(x, 0), active: false), tag, w, h);
+        Set(field, b);
+        return b;
+    }
+
+    GameObject Trigger(GameObject g, string tag, float w, float h)
+    {
+        g.tag = tag + side;
+        var c = g.AddComponent<BoxCollider2D>();
         c.isTrigger = true;
-        c.size = new Vector2(0.5f, 0.8f);
-        (holder.GetComponent<Animator>() ?? holder.AddComponent<Animator>()).Bind(clip, h, seconds);
-        return h;
+        c.size = new Vector2(w, h);
+        return g;
     }
 
     /// <summary>A child object (armour, mask, shadow...) that a clip of the fighter shows.</summary>
@@ -149,6 +173,25 @@ public partial class Prefabs
     /// <summary>A shot launched the way its owner faces (PaperBull).</summary>
     public GameObject Shot(string tag, float speed = 12, float jump = 0, float delay = 0) =>
         Zone<PaperBull>(tag, 1, 1, b => { b.ten = owner; b.speed = speed; b.jump = jump; b.de = delay; });
+
+    /// <summary>A summoned shooter (MonsterBa) that fires one shot from in front after half a
+    /// second, and goes.</summary>
+    public GameObject Summon(float w, float h)
+    {
+        var m = Zone<MonsterBa>(null, w, h, s => { s.ten = owner; s.delay = 0.5f; s.dan = Shot("cau"); });
+        m.GetComponent<MonsterBa>().bann = Child("bann", new Vector3(0.5f, 0), m).transform;
+        return m;
+    }
+
+    /// <summary>A solid body that falls with this gravity and lands (FallSky): 1.5 s after it
+    /// appears it bursts into expo.</summary>
+    public GameObject Falling(string tag, float w, float h, float gravity, GameObject expo)
+    {
+        var g = Zone<FallSky>(tag, w, h, f => f.expo = expo);
+        g.GetComponent<Rigidbody2D>().gravityScale = gravity;
+        g.GetComponent<BoxCollider2D>().isTrigger = false;
+        return g;
+    }
 
     /// <summary>The control prefab: its script, the ready indicators, and under Chan a button for
     /// each public method that the control declares.</summary>

@@ -11,12 +11,11 @@ public class FighterTests : Play
     /// its attack), as "Fighter:button".</summary>
     static readonly string[] OnSelf =
     {
-        "Danzoz:hSkill3", "Diedara:hSkill3", "Gaaraa:hSkill3", "Hashi:hSkill3", "Itachhii:hSkill3", "Jiraiyya:hSkill3",
+        "Danzoz:hSkill3", "Diedara:hSkill3", "Gaaraa:hSkill3", "Hashi:hSkill3", "Itachhii:hSkill3",
         "Madar:hSkill3", "Narutoo:hSkill3", "Sasukke:hSkill3", "ShiS:hSkill3",
     };
 
     static GameObject me;
-    static Target foe;
 
     /// <summary>Puts the fighter, settled and facing right, 2 units left of the target.</summary>
     static void Face()
@@ -43,11 +42,7 @@ public class FighterTests : Play
     public void EachFighterPlaysThroughItsControlAndItsSkillsReachAnOpponent(int k)
     {
         string name = Scenes.Fighters[k - 1];
-        PlayerPrefs.SetInt("pla1", k);
-        Engine.Load("Adventure");
-        foe = Target.Make("ene", Vector3.zero);
-        Game.Wait(3);
-        me = GameObject.FindGameObjectWithTag("pla");
+        me = Match(k, target: true);
         Assert.Equal(name + "(Clone)", me.name);
         Face();
         Press("cLeft");

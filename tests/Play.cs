@@ -25,13 +25,18 @@ public abstract class Play : IDisposable
         foreach (var c in calls) Assert.True(Game.Press(c), "no button " + c + " in " + Engine.SceneName);
     }
 
+    /// <summary>A standing enemy-side target, made with the match (Match(k, target: true)) as
+    /// opponents are, before the fighter's Start looks for them.</summary>
+    protected static Target foe;
+
     /// <summary>The adventure match with fighter k (1-based, as con1..con26) at stage n; stage 0
     /// brings no opponents. Waits until the control has come.</summary>
-    protected static GameObject Match(int k, int n = 0)
+    protected static GameObject Match(int k, int n = 0, bool target = false)
     {
         PlayerPrefs.SetInt("pla1", k);
         PlayerPrefs.SetInt("sprit", n);
         Engine.Load("Adventure");
+        foe = target ? Target.Make("ene", new Vector3(-4, -3.5f)) : null;
         Game.Wait(3);
         return GameObject.FindGameObjectWithTag("pla");
     }

@@ -7,9 +7,7 @@ public partial class Prefabs
     /// strikes through his attack.</summary>
     static void Danzoz(Prefabs p)
     {
-        var wind = p.Hitbox(p.root, "skil1", "cau");
-        wind.transform.localPosition = new Vector3(0.6f, 0);
-        wind.GetComponent<BoxCollider2D>().size = new Vector2(1, 0.8f);
+        p.Hitbox(p.root, "skil1", "cau", x: 0.6f, w: 1);
         var summon = p.Zone<creepDuoi>("cau", 2, 2, c => { c.ten = p.owner; c.speed = 8; });
         // Skill 2 keeps the prefab's own height: standing on the ground.
         summon.transform.position = new Vector3(0, -3.5f, 0);

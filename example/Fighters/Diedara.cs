@@ -20,10 +20,7 @@ public partial class Prefabs
         p.Set("skil22", p.Zone<tobizDan>("cau", 1, 1, b => { b.ten = p.owner; b.speed = 8; b.jump = -6; b.n = n; b.expo = expo; }));
         // Attacking while riding: a bomb falls under him and goes off where it lands, another is
         // thrown ahead and down.
-        var bomb = p.Zone<FallSky>("cau", 1, 1, f => f.expo = expo);
-        bomb.GetComponent<Rigidbody2D>().gravityScale = 2;
-        bomb.GetComponent<BoxCollider2D>().isTrigger = false;
-        p.Set("attt1", bomb);
+        p.Set("attt1", p.Falling("cau", 1, 1, 2, expo));
         p.Set("attt2", p.Shot("cau", 8, -3));
         p.Set("skil3", p.Blast("cau", 5, 5));
     }

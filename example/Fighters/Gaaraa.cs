@@ -7,9 +7,7 @@ public partial class Prefabs
     static void Gaaraa(Prefabs p)
     {
         var giap = p.Part(p.Has("Giap") ? "Giap" : "Giaapp", "skil3");
-        var hand = p.Hitbox(giap, "attack", "danh", 0.3f);
-        hand.transform.localPosition = new Vector3(0.7f, 0);
-        hand.GetComponent<BoxCollider2D>().size = new Vector2(1, 0.8f);
+        p.Hitbox(giap, "attack", "danh", 0.3f, x: 0.7f, w: 1);
         p.Set("skil1", p.Shot("cau"));
         ((Transform)p.Get("cek2")).localPosition = new Vector3(1, 0);
         p.Set("skil2", p.Blast("box", 3, 3, 1));

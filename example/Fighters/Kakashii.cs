@@ -14,9 +14,6 @@ public partial class Prefabs
         life.chet = 0.5f;
         life.ten = p.owner;
         p.Set("Kamu", kamu);
-        var sett = p.Zone<FallSky>("cau", 0.5f, 1, f => f.expo = p.Blast(null, 2, 2));
-        sett.GetComponent<Rigidbody2D>().gravityScale = 3;
-        sett.GetComponent<BoxCollider2D>().isTrigger = false;
-        p.Set("sett", sett);
+        p.Set("sett", p.Falling("cau", 0.5f, 1, 3, p.Blast(null, 2, 2)));
     }
 }

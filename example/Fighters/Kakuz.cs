@@ -7,11 +7,7 @@ public partial class Prefabs
     /// skill 2 the second and third, skill 3 all three in turn.</summary>
     static void Kakuz(Prefabs p)
     {
-        // The prefab's scale is the 2.7 its scripts turn it to;
-        // the body keeps a fighter's size (1.4 by 2.9), with the feet at its foot.
-        p.root.transform.localScale = new Vector3(2.7f, 2.7f, 1);
-        p.root.GetComponent<BoxCollider2D>().size = new Vector2(1.4f / 2.7f, 2.9f / 2.7f);
-        ((Transform)p.Get("cek")).localPosition = new Vector3(0, -1.45f / 2.7f);
+        p.Scale(2.7f, 2.7f);
         ((Transform)p.Get("cek1")).localPosition = new Vector3(0.5f, 0.25f);
         ((Transform)p.Get("cek2")).localPosition = new Vector3(0.5f, 0);
         ((Transform)p.Get("cek3")).localPosition = new Vector3(0.5f, -0.25f);

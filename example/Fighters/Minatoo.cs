@@ -9,10 +9,7 @@ public partial class Prefabs
     {
         p.Hitbox(p.root, "skil1", "cau");
         p.Hitbox(p.root, "skil3", "cau");
-        var danh = p.Child("danhhh", Vector3.zero, active: false);
-        danh.tag = "danh" + p.side;
-        danh.AddComponent<BoxCollider2D>().isTrigger = true;
-        p.Set("danhhh", danh);
+        p.Blade("danhhh", 0, 1, 1, "danh");
         var chop = p.Child("chop", Vector3.zero);
         chop.AddComponent<AudioSource>();
         p.Set("chop", chop);

@@ -8,11 +8,6 @@ public partial class Prefabs
     {
         p.Set("skil1", p.Zone<creepDuoi>("danh", 2, 1.5f, c => { c.ten = p.owner; c.speed = 8; }));
         p.Set("skil2", p.Blast("bay", 7, 4));
-        var summon = p.Zone<MonsterBa>(null, 2, 2.5f, m => { m.ten = p.owner; m.delay = 0.5f; m.dan = p.Shot("cau"); });
-        var bann = new GameObject("bann");
-        bann.transform.SetParent(summon.transform);
-        bann.transform.localPosition = new Vector3(0.8f, 0);
-        summon.GetComponent<MonsterBa>().bann = bann.transform;
-        p.Set("skil3", Engine.Prefab(summon));
+        p.Set("skil3", p.Summon(2, 2.5f));
     }
 }

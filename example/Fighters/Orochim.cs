@@ -6,9 +6,7 @@ public partial class Prefabs
     /// a stance whose clip strikes ahead for its 5 seconds.</summary>
     static void Orochim(Prefabs p)
     {
-        var s3 = p.Hitbox(p.root, "skil3", "cau");
-        s3.transform.localPosition = new Vector3(0.7f, 0);
-        s3.GetComponent<BoxCollider2D>().size = new Vector2(1, 0.8f);
+        p.Hitbox(p.root, "skil3", "cau", x: 0.7f, w: 1);
         p.Set("skil1", p.Shot("cau"));
         p.Set("skil2", p.Zone<PaperBull>("cau", 2, 2, b => { b.ten = p.owner; b.speed = 8; }));
     }

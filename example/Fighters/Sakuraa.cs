@@ -8,8 +8,6 @@ public partial class Prefabs
     {
         p.Hitbox(p.root, "skil1", "cau");
         p.Set("skil2", p.Blast("cau", 5, 2, 0.6f));
-        var slug = p.Zone<MonsterBa>(null, 1.5f, 1.5f, m => { m.ten = p.owner; m.delay = 0.5f; m.dan = p.Shot("cau"); });
-        slug.GetComponent<MonsterBa>().bann = p.Child("bann", new Vector3(0.5f, 0), slug).transform;
-        p.Set("skil3", Engine.Prefab(slug));
+        p.Set("skil3", p.Summon(1.5f, 1.5f));
     }
 }

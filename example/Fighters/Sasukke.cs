@@ -9,15 +9,8 @@ public partial class Prefabs
         p.Hitbox(p.root, "skil1", "cau");
         p.Hitbox(p.root, "skil2", "cau");
         var giap = p.Part(p.Has("Giap") ? "Giap" : "Giaapp", "skil3");
-        var sword = p.Hitbox(giap, "attack", "danh", 0.3f);
-        sword.transform.localPosition = new Vector3(0.7f, 0);
-        sword.GetComponent<BoxCollider2D>().size = new Vector2(1, 1.2f);
+        p.Hitbox(giap, "attack", "danh", 0.3f, x: 0.7f, w: 1, h: 1.2f);
         p.Set("skil1", p.Shot("cau"));
-        var blade = p.Child("skil2", new Vector3(0.8f, 0), active: false);
-        blade.tag = "cau" + p.side;
-        var c = blade.AddComponent<BoxCollider2D>();
-        c.isTrigger = true;
-        c.size = new Vector2(1, 1);
-        p.Set("skil2", blade);
+        p.Blade("skil2", 0.8f, 1, 1);
     }
 }

@@ -6,7 +6,7 @@ public partial class Prefabs
     /// slow fireball that bursts on what it meets (tobizDan), skill 3 a close burst in front.</summary>
     static void Tobi(Prefabs p)
     {
-        p.root.transform.localScale = new Vector3(2.5f, 2.5f, 1); // the scale its scripts turn it with
+        p.Scale(2.5f, 2.5f);
         p.Set("skil1", p.Shot("cau", 14, 0));
         p.Set("skil11", p.Shot("cau", 12, -7));
         p.Set("skil111", p.Shot("cau", 7, -12));

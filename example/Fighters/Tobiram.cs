@@ -6,7 +6,7 @@ public partial class Prefabs
     /// (creepDuoi), skill 3 nine shots from ban while hits pass him by.</summary>
     static void Tobiram(Prefabs p)
     {
-        p.root.transform.localScale = new Vector3(2.4f, 2.4f, 1); // the scale its scripts turn it with
+        p.Scale(2.4f, 2.4f);
         p.Hitbox(p.root, "skil1", "cau");
         p.Set("skil2", p.Zone<creepDuoi>("cau", 1.5f, 2, w => { w.ten = p.owner; w.speed = 9; }));
         p.Set("skil3", p.Shot("cau", 14));

@@ -8,13 +8,6 @@ public partial class Prefabs
     {
         p.Hitbox(p.root, "skil1", "box");
         p.Set("skil2", p.Blast("bay", 6, 2));
-        p.Set("skil3", p.Zone<MonsterBa>(null, 2, 1.5f, m =>
-        {
-            m.ten = p.owner;
-            m.delay = 0.5f;
-            m.dan = p.Shot("cau");
-            m.bann = p.Child("bann", new Vector3(0.5f, 0), m.gameObject).transform;
-            Engine.Prefab(m.gameObject);
-        }));
+        p.Set("skil3", p.Summon(2, 1.5f));
     }
 }

@@ -8,8 +8,6 @@ public partial class Prefabs
     {
         p.Set("skil1", p.Shot("cau"));
         p.Set("skil2", p.Blast("bay", 3, 2.5f));
-        var staff = p.Hitbox(p.root, "skil3", "cau");
-        staff.transform.localPosition = new Vector3(0.75f, 0);
-        staff.GetComponent<BoxCollider2D>().size = new Vector2(1.2f, 0.4f);
+        p.Hitbox(p.root, "skil3", "cau", x: 0.75f, w: 1.2f, h: 0.4f);
     }
 }
