@@ -7,10 +7,9 @@ using UnityEngine;
 /// <summary>
 /// Builds the fighters' prefabs from their scripts' own fields, as a prefab file would hold them:
 /// a child for each Transform field, an object for each GameObject field that the script
-/// instantiates (harmless and gone in a second, unless Fighters/ makes it a skill), and plain
-/// inspector values. What a fighter's animation clips show (the attack's
-/// hit box, a form's armour) is bound to its Animator. Skills (below) names, per script, the
-/// objects that differ from a plain hit zone.
+/// instantiates (harmless and gone in a second), and plain inspector values; what a fighter's
+/// animation clips show (the attack's hit box, a form's armour) is bound to its Animator. Then
+/// the fighter's method in Fighters/ makes its skill objects and parts, with the helpers below.
 /// </summary>
 public partial class Prefabs
 {
@@ -54,7 +53,7 @@ public partial class Prefabs
         root.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
         root.AddComponent<Animator>().Overriding("chet", "hurt");
         root.AddComponent<AudioSource>();
-        script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(root, null);
+        script = (MonoBehaviour)root.AddComponent(type);
     }
 
     /// <summary>A played fighter, an ally (player side) or an opponent, ready for Instantiate.</summary>
@@ -199,7 +198,7 @@ public partial class Prefabs
     {
         var type = typeof(HealthPla).Assembly.GetType(scriptName);
         var root = new GameObject(scriptName);
-        var script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(root, null);
+        var script = (MonoBehaviour)root.AddComponent(type);
         var canvas = new GameObject("Canvas");
         canvas.transform.SetParent(root.transform);
         GameObject Ui(string name, GameObject parent)

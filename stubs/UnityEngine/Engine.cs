@@ -76,7 +76,6 @@ namespace UnityEngine
         /// invokes, animation, OnGUI, then destruction and scene loading.</summary>
         public static void Frame(float dt)
         {
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;
             Time.frameCount++;

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         /// <summary>The frame's time times timeScale.</summary>
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale = 1;
         public static float time => (float)Engine.time;
         public static int frameCount { get; internal set; }

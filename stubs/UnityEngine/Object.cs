@@ -88,9 +88,11 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf_ = value;
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type componentType)
         {
-            var c = new T();
+            var c = (Component)Activator.CreateInstance(componentType);
             c.gameObject = this;
             c.name = name;
             components.Add(c);
@@ -194,8 +196,6 @@ namespace UnityEngine
 
         public Transform parent { get => parent_; set => SetParent(value); }
         public Transform root => parent_ == null ? this : parent_.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
 
         public void SetParent(Transform p)
         {
