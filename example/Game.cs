@@ -93,13 +93,18 @@ public static class Game
         s.AppendLine("saved: " + string.Join(" ", PlayerPrefs.All.OrderBy(p => p.Key).Select(p => $"{p.Key}={p.Value}")));
         if (Get<HealthPla>() != null)
             s.AppendLine($"health: pla {HealthPla.Mau:0.00} ene {HealthEne.Mau:0.00}");
-        foreach (var f in Active().Where(g => g.transform.parent == null && (g.tag == "pla" || g.tag == "ene")))
+        var roots = Active().Where(g => g.transform.parent == null).ToList();
+        foreach (var f in roots.Where(g => g.tag == "pla" || g.tag == "ene"))
         {
             var script = f.GetComponents<MonoBehaviour>().FirstOrDefault();
-            var flags = script?.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+            var flags = script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
                 .Where(x => x.FieldType == typeof(bool) && (bool)x.GetValue(script)).Select(x => x.Name);
-            s.AppendLine($"{f.tag} {f.name} at {f.transform.position} facing {(f.transform.localScale.x < 0 ? "left" : "right")}: {string.Join(" ", flags ?? new string[0])}");
+            var hits = Active().Where(g => g.transform.root == f.transform && g != f && g.GetComponent<BoxCollider2D>() != null).Select(g => g.name);
+            s.AppendLine($"{f.tag} {f.name} at {f.transform.position} facing {(f.transform.localScale.x < 0 ? "left" : "right")}: {string.Join(" ", flags)}"
+                + (hits.Any() ? " | shows " + string.Join(" ", hits) : ""));
         }
+        var skills = roots.Where(g => g.name.EndsWith("(Clone)") && g.tag != "pla" && g.tag != "ene" && !Buttons().Any(b => b.transform.root == g.transform));
+        if (skills.Any()) s.AppendLine("objects: " + string.Join(", ", skills.Select(g => $"{g.name} {g.tag} at {g.transform.position}")));
         return s.ToString();
     }
 
