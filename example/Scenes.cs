@@ -187,6 +187,15 @@ public static partial class Scenes
         return exit;
     }
 
+    /// <summary>The win, lose and draw panels, and the exit panel with its button, all hidden
+    /// until the result scripts show them.</summary>
+    static (GameObject, GameObject, GameObject, GameObject) Results(thoatTroLai exit)
+    {
+        var panels = new[] { "win", "lose", "draw", "thoat" }.Select(n => Ui(n, active: false)).ToArray();
+        Button(exit, "Thoat", panels[3]);
+        return (panels[0], panels[1], panels[2], panels[3]);
+    }
+
     static void Adventure()
     {
         var exit = Arena();
@@ -197,11 +206,7 @@ public static partial class Scenes
         s.contr = Controls.Select(Prefabs.Control).ToArray();
         s.ene = Opponents.Select(f => Prefabs.Fighter(f, false)).ToArray();
         var r = Script<ResulImpos>("ResulImpos");
-        r.win = Ui("win", active: false);
-        r.lose = Ui("lose", active: false);
-        r.draw = Ui("draw", active: false);
-        r.thoat = Ui("thoat", active: false);
-        Button(exit, "Thoat", r.thoat);
+        (r.win, r.lose, r.draw, r.thoat) = Results(exit);
     }
 
     /// <summary>The 2-versus-2 choice: the fighter, the ally, then the two opponents, a panel
@@ -243,10 +248,6 @@ public static partial class Scenes
         s.pla2 = Allies.Select(f => Prefabs.Fighter(f, true)).ToArray();
         s.ene = s.ene2 = Enemies.Select(f => Prefabs.Fighter(f, false)).ToArray();
         var r = Script<ResultMenuFight>("ResultMenuFight");
-        r.win = Ui("win", active: false);
-        r.lose = Ui("lose", active: false);
-        r.draw = Ui("draw", active: false);
-        r.thoat = Ui("thoat", active: false);
-        Button(exit, "Thoat", r.thoat);
+        (r.win, r.lose, r.draw, r.thoat) = Results(exit);
     }
 }
