@@ -30,7 +30,8 @@ namespace UnityEngine
         /// <summary>Every object of the running scene, active or not.</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
 
-        internal static IEnumerable<GameObject> Active() => objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
+        /// <summary>The active objects, read as they stand: a loop that changes the scene takes a copy.</summary>
+        internal static IEnumerable<GameObject> Active() => objects.Where(g => !g.destroyed && g.activeInHierarchy);
 
         internal static void Add(GameObject go)
         {
@@ -86,7 +87,7 @@ namespace UnityEngine
             foreach (var mb in scripts) if (mb.started && Runs(mb)) Call(mb, "Update");
             RunCoroutines();
             RunInvokes();
-            foreach (var a in Active().SelectMany(g => g.components).OfType<Animator>()) a.Evaluate();
+            foreach (var a in Active().SelectMany(g => g.components).OfType<Animator>().ToList()) a.Evaluate();
             foreach (var mb in Scripts()) if (mb.started && Runs(mb)) Call(mb, "OnGUI");
             GUI.click = null;
             foreach (var d in doomed.Where(d => d.Value <= time).ToList())
