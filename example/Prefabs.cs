@@ -107,8 +107,9 @@ public partial class Prefabs
     }
 
     /// <summary>A hit box in front of the body (x ahead, w by h), tagged for the other side, shown
-    /// while the clip plays (a bool, or a trigger or state for seconds).</summary>
-    public GameObject Hitbox(GameObject holder, string clip, string tag, float seconds = 0, float x = 0.4f, float w = 0.5f, float h = 0.8f)
+    /// while the clip plays: anew each cycle of seconds while a bool holds, or for seconds after a
+    /// trigger or state.</summary>
+    public GameObject Hitbox(GameObject holder, string clip, string tag, float seconds = 0.5f, float x = 0.4f, float w = 0.5f, float h = 0.8f)
     {
         var b = Trigger(Child(tag + "Box", new Vector3(x, 0), holder, false), tag, w, h);
         (holder.GetComponent<Animator>() ?? holder.AddComponent<Animator>()).Bind(clip, b, seconds);
@@ -192,8 +193,9 @@ public partial class Prefabs
         return g;
     }
 
-    /// <summary>The control prefab: its script, the ready indicators, and under Chan a button for
-    /// each public method that the control declares.</summary>
+    /// <summary>The control prefab: its script, and under Chan a button for each public method
+    /// that the control declares; skill N's button stands inside bN, which the control shows only
+    /// while the skill is ready.</summary>
     public static GameObject Control(string scriptName)
     {
         var type = typeof(HealthPla).Assembly.GetType(scriptName);
@@ -208,11 +210,17 @@ public partial class Prefabs
             return g;
         }
         var chan = Ui("Chan", canvas);
-        foreach (var f in type.GetFields().Where(f => f.FieldType == typeof(GameObject)))
-            f.SetValue(script, f.Name == "Chan" ? chan : Ui(f.Name, canvas));
+        type.GetField("Chan").SetValue(script, chan);
         foreach (var m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => m.GetParameters().Length == 0))
         {
-            var b = Ui(m.Name, chan).AddComponent<Btn>();
+            var holder = chan;
+            if (char.IsDigit(m.Name[^1]))
+            {
+                holder = Ui("b" + m.Name[^1], chan);
+                holder.SetActive(false);
+                type.GetField(holder.name).SetValue(script, holder);
+            }
+            var b = Ui(m.Name, holder).AddComponent<Btn>();
             b.target = script;
             b.call = m.Name;
         }

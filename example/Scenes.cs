@@ -96,7 +96,7 @@ public static partial class Scenes
         m.ten2 = "Mode";
         foreach (var call in new[] { "Adva", "Fightt", "More", "Ratee", "Quitt", "Dele" }) Button(m, call);
         Script<QCfull>("QCfull").vee = "Menu";
-        Script<admmobb>("addd");
+        Button(Script<admmobb>("addd"), "an");
     }
 
     static void Mode()

@@ -43,6 +43,17 @@ public class ComputerTests : Play
     }
 
     [Fact]
+    public void AHeldAttackStrikesEachCycleUntilAnIdleFighterAtTheWallFalls()
+    {
+        var me = Match(15);
+        me.transform.position = new Vector3(-14.3f, -3.55f);
+        Object.Instantiate(Prefabs.Fighter("SakurraEne", false), new Vector3(-12, -3.55f), Quaternion.identity);
+        for (int i = 0; i < 600 && !Game.Find("lose"); i++) Game.Wait(0.1f);
+        Assert.Equal(0, HealthPla.Mau);
+        Assert.NotNull(Game.Find("lose"));
+    }
+
+    [Fact]
     public void SightStartsAnAttackHitsHurtAndDeathStopsIt()
     {
         var me = Match(15);

@@ -18,7 +18,9 @@ public class MatchTests : Play
         {
             var me = GameObject.FindGameObjectWithTag("pla").transform;
             var foe = GameObject.FindGameObjectWithTag("ene").transform;
-            Press(foe.position.x < me.position.x ? "cLeft" : "cRight", "cThoi", "eAttackkkk", "fSkill1", "gSkill2");
+            Press(foe.position.x < me.position.x ? "cLeft" : "cRight", "cThoi", "eAttackkkk");
+            Game.Press("fSkill1");
+            Game.Press("gSkill2");
             Game.Wait(0.3f);
         }
         Assert.True(Shown("win"));
@@ -73,10 +75,13 @@ public class MatchTests : Play
     {
         var me = Match(15).GetComponent<Narutoo>();
         Assert.False(Shown("b1"));
+        Assert.False(Game.Press("fSkill1"));
         Game.Wait(0.1f);
         Assert.True(Shown("b1"));
+        Assert.False(Game.Press("gSkill2") || Game.Press("hSkill3"));
         Press("fSkill1");
         Assert.False(Shown("b1"));
+        Assert.False(Game.Press("fSkill1"));
         Assert.True(me.sk1);
         Game.Wait(0.7f);
         Assert.NotNull(GameObject.Find("PaperBull(Clone)"));
@@ -95,7 +100,7 @@ public class MatchTests : Play
     {
         var me = Match(15);
         var n = me.GetComponent<Narutoo>();
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(0.1f);
         Assert.True(Shown("Giap"));
         Assert.Equal(3, n.speed);

@@ -1,13 +1,20 @@
 using System.Linq;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class MenuTests : Play
 {
     [Fact]
-    public void MainMenuLoadsItsScenesAndDeleWipesTheSavedKeys()
+    public void MainMenuLoadsItsScenesHidesTheBannerAndDeleWipesTheSavedKeys()
     {
+        var banner = (BannerView)typeof(admmobb).GetField("ban", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<admmobb>());
+        Assert.True(banner.shown);
+        Press("an");
+        Assert.False(banner.shown);
         Press("Adva");
         Assert.Equal("Map", Engine.SceneName);
         Press("Vee", "Fightt");

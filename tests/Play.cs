@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,16 @@ public abstract class Play : IDisposable
     protected static void Press(params string[] calls)
     {
         foreach (var c in calls) Assert.True(Game.Press(c), "no button " + c + " in " + Engine.SceneName);
+    }
+
+    /// <summary>Presses each button once it is shown, as a player waits for a skill's cooldown.</summary>
+    protected static void WhenShown(params string[] calls)
+    {
+        foreach (var c in calls)
+        {
+            for (int i = 0; i < 800 && !Game.Buttons().Any(b => b.call == c); i++) Game.Wait(Game.Frame);
+            Press(c);
+        }
     }
 
     /// <summary>A standing enemy-side target, made with the match (Match(k, target: true)) as

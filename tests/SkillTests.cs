@@ -41,7 +41,7 @@ public class SkillTests : Play
     public void BombsAndFallingObjectsBurstWhereTheyAreAndFireballsOnWhatTheyMeet()
     {
         Match(15);
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(0.1f);
         Press("fSkill1");
         Game.Wait(0.3f);
@@ -52,7 +52,7 @@ public class SkillTests : Play
         Assert.Equal(at.x, Spawned<JuBiBi>().transform.position.x, 2);
 
         Match(11);
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(1.4f);
         var paper = Spawned<FallSky>();
         Assert.True(paper.transform.position.y > -5);
@@ -61,7 +61,7 @@ public class SkillTests : Play
         Assert.NotNull(Spawned<JuBiBi>());
 
         Match(22, target: true);
-        Press("gSkill2");
+        WhenShown("gSkill2");
         for (int i = 0; i < 120 && Spawned<JuBiBi>() == null; i++) Game.Wait(Game.Frame);
         Assert.Null(Spawned<tobizDan>());
         Assert.True(Spawned<JuBiBi>().transform.position.x > -5.5f, "bursts on the target, not on its owner");
@@ -71,9 +71,9 @@ public class SkillTests : Play
     public void SummonsShootWhileTheyAreShown()
     {
         Match(4);
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(0.1f);
-        Press("gSkill2");
+        WhenShown("gSkill2");
         Game.Wait(0.1f);
         Assert.NotNull(Game.Find("Phatt"));
         Assert.Equal(7, Count("PaperBull(Clone)"));
@@ -85,7 +85,7 @@ public class SkillTests : Play
         Assert.Equal(0, Count("PaperBull(Clone)"));
 
         Match(12);
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(0.1f);
         Press("fSkill1");
         Game.Wait(0.55f);
@@ -98,7 +98,7 @@ public class SkillTests : Play
 
         Match(18);
         FaceLeft();
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(0.1f);
         var slug = Spawned<MonsterBa>();
         Assert.True(slug.transform.localScale.x < 0);
@@ -113,7 +113,7 @@ public class SkillTests : Play
     public void RunnersFollowTheirOwnersFacingAndChasersTheirFoe()
     {
         Match(1);
-        Press("gSkill2");
+        WhenShown("gSkill2");
         Game.Wait(0.5f);
         var runner = Spawned<creepDuoi>();
         Assert.Equal(runner.speed, runner.GetComponent<Rigidbody2D>().velocity.x);
@@ -125,7 +125,7 @@ public class SkillTests : Play
 
         Match(7, target: true);
         foe.transform.position = new Vector3(-12, -3.5f);
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(0.2f);
         var toad = Spawned<cocDanh>();
         Assert.True(toad.GetComponent<Rigidbody2D>().velocity.x > 0);
@@ -139,7 +139,7 @@ public class SkillTests : Play
     public void WarpsSnapTheOtherSideToTheMiddleAndTheCompanionRunsWithItsBody()
     {
         var me = Match(8, target: true);
-        Press("hSkill3");
+        WhenShown("hSkill3");
         Game.Wait(Game.Frame * 3);
         Assert.Equal(0, foe.transform.position.x, 1);
         Object.Instantiate(Prefabs.Fighter("KakashiiEne", false).GetComponent<KakashiiEne>().Kamu, me.transform.position, Quaternion.identity);
@@ -147,7 +147,7 @@ public class SkillTests : Play
         Assert.Equal(0, me.transform.position.x, 1);
 
         Match(15);
-        Press("hSkill3", "cRight");
+        WhenShown("hSkill3", "cRight");
         Game.Wait(0.2f);
         Assert.Equal(3, Game.Find("Giap").GetComponent<Animator>().GetFloat("speed"), 1);
     }

@@ -18,7 +18,9 @@ public class TwoVersusTwoTests : Play
         Assert.Equal(new[] { "Narutoo(Clone)", "GaraPla(Clone)", "DanzEne(Clone)", "DiedaEne(Clone)" }, names);
         for (int i = 0; i < 600 && !new[] { "win", "lose", "draw" }.Any(Shown); i++)
         {
-            Press("eAttackkkk", "fSkill1", "gSkill2");
+            Press("eAttackkkk");
+            Game.Press("fSkill1");
+            Game.Press("gSkill2");
             Game.Wait(0.3f);
         }
         Assert.Contains(new[] { "win", "lose", "draw" }, Shown);

@@ -1,5 +1,8 @@
 // Stand-in for the ad network's SDK (GoogleMobileAds.Api): nothing is fetched or shown on a
-// screen. LoadAd marks an ad loaded; Show and Hide mark it shown or hidden.
+// screen. LoadAd marks an ad loaded; Show and Hide mark it shown or hidden. Each writes a line to
+// standard output with the ad unit id, such as "load banner <id>".
+using System;
+
 namespace GoogleMobileAds.Api
 {
     public class AdSize
@@ -24,9 +27,9 @@ namespace GoogleMobileAds.Api
         public bool loaded, shown;
         public BannerView(string adUnitId, AdSize size, AdPosition position) { this.adUnitId = adUnitId; this.position = position; }
         /// <summary>A banner shows as soon as it loads.</summary>
-        public void LoadAd(AdRequest request) { loaded = true; shown = true; }
-        public void Show() => shown = true;
-        public void Hide() => shown = false;
+        public void LoadAd(AdRequest request) { loaded = true; Console.WriteLine("load banner " + adUnitId); Show(); }
+        public void Show() { shown = true; Console.WriteLine("show banner " + adUnitId); }
+        public void Hide() { shown = false; Console.WriteLine("hide banner " + adUnitId); }
     }
 
     public class InterstitialAd
@@ -34,8 +37,8 @@ namespace GoogleMobileAds.Api
         public readonly string adUnitId;
         public bool loaded, shown;
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
-        public void LoadAd(AdRequest request) => loaded = true;
+        public void LoadAd(AdRequest request) { loaded = true; Console.WriteLine("load interstitial " + adUnitId); }
         public bool IsLoaded() => loaded;
-        public void Show() => shown = true;
+        public void Show() { shown = true; Console.WriteLine("show interstitial " + adUnitId); }
     }
 }

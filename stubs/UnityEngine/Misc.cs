@@ -61,7 +61,8 @@ namespace UnityEngine
 
     /// <summary>Records what the scripts set and play. What a clip would animate is given by
     /// Bind: while a bool is set, or for some seconds after a trigger or a played state, the
-    /// bound object is shown, unless an overriding state holds.</summary>
+    /// bound object is shown, unless an overriding state holds. A bool clip with a length loops:
+    /// while the bool holds, its object is shown anew each cycle.</summary>
     public class Animator : Behaviour
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -74,6 +75,7 @@ namespace UnityEngine
         GameObject[] shows = new GameObject[0];
         float[] lengths = new float[0];
         double[] until = new double[0];
+        double[] cycleEnd = new double[0];
         string[] over = new string[0];
 
         public void SetBool(string name, bool value) => bools[name] = value;
@@ -84,14 +86,16 @@ namespace UnityEngine
         public bool IsTriggered(string name) => triggers.Contains(name);
         public void Play(string stateName) { state = stateName; Run(stateName); }
 
-        /// <summary>Shows target while the bool clip is set, or for seconds after the trigger or
-        /// state clip starts.</summary>
+        /// <summary>Shows target while the bool clip is set (hidden for a frame as each cycle of
+        /// seconds ends, when seconds are given), or for seconds after the trigger or state clip
+        /// starts.</summary>
         public void Bind(string clip, GameObject target, float seconds = 0)
         {
             clips = clips.Append(clip).ToArray();
             shows = shows.Append(target).ToArray();
             lengths = lengths.Append(seconds).ToArray();
             until = until.Append(0).ToArray();
+            cycleEnd = cycleEnd.Append(0).ToArray();
         }
 
         /// <summary>While any of these bools is set (a death or hurt state), that state's clip
@@ -108,7 +112,16 @@ namespace UnityEngine
         {
             bool held = over.Any(GetBool);
             for (int i = 0; i < clips.Length; i++)
-                if (shows[i]) shows[i].SetActive(!held && (GetBool(clips[i]) || until[i] > Engine.time));
+            {
+                if (!shows[i]) continue;
+                bool on = GetBool(clips[i]);
+                if (on && lengths[i] > 0)
+                {
+                    if (!shows[i].activeSelf) cycleEnd[i] = Engine.time + lengths[i];
+                    else if (cycleEnd[i] <= Engine.time) on = false;
+                }
+                shows[i].SetActive(!held && (on || until[i] > Engine.time));
+            }
         }
 
         internal override Component Clone()
