@@ -77,10 +77,6 @@ public static class Game
 
     public static IEnumerable<GameObject> Active() => Engine.Objects.Where(g => g.activeInHierarchy);
 
-    public static GameObject Find(string name) => Active().FirstOrDefault(g => g.name == name);
-
-    public static T Get<T>() where T : Component => Active().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
-
     /// <summary>The scene's name, the panels and buttons shown, the saved keys, and in a match
     /// the health of each side and each fighter's place and state.</summary>
     public static string Report()
@@ -91,7 +87,7 @@ public static class Game
         s.AppendLine("shown: " + string.Join(", ", ui.Select(Describe)));
         s.AppendLine("buttons: " + string.Join(" ", Buttons().Select(b => b.label == null ? b.call : $"{b.call}({b.label})")));
         s.AppendLine("saved: " + string.Join(" ", PlayerPrefs.All.OrderBy(p => p.Key).Select(p => $"{p.Key}={p.Value}")));
-        if (Get<HealthPla>() != null)
+        if (UnityEngine.Object.FindObjectOfType<HealthPla>() != null)
             s.AppendLine($"health: pla {HealthPla.Mau:0.00} ene {HealthEne.Mau:0.00}");
         var roots = Active().Where(g => g.transform.parent == null).ToList();
         foreach (var f in roots.Where(g => g.tag == "pla" || g.tag == "ene"))

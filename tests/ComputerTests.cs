@@ -48,9 +48,9 @@ public class ComputerTests : Play
         var me = Match(15);
         me.transform.position = new Vector3(-14.3f, -3.55f);
         Object.Instantiate(Prefabs.Fighter("SakurraEne", false), new Vector3(-12, -3.55f), Quaternion.identity);
-        for (int i = 0; i < 600 && !Game.Find("lose"); i++) Game.Wait(0.1f);
+        for (int i = 0; i < 600 && !Shown("lose"); i++) Game.Wait(0.1f);
         Assert.Equal(0, HealthPla.Mau);
-        Assert.NotNull(Game.Find("lose"));
+        Assert.True(Shown("lose"));
     }
 
     [Fact]
@@ -76,7 +76,7 @@ public class ComputerTests : Play
         me.transform.position = foe.transform.position + new Vector3(-1.5f, 0);
         Game.Wait(0.2f);
         Assert.True(foe.chet);
-        Assert.Null(Game.Find("danhBox"));
+        Assert.False(Shown("danhBox"));
         float pla = HealthPla.Mau;
         Game.Wait(3);
         Assert.Equal(pla, HealthPla.Mau);

@@ -56,8 +56,8 @@ public class FighterTests : Play
         var skills = new[] { "fSkill1", "gSkill2", "hSkill3" };
         for (int i = 0; i < 3; i++)
         {
-            for (int w = 0; w < 300 && Game.Find(b[i]) == null; w++) Game.Wait(0.1f);
-            Assert.True(Game.Find(b[i]) != null, skills[i] + " gets ready");
+            for (int w = 0; w < 300 && !Shown(b[i]); w++) Game.Wait(0.1f);
+            Assert.True(Shown(b[i]), skills[i] + " gets ready");
             Face();
             Press(skills[i]);
             if (OnSelf.Contains(name + ":" + skills[i]))

@@ -6,8 +6,6 @@ using Object = UnityEngine.Object;
 
 public class MatchTests : Play
 {
-    static bool Shown(string name) => Game.Find(name) != null;
-
     [Fact]
     public void StageOneWonWithNarutoUnlocksStageTwo()
     {

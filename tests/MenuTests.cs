@@ -61,7 +61,7 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("tiep", 2);
         Press("Adva", "Adv2");
         Assert.Equal(0, PlayerPrefs.GetInt("pla1"));
-        Assert.Equal("stage2", Game.Find("Boss").GetComponent<Image>().sprite.name);
+        Assert.Equal("stage2", GameObject.Find("Boss").GetComponent<Image>().sprite.name);
         Press("con15");
         Assert.Equal(15, PlayerPrefs.GetInt("pla1"));
         Press("VEE");

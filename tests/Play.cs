@@ -26,6 +26,9 @@ public abstract class Play : IDisposable
         foreach (var c in calls) Assert.True(Game.Press(c), "no button " + c + " in " + Engine.SceneName);
     }
 
+    /// <summary>Whether an active object of this name is in the scene.</summary>
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
     /// <summary>Presses each button once it is shown, as a player waits for a skill's cooldown.</summary>
     protected static void WhenShown(params string[] calls)
     {

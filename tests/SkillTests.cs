@@ -75,12 +75,12 @@ public class SkillTests : Play
         Game.Wait(0.1f);
         WhenShown("gSkill2");
         Game.Wait(0.1f);
-        Assert.NotNull(Game.Find("Phatt"));
+        Assert.NotNull(GameObject.Find("Phatt"));
         Assert.Equal(7, Count("PaperBull(Clone)"));
         Game.Wait(0.7f);
         Assert.Equal(14, Count("PaperBull(Clone)"));
         Game.Wait(6);
-        Assert.Null(Game.Find("Phatt"));
+        Assert.Null(GameObject.Find("Phatt"));
         Game.Wait(3);
         Assert.Equal(0, Count("PaperBull(Clone)"));
 
@@ -91,7 +91,7 @@ public class SkillTests : Play
         Game.Wait(0.55f);
         Assert.InRange(Count("PaperBull(Clone)"), 5, 6);
         Game.Wait(1.5f);
-        Assert.Null(Game.Find("skil1"));
+        Assert.Null(GameObject.Find("skil1"));
         int shots = Count("PaperBull(Clone)");
         Game.Wait(0.5f);
         Assert.Equal(shots, Count("PaperBull(Clone)"));
@@ -149,6 +149,6 @@ public class SkillTests : Play
         Match(15);
         WhenShown("hSkill3", "cRight");
         Game.Wait(0.2f);
-        Assert.Equal(3, Game.Find("Giap").GetComponent<Animator>().GetFloat("speed"), 1);
+        Assert.Equal(3, GameObject.Find("Giap").GetComponent<Animator>().GetFloat("speed"), 1);
     }
 }

@@ -4,8 +4,6 @@ using Xunit;
 
 public class TwoVersusTwoTests : Play
 {
-    static bool Shown(string name) => Game.Find(name) != null;
-
     [Fact]
     public void FourChoicesSpawnBothSidesAndTheMatchEndsInAResult()
     {
