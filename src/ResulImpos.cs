@@ -50,8 +50,8 @@ public class ResulImpos : MonoBehaviour
             lose.SetActive(true);
         }
 
-        // A draw needs both health values exactly 0. A negative value shows no panel at all.
-        if (HealthEne.Mau == 0 && HealthPla.Mau == 0)
+        // A draw: both health values at or below 0.
+        if (HealthEne.Mau <= 0 && HealthPla.Mau <= 0)
         {
             draw.SetActive(true);
         }

@@ -34,9 +34,8 @@ public class ResultMenuFight : MonoBehaviour
         {
             lose.SetActive(true);
         }
-        // A draw needs both values to be exactly 0; if both are below zero, or one is below zero
-        // while the other is 0, no result panel appears.
-        if (HealthEne.Mau == 0 && HealthPla.Mau == 0)
+        // A draw: both values at or below 0.
+        if (HealthEne.Mau <= 0 && HealthPla.Mau <= 0)
         {
             draw.SetActive(true);
         }

@@ -3,7 +3,7 @@ using GoogleMobileAds.Api;
 using UnityEngine.UI;
 
 /// <summary>
-/// Loads a bottom banner ad when the scene starts.
+/// Loads a bottom banner ad when the scene starts, and destroys it when the scene is left.
 /// </summary>
 public class admmobb : MonoBehaviour
 {
@@ -25,5 +25,8 @@ public class admmobb : MonoBehaviour
     {
         // ban is set only in Start, so an() before Start runs would throw.
         ban.Hide();
+    }
+    void OnDestroy () {
+        ban.Destroy();
     }
 }

@@ -173,6 +173,18 @@ public class MatchTests : Play
         Assert.True(Shown("AudiOff") && !Shown("AudiON"));
     }
 
+    [Theory, InlineData("Adventure"), InlineData("Match2v2")]
+    public void BothSidesAtOrBelowZeroShowADraw(string scene)
+    {
+        PlayerPrefs.SetInt("pla1", 15);
+        Engine.Load(scene);
+        Game.Wait(1);
+        HealthEne.Mau = -1;
+        HealthPla.Mau = 0;
+        Game.Wait(1.1f);
+        Assert.True(Shown("draw"));
+    }
+
     [Fact]
     public void ExitLeavesThroughTheKeptInterstitial()
     {

@@ -17,6 +17,7 @@ public class MenuTests : Play
         Assert.False(banner.shown);
         Press("Adva");
         Assert.Equal("Map", Engine.SceneName);
+        Assert.False(banner.loaded);
         Press("Vee", "Fightt");
         Assert.Equal("Mode", Engine.SceneName);
         Press("VEE");

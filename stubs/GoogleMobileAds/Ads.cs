@@ -1,6 +1,6 @@
 // Stand-in for the ad network's SDK (GoogleMobileAds.Api): nothing is fetched or shown on a
-// screen. LoadAd marks an ad loaded; Show and Hide mark it shown or hidden. Each writes a line to
-// standard output with the ad unit id, such as "load banner <id>".
+// screen. LoadAd marks an ad loaded; Show and Hide mark it shown or hidden; Destroy drops a
+// banner. Each writes a line to standard output with the ad unit id, such as "load banner <id>".
 using System;
 
 namespace GoogleMobileAds.Api
@@ -30,6 +30,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { loaded = true; Console.WriteLine("load banner " + adUnitId); Show(); }
         public void Show() { shown = true; Console.WriteLine("show banner " + adUnitId); }
         public void Hide() { shown = false; Console.WriteLine("hide banner " + adUnitId); }
+        public void Destroy() { loaded = shown = false; Console.WriteLine("destroy banner " + adUnitId); }
     }
 
     public class InterstitialAd

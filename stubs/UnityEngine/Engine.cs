@@ -108,7 +108,11 @@ namespace UnityEngine
             {
                 objects.Remove(t.gameObject);
                 t.gameObject.destroyed = true;
-                foreach (var c in t.gameObject.components) c.destroyed = true;
+                foreach (var c in t.gameObject.components)
+                {
+                    if (c is MonoBehaviour mb && mb.started) Call(mb, "OnDestroy");
+                    c.destroyed = true;
+                }
             }
             go.transform.parent_?.children.Remove(go.transform);
         }
