@@ -318,6 +318,7 @@ public class SasorPla : MonoBehaviour
 
     public void Attackk()
     {
+        att = true;
         Kage.GetComponent<Animator>().SetBool("att", true);
         if (transform.localScale.x > 0)
             mybody.velocity = new Vector2(speed / 4, mybody.velocity.y);

@@ -311,6 +311,7 @@ public class SasoriEn : MonoBehaviour
     /// </summary>
     public void Attackk()
     {
+        att = true;
         Kage.GetComponent<Animator>().SetBool("att", true);
 
         if (transform.localScale.x > 0f)
