@@ -96,8 +96,7 @@ public class DanzEne : MonoBehaviour
         if (ground)
             doubleJump = false;
 
-        // While hurt, sight and sightAtt keep their last values, so a fighter hit mid-attack keeps
-        // attacking.
+        // While hurt, sight and sightAtt keep their last values; no attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -111,7 +110,7 @@ public class DanzEne : MonoBehaviour
 
         // The basic attack has no cooldown: on every frame the stat-to-attt line touches mas, it
         // pushes forward at a quarter of speed.
-        if (sightAtt == true)
+        if (sightAtt == true && !hurt && !chet)
         {
             Attackk();
         }

@@ -98,8 +98,7 @@ public class DanzPlaa : MonoBehaviour
         if (ground)
             doubleJump = false;
 
-        // Sight checks are frozen while hurt, so sightAtt from before the hit keeps Attackk
-        // running.
+        // Sight checks are frozen while hurt; no attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -113,7 +112,7 @@ public class DanzPlaa : MonoBehaviour
 
         // Attacks every frame the attt line touches layer mas, each time nudging forward at speed
         // / 4.
-        if (sightAtt == true)
+        if (sightAtt == true && !hurt && !chet)
         {
             Attackk();
         }

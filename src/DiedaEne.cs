@@ -173,7 +173,7 @@ public class DiedaEne : MonoBehaviour
         }
 
 
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
 
             Attackk();

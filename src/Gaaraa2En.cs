@@ -118,8 +118,7 @@ public class Gaaraa2En : MonoBehaviour
         {
             doubleJump = false;
         }
-        // While hurt, sight and sightAtt keep their last values, so an attack that was in range
-        // can keep pushing forward during the stun.
+        // While hurt, sight and sightAtt keep their last values; no attack runs while hurt or dead.
         if(hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green); 
@@ -130,7 +129,7 @@ public class Gaaraa2En : MonoBehaviour
         
 
 
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
             

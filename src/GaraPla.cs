@@ -116,7 +116,7 @@ public class GaraPla : MonoBehaviour
         {
             doubleJump = false;
         }
-        // Sight is frozen while hurt, so a stale sightAtt keeps Attackk running.
+        // Sight is frozen while hurt; no attack runs while hurt or dead.
         if(hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green); 
@@ -127,7 +127,7 @@ public class GaraPla : MonoBehaviour
         
 
 
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
             

@@ -104,9 +104,8 @@ public class HashiramPla : MonoBehaviour {
 			Debug.DrawLine (stat.transform.position, endd.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
-		// sightAtt keeps its last value while hurt, so a fighter hit during an attack keeps
-		// calling Attackk until the hurt state ends.
-		if (sightAtt) {
+		// sightAtt keeps its last value while hurt; no attack runs while hurt or dead.
+		if (sightAtt && !hurt && !chet) {
 			Attackk ();
 		} else {
 			att = false;

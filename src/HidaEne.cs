@@ -136,7 +136,7 @@ public class HidaEne : MonoBehaviour
 
         // The attack follows the line of sight. While the target stays on the attt line, Attackk
         // runs every frame and keeps pushing forward at a quarter of speed.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -131,7 +131,7 @@ public class HidanPlla : MonoBehaviour
 
         // While the target is on the attt line, Attackk runs every frame and pushes forward at
         // speed/4.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

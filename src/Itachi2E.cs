@@ -100,8 +100,8 @@ public class Itachi2E : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight lines are only refreshed while not hurt, so a hurt fighter keeps its last result
-        // and may keep attacking.
+        // Sight lines are only refreshed while not hurt, so a hurt fighter keeps its last result;
+        // no attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -112,7 +112,7 @@ public class Itachi2E : MonoBehaviour
 
         // Attacking is driven purely by the attack linecast each frame; att is cleared when
         // nothing is in range.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -104,7 +104,7 @@ public class ItachiiiPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position,mas);
         }
         
-        if (sightAtt)
+        if (sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }

@@ -134,8 +134,7 @@ public class JiraiyaaEne : MonoBehaviour {
             doubleJump = false;
         }
 
-        // While hurt, sight and sightAtt keep their last values. A fighter hit while in reach
-        // therefore keeps attacking through the hurt time.
+        // While hurt, sight and sightAtt keep their last values; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -147,7 +146,7 @@ public class JiraiyaaEne : MonoBehaviour {
         }
         
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -137,7 +137,7 @@ public class JiraiyayPla : MonoBehaviour {
             doubleJump = false;
         }
 
-        // While hurt, sightAtt keeps its last value, so an attack that was in reach keeps going.
+        // While hurt, sightAtt keeps its last value; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -147,7 +147,7 @@ public class JiraiyayPla : MonoBehaviour {
         }
 
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -133,8 +133,7 @@ public class KakashiiEne : MonoBehaviour
             doubleJump = false;
         }
 
-        // While hurt, sight and sightAtt keep their last values, so an attack already in sight
-        // continues through the hit.
+        // While hurt, sight and sightAtt keep their last values; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -146,7 +145,7 @@ public class KakashiiEne : MonoBehaviour
         }
 
         // During skill 3 the regular attack is skipped because skill 3 forces att on by itself.
-        if (sightAtt && !sk3)
+        if (sightAtt && !sk3 && !hurt && !chet)
         {
             Attackk();
         }

@@ -127,7 +127,7 @@ public class KakashiiPla : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight rays are frozen while hurt, so attacks continue based on the last check.
+        // Sight rays are frozen while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -137,7 +137,7 @@ public class KakashiiPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt && !sk3)
+        if (sightAtt && !sk3 && !hurt && !chet)
         {
             Attackk();
         }

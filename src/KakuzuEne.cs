@@ -100,8 +100,7 @@ public class KakuzuEne : MonoBehaviour
             doubleJump = false;
         }
         
-        // Sight values keep their last results while hurt, so a rival hit mid-attack keeps
-        // attacking.
+        // Sight values keep their last results while hurt; no attack runs while hurt or dead.
         if(!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -111,7 +110,7 @@ public class KakuzuEne : MonoBehaviour
         }
         // An attack is restarted every frame while the player is within the attt line, giving
         // continuous lunging.
-        if(sightAtt)
+        if(sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -98,8 +98,8 @@ public class KakuzuPlaa : MonoBehaviour
         {
             doubleJump = false;
         }
-        // Sight values are refreshed only while not hurt. During a hit the last results stay in
-        // force, so an attack can continue.
+        // Sight values are refreshed only while not hurt. During a hit the last results stay; no
+        // attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -107,7 +107,7 @@ public class KakuzuPlaa : MonoBehaviour
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

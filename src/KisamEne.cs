@@ -128,8 +128,7 @@ public class KisamEne : MonoBehaviour
         {
             doubleJump = false;
         }
-        // The sight results keep their last values while hurt, so an attack already seen continues
-        // through the hurt state.
+        // The sight results keep their last values while hurt; no attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -139,7 +138,7 @@ public class KisamEne : MonoBehaviour
         }
         // Attackk runs every frame the target is in reach, keeping att set and pushing forward at
         // a quarter of run speed.
-        if (sightAtt)
+        if (sightAtt && hurt == false && chet == false)
         {
             Attackk();
         }

@@ -133,8 +133,7 @@ public class KisamPla : MonoBehaviour {
 			doubleJump = false;
 		}
 
-		// Sight is only refreshed when not hurt, so a stale sightAtt can keep attacking during a
-		// hit reaction.
+		// Sight is only refreshed when not hurt; no attack runs while hurt or dead.
 		if(!hurt){
 			Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
 			sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
@@ -143,7 +142,7 @@ public class KisamPla : MonoBehaviour {
 			sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 		}
 
-		if(sightAtt){
+		if(sightAtt && !hurt && !chet){
 			Attackk();
 		}
 		else{

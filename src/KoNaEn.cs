@@ -112,8 +112,7 @@ public class KoNaEn : MonoBehaviour {
             doubleJump = false;
         }
 
-        // While hurt, the sight flags keep their last values, so Attackk keeps running if it was
-        // running when the hit landed.
+        // While hurt, the sight flags keep their last values; no attack runs while hurt or dead.
         if (!hurt) {
             Debug.DrawLine (stat.transform.position, endd.transform.position, Color.green);
             sight = Physics2D.Linecast (stat.transform.position, endd.transform.position, mas);
@@ -122,7 +121,7 @@ public class KoNaEn : MonoBehaviour {
             sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt) {
+        if (sightAtt && !hurt && !chet) {
             Attackk ();
         } else {
             att = false;

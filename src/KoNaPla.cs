@@ -168,7 +168,7 @@ public class KoNaPla : MonoBehaviour
 
 
         // Đánh Thường
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
 
             Attackk();

@@ -123,8 +123,7 @@ public class MadarPla : MonoBehaviour
             doubleJump = false;
         }
 
-        // While hurt the sight flags keep their last values, so an attack in progress can go on
-        // during hit stun.
+        // While hurt the sight flags keep their last values; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -134,7 +133,7 @@ public class MadarPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -103,8 +103,7 @@ public class MinatEne : MonoBehaviour
             doubleJump = false;
         }
 
-        // While hurt the sight flags keep their last values, so an attack in reach continues
-        // through the hurt state.
+        // While hurt the sight flags keep their last values; no attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position,endd.transform.position, Color.green);
@@ -112,7 +111,7 @@ public class MinatEne : MonoBehaviour
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if(sightAtt == true)
+        if(sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

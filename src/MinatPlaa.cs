@@ -111,7 +111,7 @@ public class MinatPlaa : MonoBehaviour
         }
         
 
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

@@ -116,7 +116,7 @@ public class Nagat2Ene : MonoBehaviour {
             // attacks every frame and lunges forward at a quarter of run speed.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -89,8 +89,7 @@ public class NagatPla : MonoBehaviour
         {
             doubleJump = false;
         }
-        // The sight lines keep their last values while hurt, so a hit does not cancel an attack
-        // already seen.
+        // The sight lines keep their last values while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -105,7 +104,7 @@ public class NagatPla : MonoBehaviour
         
     
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

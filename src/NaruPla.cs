@@ -116,7 +116,7 @@ public class NaruPla : MonoBehaviour {
 			sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position,mas);
 		}
 	
-		if(sightAtt==true){
+		if(sightAtt==true&&hurt==false&&chet==false){
 			Attackk();
 		}else{
 			att=false;

@@ -134,7 +134,7 @@ public class OrochimEne : MonoBehaviour
         }
 
         // While sightAtt holds, Attackk runs every frame and overrides horizontal speed.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

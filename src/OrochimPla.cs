@@ -125,7 +125,7 @@ public class OrochimPla : MonoBehaviour
             sightAtt = (bool)Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

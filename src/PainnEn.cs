@@ -123,7 +123,7 @@ public class PainnEn : MonoBehaviour
 			Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 		}
-		if (sightAtt && !sk3)
+		if (sightAtt && !sk3 && !hurt && !chet)
 		{
 			Attackk();
 		}

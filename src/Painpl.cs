@@ -135,8 +135,7 @@ public class Painpl : MonoBehaviour
             doubleJump = false;
         }
 
-        // The sight flags keep their last value while hurt, so an attack already in range can keep
-        // going through the hurt state.
+        // The sight flags keep their last value while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -147,7 +146,7 @@ public class Painpl : MonoBehaviour
 
         // Attacking holds only while the short line to attt hits layer mas; att drops to false on
         // the first frame it misses.
-        if (sightAtt && !sk3)
+        if (sightAtt && !sk3 && !hurt && !chet)
         {
             Attackk();
         }

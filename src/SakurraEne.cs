@@ -115,8 +115,7 @@ public class SakurraEne : MonoBehaviour
             this.doubleJump = false;
         }
 
-        // The sight flags keep their last values while hurt, so an attack in progress can carry on
-        // through a knockback.
+        // The sight flags keep their last values while hurt; no attack runs while hurt or dead.
         if (!this.hurt)
         {
             Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
@@ -127,7 +126,7 @@ public class SakurraEne : MonoBehaviour
             this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);
         }
 
-        if (this.sightAtt)
+        if (this.sightAtt && !this.hurt && !this.chet)
         {
             this.Attackk();
         }

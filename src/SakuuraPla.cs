@@ -118,7 +118,7 @@ public class SakuuraPla : MonoBehaviour
             this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);
         }
 
-        if (this.sightAtt)
+        if (this.sightAtt && !this.hurt && !this.chet)
         {
             this.Attackk();
         }

@@ -140,7 +140,7 @@ public class Sasuk2 : MonoBehaviour {
 			sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 		}
 		
-		if(sightAtt){
+		if(sightAtt && !hurt && !chet){
 			Attackk();
 		}
 		else{

@@ -109,8 +109,7 @@ public class SasukePlaa : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight flags keep their last value while hurt, so an attack already in sight continues
-        // through a hit.
+        // Sight flags keep their last value while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -121,7 +120,7 @@ public class SasukePlaa : MonoBehaviour
 
         // Attacking lasts exactly as long as the attack line hits the mask; there is no attack
         // timer here.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -113,8 +113,8 @@ public class ShiS2e : MonoBehaviour
         }
 
 
-        // sight is a line-of-sight check to endd, sightAtt a shorter check to attt. Both keep
-        // their last value while hurt, so an attack in progress can continue.
+        // sight is a line-of-sight check to endd, sightAtt a shorter check to attt. Both keep their
+        // last value while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -127,7 +127,7 @@ public class ShiS2e : MonoBehaviour
 
         // The attack only lasts while the target is within attt's line; losing it ends the attack
         // at once.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

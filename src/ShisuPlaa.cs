@@ -105,14 +105,13 @@ public class ShisuPlaa : MonoBehaviour {
 		}
 		if (!hurt) {
 			Debug.DrawLine (stat.transform.position, endd.transform.position, Color.green);
-			// sight and sightAtt keep their last values while hurt, so an attack in progress can
-			// continue during hit stun.
+			// sight and sightAtt keep their last values while hurt; no attack runs while hurt or dead.
 			sight = Physics2D.Linecast (stat.transform.position, endd.transform.position, mas);
 
 			Debug.DrawLine (stat.transform.position, endd.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
-		if (sightAtt) {
+		if (sightAtt && !hurt && !chet) {
 			Attackk ();
 		} else {
 			att = false;

@@ -89,8 +89,7 @@ public class TobiRamaplaa : MonoBehaviour {
         if(ground){
             doubleJump = false;
         }
-        // While hurt the sight results keep their last values, so an attack that started before
-        // the hit can go on.
+        // While hurt the sight results keep their last values; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -98,7 +97,7 @@ public class TobiRamaplaa : MonoBehaviour {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -150,8 +150,8 @@ public class TobiWaPla : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight casts freeze while hurt, so sightAtt keeps its last value and can keep attacks
-        // firing during knockback.
+        // Sight casts freeze while hurt, so sightAtt keeps its last value; no attack runs while
+        // hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -162,7 +162,7 @@ public class TobiWaPla : MonoBehaviour
 
         // Attacks fire every frame while the short cast to attt hits layer mask mas, so att never
         // times out here; it clears as soon as the cast misses.
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();
         }

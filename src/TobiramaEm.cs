@@ -93,7 +93,7 @@ public class TobiramaEm : MonoBehaviour
         }
 
         // Random movement is blocked while skill 1 or 3 runs, while hurt, during the start delay
-        // and after death; attack, facing and hurt timers still run below.
+        // and after death; facing and hurt timers still run below.
         if (!sk1)
         {
             if (!sk3)
@@ -133,8 +133,8 @@ public class TobiramaEm : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight rays are frozen while hurt, so sightAtt keeps its last value and attacking can
-        // continue during knockback.
+        // Sight rays are frozen while hurt, so sightAtt keeps its last value; no attack runs while
+        // hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -148,7 +148,7 @@ public class TobiramaEm : MonoBehaviour
 
 
         // Attack overrides Movve's velocity for this frame because it runs after Movve.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -88,8 +88,7 @@ public class TobiwaEnem : MonoBehaviour {
 		if (ground == true) {
 			doubleJump = false;
 		}
-		// Sight lines are frozen at their last values while hurt, so an attack can keep firing
-		// from a stale result.
+		// Sight lines are frozen at their last values while hurt; no attack runs while hurt or dead.
 		if (hurt == false) {
 			Debug.DrawLine (stat.transform.position, endd.transform.position, Color.green);
 			sight = Physics2D.Linecast (stat.transform.position, endd.transform.position, mas);
@@ -98,7 +97,7 @@ public class TobiwaEnem : MonoBehaviour {
 
 
 		}
-		if (sightAtt == true) {
+		if (sightAtt == true && hurt == false && chet == false) {
 			Attackk ();
 		} else {
 			att = false;

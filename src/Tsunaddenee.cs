@@ -108,8 +108,7 @@ public class Tsunaddenee : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight values are frozen while hurt, so an attack that was in range keeps firing through
-        // the hit.
+        // Sight values are frozen while hurt; no attack runs while hurt or dead.
         if (hurt == false)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -120,7 +119,7 @@ public class Tsunaddenee : MonoBehaviour
         }
         // Attackk runs every frame in range, so the quarter-speed lunge is reapplied continuously
         // and att stays true.
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false && chet == false)
         {
             Attackk();        
         }

@@ -103,7 +103,7 @@ public class TsunaddpLa : MonoBehaviour {
 		}
 		// att stays true only while the target is within the shorter stat-to-attt linecast, and it
 		// drops as soon as the target leaves it.
-		if (sightAtt){
+		if (sightAtt && !hurt && !chet){
 			Attackk();
 		} else {att = false;}
 		// sk1 locks out Movve for 0.5 s and sk2 for 1 s. Each timer resets to zero while its flag

@@ -122,7 +122,7 @@ public class rdHokagEne : MonoBehaviour
             doubleJump = false;
         }
 
-        // Sight is not refreshed while hurt, so the last attack result persists through knockback.
+        // Sight is not refreshed while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -134,7 +134,7 @@ public class rdHokagEne : MonoBehaviour
 
 
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -111,8 +111,7 @@ public class rdHokagPla : MonoBehaviour
         {
             doubleJump = false;
         }
-        // The sight lines keep their last values while hurt, so an attack in progress continues
-        // through a hit.
+        // The sight lines keep their last values while hurt; no attack runs while hurt or dead.
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -121,7 +120,7 @@ public class rdHokagPla : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
         // Attacking is driven only by the short linecast to attt, not by the longer one to endd.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
         }

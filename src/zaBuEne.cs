@@ -109,8 +109,7 @@ public class zaBuEne : MonoBehaviour
         }
 
        
-        // While hurt, sight and sightAtt keep their last values, so an attack begun before the hit
-        // keeps being driven.
+        // While hurt, sight and sightAtt keep their last values; no attack runs while hurt or dead.
         if(!hurt)
         {
              Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
@@ -123,7 +122,7 @@ public class zaBuEne : MonoBehaviour
 
         // Attackk runs every frame the reach line hits, which keeps att true. Movve skips
         // wandering while att is set.
-        if(sightAtt)
+        if(sightAtt && !hurt && !chet)
         {
             Attackk();
         }

@@ -116,7 +116,7 @@ public class zaBuPla : MonoBehaviour
              sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if(sightAtt)
+        if(sightAtt && !hurt && !chet)
         {
             Attackk();
         }

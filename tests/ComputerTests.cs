@@ -42,6 +42,47 @@ public class ComputerTests : Play
         Assert.True(foe.hits.Count > 0 || HealthEne.Mau < 10, "hurts the opponent");
     }
 
+    /// <summary>A bool field of the fighter's script, such as att or hurt.</summary>
+    static bool Flag(GameObject f, string name) =>
+        f.GetComponents<MonoBehaviour>().Select(m => m.GetType().GetField(name)?.GetValue(m)).OfType<bool>().First();
+
+    /// <summary>Waits until the fighter attacks the target, then keeps the target where it stood:
+    /// a hit of hurtTag stops the attack while it hurts, and death stops it for good.</summary>
+    static void AttackStopsWhileHurtAndAtDeath(GameObject f, Transform target, string hurtTag, System.Action die)
+    {
+        for (int i = 0; i < 1200 && !Flag(f, "att"); i++) Game.Wait(Game.Frame);
+        Assert.True(Flag(f, "att"), "attacks");
+        var near = target.position - f.transform.position;
+        Hit(f, hurtTag);
+        Assert.True(Flag(f, "hurt"), "hurt");
+        Assert.False(Flag(f, "att"), "attacks while hurt");
+        die();
+        for (int i = 0; i < 300 && Flag(f, "hurt"); i++) Game.Wait(Game.Frame);
+        for (int i = 0; i < 30; i++)
+        {
+            target.position = f.transform.position + near;
+            Game.Wait(Game.Frame);
+            Assert.False(Flag(f, "att"), "attacks once dead");
+        }
+    }
+
+    [Theory, MemberData(nameof(Each))]
+    public void EachOpponentStopsItsAttackWhileHurtAndOnceDefeated(int k)
+    {
+        var me = Match(15);
+        var foe = Object.Instantiate(Prefabs.Fighter(Scenes.Enemies[k - 1], false), new Vector3(-3, -3), Quaternion.identity);
+        AttackStopsWhileHurtAndAtDeath(foe, me.transform, "danh", () => HealthEne.Mau = 0);
+    }
+
+    [Theory, MemberData(nameof(Each))]
+    public void EachAllyStopsItsAttackWhileHurtAndOnceDefeated(int k)
+    {
+        Match(15);
+        var foe = Target.Make("ene", new Vector3(2, -3));
+        var ally = Object.Instantiate(Prefabs.Fighter(Scenes.Allies[k - 1], true), new Vector3(5, -3), Quaternion.identity);
+        AttackStopsWhileHurtAndAtDeath(ally, foe.transform, "danh1", () => HealthPla.Mau = 0);
+    }
+
     [Fact]
     public void AHeldAttackStrikesEachCycleUntilAnIdleFighterAtTheWallFalls()
     {
