@@ -114,17 +114,17 @@ public class Danzoz : MonoBehaviour {
         else {
             demSkil3 = 0;
         }
-        // hurt1 drains 1 Mau per second for hu1 seconds, calling HealthPla.TruMau every frame.
-        // With hu1 = 0.5, Mau drops by 0.5. When it ends it clears the shared hurt and die flags,
-        // even if hurt2 is still running.
+        // hurt1 drains 1 Mau per second for hu1 seconds, calling HealthPla.TruMau every frame. With
+        // hu1 = 0.5, Mau drops by 0.5. While hurt2 still runs, hurt and die stay set until both
+        // timers have ended.
         if (hurt1) {
             Mau -= Time.deltaTime;
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1) {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -135,9 +135,9 @@ public class Danzoz : MonoBehaviour {
             HealthPla.TruNhiuMau();
             ht2 += Time.deltaTime;
             if (ht2 > hu2) {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -230,9 +230,9 @@ public class DiedaEne : MonoBehaviour
             if (ht1 > hu1)
             {
                 // Clearing die here ends the knockdown together with the hurt state.
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
 
@@ -245,9 +245,9 @@ public class DiedaEne : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -174,14 +174,14 @@ public class Gaaraa2En : MonoBehaviour
             ht1 += Time.deltaTime;
             if(ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
         // A heavy hit drains at twice the light rate for hu2 seconds. If hurt1 and hurt2 are both
-        // set, the first timer to expire clears hurt.
+        // set, hurt and die stay set until both timers have ended.
         if (hurt2 == true)
         {
             Mau -= 2 * Time.deltaTime;
@@ -189,9 +189,9 @@ public class Gaaraa2En : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

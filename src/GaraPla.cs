@@ -172,14 +172,14 @@ public class GaraPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if(ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
-        // A heavy hit costs 2 per second for hu2 seconds. Either timer ending clears the shared
-        // hurt flag.
+        // A heavy hit costs 2 per second for hu2 seconds. The shared hurt flag holds until both
+        // timers have ended.
         if (hurt2 == true)
         {
             Mau -= 2 * Time.deltaTime;
@@ -187,9 +187,9 @@ public class GaraPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -148,9 +148,9 @@ public class HashiramaEne : MonoBehaviour {
 			HealthEne.TruMau();
 			ht1+= Time.deltaTime;
 			if(ht1 > hu1){
-				die = false;
+				die = die && hurt2;
 				ht1 = 0;
-				hurt = false;
+				hurt = hurt2;
 				hurt1 = false;
 			}
 		}
@@ -159,9 +159,9 @@ public class HashiramaEne : MonoBehaviour {
 			HealthEne.TruNhiuMau();
 			ht2+= Time.deltaTime;
 			if(ht2 > hu2){
-				die = false;
+				die = die && hurt1;
 				ht2 = 0;
-				hurt = false;
+				hurt = hurt1;
 				hurt2 = false;
 			}
 		}

@@ -137,8 +137,8 @@ public class Hidan1 : MonoBehaviour
 
 
 
-        // The drain is 1 health per second over hu1, or 2 per second over hu2. Clearing either one
-        // also clears die.
+        // The drain is 1 health per second over hu1, or 2 per second over hu2. hurt and die clear
+        // once neither runs.
         if (hurt1)
         {
             Mau -= Time.deltaTime;
@@ -146,9 +146,9 @@ public class Hidan1 : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -160,9 +160,9 @@ public class Hidan1 : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

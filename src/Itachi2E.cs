@@ -146,8 +146,8 @@ public class Itachi2E : MonoBehaviour
             demSkil3 = 0;
         }
 
-        // Light damage drains 1 point per second locally until ht1 passes hu1, then all hurt and
-        // knockdown flags clear.
+        // Light damage drains 1 point per second locally until ht1 passes hu1; hurt and the
+        // knockdown flag then clear unless hurt2 still runs.
         if (hurt1)
         {
             Mau -= Time.deltaTime;
@@ -155,9 +155,9 @@ public class Itachi2E : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -169,9 +169,9 @@ public class Itachi2E : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -241,9 +241,9 @@ public class JiraiyayPla : MonoBehaviour {
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -257,9 +257,9 @@ public class JiraiyayPla : MonoBehaviour {
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -200,11 +200,11 @@ public class Jiraiyya : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Ending a hurt state also clears die, so a knockdown lasts only as long as its
-                // hurt timer.
-                die = false;
+                // Ending the last hurt state also clears die, so a knockdown lasts only as long as
+                // the hurt timers.
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
 
             }
@@ -220,9 +220,9 @@ public class Jiraiyya : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
 
             }

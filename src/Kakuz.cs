@@ -154,9 +154,9 @@ public class Kakuz : MonoBehaviour
             {
                 // Recovery clears the knockdown as well, so a knockdown lasts no longer than the
                 // damage window.
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -169,9 +169,9 @@ public class Kakuz : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

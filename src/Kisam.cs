@@ -168,14 +168,14 @@ public class Kisam : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
         // Heavy hurt drains twice as fast, for hu2 seconds. If both light and heavy hurt are
-        // active, whichever ends first clears the shared hurt and die flags.
+        // active, the shared hurt and die flags hold until both have ended.
         if (hurt2)
         {
             Mau -= (2 * Time.deltaTime);
@@ -183,9 +183,9 @@ public class Kisam : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

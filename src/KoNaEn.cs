@@ -177,9 +177,9 @@ public class KoNaEn : MonoBehaviour {
             if (ht1 > hu1) {
                 // Clearing die with the timer keeps the launch flag no longer than the hurt
                 // window.
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -189,9 +189,9 @@ public class KoNaEn : MonoBehaviour {
             HealthEne.TruNhiuMau ();
             ht2 = ht2 + Time.deltaTime;
             if (ht2 > hu2) {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -122,13 +122,13 @@ public class KoNaN : MonoBehaviour
             Mau-=Time.deltaTime;
             HealthPla.TruMau();
             ht1+=Time.deltaTime;
-            // Ending the hurt state also clears die, so the launch pose from a one-in-eight hit
-            // lasts only as long as hu1.
+            // Ending the last hurt state also clears die, so the launch pose from a one-in-eight
+            // hit lasts only as long as the hurt.
             if(ht1>hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1=0;
-                hurt=false;
+                hurt=hurt2;
                 hurt1=false;
             }
         }
@@ -140,9 +140,9 @@ public class KoNaN : MonoBehaviour
            ht2+=Time.deltaTime;
             if(ht2>hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2=0;
-                hurt=false;
+                hurt=hurt1;
                 hurt2=false;
             }
         }

@@ -239,9 +239,9 @@ public class KoNaPla : MonoBehaviour
             {
                 // Clearing hurt ends the knockdown animation and re-enables actions. Both hurt
                 // timers share the single hurt flag.
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -256,10 +256,10 @@ public class KoNaPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
 
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -198,9 +198,9 @@ public class MadarPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                this.die = false;
+                this.die = this.die && this.hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
 
@@ -214,9 +214,9 @@ public class MadarPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                this.die = false;
+                this.die = this.die && this.hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -194,9 +194,9 @@ public class MadaraEne : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                this.die = false;
+                this.die = this.die && this.hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
 
@@ -209,9 +209,9 @@ public class MadaraEne : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                this.die = false;
+                this.die = this.die && this.hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -129,30 +129,30 @@ public class Nagat : MonoBehaviour {
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
 
-            // Ending the hurt period also clears die, so a knockdown lasts only as long as the
-            // hurt timer that caused it.
+            // Ending the last hurt period also clears die, so a knockdown lasts only as long as the
+            // hurt timers.
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
             
         }
         if (hurt2)
         {
-            // hurt2 drains twice as fast as hurt1; both can run at once and both clear the shared
-            // hurt flag when either one ends.
+            // hurt2 drains twice as fast as hurt1; both can run at once, and the shared hurt flag
+            // holds until both have ended.
             Mau -= 2 * Time.deltaTime;
             HealthPla.TruNhiuMau();
             ht2 += Time.deltaTime;
 
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

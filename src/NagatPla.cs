@@ -154,15 +154,15 @@ public class NagatPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
 
         }
-        // hurt2 drains at twice the rate of hurt1; both timers can run at once, and each ends the
-        // shared hurt state when it expires.
+        // hurt2 drains at twice the rate of hurt1; both timers can run at once, and the shared hurt
+        // state ends when both have expired.
         if (hurt2)
         {
             Mau -= 2 * Time.deltaTime;
@@ -170,9 +170,9 @@ public class NagatPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

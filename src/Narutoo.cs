@@ -209,15 +209,15 @@ public class Narutoo : MonoBehaviour
             ht1 += Time.deltaTime;
             if(ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
 
-        // Heavy hit: twice the drain rate for hu2 seconds; ending either hurt state also clears
-        // the stun flag die.
+        // Heavy hit: twice the drain rate for hu2 seconds; the stun flag die clears with the last
+        // hurt state.
         if(hurt2)
         {
             Mau -= 2 * Time.deltaTime;
@@ -225,9 +225,9 @@ public class Narutoo : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -190,14 +190,14 @@ public class OrochimEne : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
-        // hurt2 drains twice as fast, so hu2 = 0.5 costs about 1 Mau. Either timer ending clears
-        // hurt, even while the other timer still runs.
+        // hurt2 drains twice as fast, so hu2 = 0.5 costs about 1 Mau. hurt holds while either timer
+        // still runs.
         if (hurt2)
         {
             //hurt
@@ -206,9 +206,9 @@ public class OrochimEne : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

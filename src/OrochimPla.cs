@@ -181,13 +181,14 @@ public class OrochimPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
-        // Drains 2 Mau per second, so hu2 = 0.5 costs about 1. Either timer ending clears hurt.
+        // Drains 2 Mau per second, so hu2 = 0.5 costs about 1. hurt holds while either timer still
+        // runs.
         if (hurt2)
         {
             //hurt
@@ -196,9 +197,9 @@ public class OrochimPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -87,16 +87,16 @@ public class Sakuraa : MonoBehaviour {
             demSkil1 = 0;
         }
 
-        // hurt1 drains 1 Mau per second for hu1 seconds. Ending either drain clears the shared
-        // hurt and die flags.
+        // hurt1 drains 1 Mau per second for hu1 seconds. The shared hurt and die flags clear when
+        // both drains have ended.
         if (hurt1) {
             Mau -= Time.deltaTime;
             HealthPla.TruMau();
             ht1 += Time.deltaTime;
             if (ht1 > hu1) {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -106,9 +106,9 @@ public class Sakuraa : MonoBehaviour {
             HealthPla.TruNhiuMau();
             ht2 += Time.deltaTime;
             if (ht2 > hu2) {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

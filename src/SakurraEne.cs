@@ -160,15 +160,15 @@ public class SakurraEne : MonoBehaviour
             this.ht1 += Time.deltaTime;
             if (this.ht1 > this.hu1)
             {
-                this.die = false;
+                this.die = this.die && this.hurt2;
                 this.ht1 = 0f;
-                this.hurt = false;
+                this.hurt = this.hurt2;
                 this.hurt1 = false;
             }
         }
 
         // Heavy damage over time drains twice as fast as hurt1; with hu2 = 1 that is about 2
-        // health. Both drains can run at once and each clears hurt on its own.
+        // health. Both drains can run at once, and hurt holds until both have ended.
         if (this.hurt2)
         {
             Mau -= 2 * Time.deltaTime;
@@ -176,9 +176,9 @@ public class SakurraEne : MonoBehaviour
             this.ht2 += Time.deltaTime;
             if (this.ht2 > this.hu2)
             {
-                this.die = false;
+                this.die = this.die && this.hurt1;
                 this.ht2 = 0f;
-                this.hurt = false;
+                this.hurt = this.hurt1;
                 this.hurt2 = false;
             }
         }

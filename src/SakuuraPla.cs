@@ -150,9 +150,9 @@ public class SakuuraPla : MonoBehaviour
             this.ht1 += Time.deltaTime;
             if (this.ht1 > this.hu1)
             {
-                this.die = false;
+                this.die = this.die && this.hurt2;
                 this.ht1 = 0f;
-                this.hurt = false;
+                this.hurt = this.hurt2;
                 this.hurt1 = false;
             }
         }
@@ -164,9 +164,9 @@ public class SakuuraPla : MonoBehaviour
             this.ht2 += Time.deltaTime;
             if (this.ht2 > this.hu2)
             {
-                this.die = false;
+                this.die = this.die && this.hurt1;
                 this.ht2 = 0f;
-                this.hurt = false;
+                this.hurt = this.hurt1;
                 this.hurt2 = false;
             }
         }

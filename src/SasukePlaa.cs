@@ -198,14 +198,14 @@ public class SasukePlaa : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
-        // Heavy hit drains twice as fast for hu2 seconds. If both hurt1 and hurt2 are set,
-        // whichever ends first clears hurt for both.
+        // Heavy hit drains twice as fast for hu2 seconds. If both hurt1 and hurt2 are set, hurt
+        // holds until both have ended.
         if (hurt2)
         {
             Mau -= 2 * Time.deltaTime;
@@ -213,9 +213,9 @@ public class SasukePlaa : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -168,11 +168,10 @@ public class ShiS : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Ending either damage phase also ends the knockdown and clears hurt, even if the
-                // other phase is still running.
-                die = false;
+                // Ending the last damage phase also ends the knockdown and clears hurt.
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -185,9 +184,9 @@ public class ShiS : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

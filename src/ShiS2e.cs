@@ -190,7 +190,7 @@ public class ShiS2e : MonoBehaviour
         }
 
         // Same damage over time as the hero: 1 per second over hu1, 2 per second over hu2. Ending
-        // either phase clears hurt and the knockdown.
+        // the last phase clears hurt and the knockdown.
         if (hurt1)
         {
             Mau -= Time.deltaTime;
@@ -198,9 +198,9 @@ public class ShiS2e : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -212,9 +212,9 @@ public class ShiS2e : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -161,22 +161,21 @@ public class ShisuPlaa : MonoBehaviour {
 			HealthPla.TruMau ();
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) {
-				die = false;
+				die = die && hurt2;
 				ht1 = 0;
-				hurt = false;
+				hurt = hurt2;
 				hurt1 = false;
 			}
 		}
-		// Heavy hit drains 2 Mau per second; hurt is cleared by whichever of hurt1 or hurt2 ends
-		// first.
+		// Heavy hit drains 2 Mau per second; hurt is cleared once both hurt1 and hurt2 have ended.
 		if (hurt2) {
 			Mau -= 2 * Time.deltaTime;
 			HealthPla.TruNhiuMau ();
 			ht2 += Time.deltaTime;
 			if (ht2 > hu2) {
-				die = false;
+				die = die && hurt1;
 				ht2 = 0;
-				hurt = false;
+				hurt = hurt1;
 				hurt2 = false;
 			}
 		}

@@ -155,15 +155,15 @@ public class Tobi : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
 
         // Heavy-hit state drains twice as fast as hurt1 and lasts hu2 seconds. If both states
-        // overlap, whichever ends first clears hurt for both.
+        // overlap, hurt holds until both have ended.
         if (hurt2 == true)
         {
 
@@ -173,10 +173,10 @@ public class Tobi : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
 
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
 
                 hurt2 = false;
             }

@@ -134,9 +134,9 @@ public class TobiRamaplaa : MonoBehaviour {
             sk3 = false;
         ht1 += Time.deltaTime;
             if(ht1 > hu1){
-                die = false;
+                die = die && hurt2;
                 ht1=0;
-                hurt=false;
+                hurt=hurt2;
                 hurt1=false;
             }
         }
@@ -147,9 +147,9 @@ public class TobiRamaplaa : MonoBehaviour {
             sk3 = false;
         ht2 += Time.deltaTime;
             if(ht2 > hu2){
-                die = false;
+                die = die && hurt1;
                 ht2=0;
-                hurt=false;
+                hurt=hurt1;
                 hurt2=false;
             }
         }

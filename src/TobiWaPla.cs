@@ -184,9 +184,9 @@ public class TobiWaPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -200,10 +200,10 @@ public class TobiWaPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
 
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
 
                 hurt2 = false;
             }

@@ -203,9 +203,9 @@ public class TobiramaEm : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0f;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -219,9 +219,9 @@ public class TobiramaEm : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0f;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

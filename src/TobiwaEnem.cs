@@ -110,9 +110,9 @@ public class TobiwaEnem : MonoBehaviour {
 			HealthEne.TruMau ();
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) {
-				die = false;
+				die = die && hurt2;
 				ht1 = 0;
-				hurt = false;
+				hurt = hurt2;
 				hurt1 = false;
 			}
 		}
@@ -122,9 +122,9 @@ public class TobiwaEnem : MonoBehaviour {
 			HealthEne.TruNhiuMau ();
 			ht2 += Time.deltaTime;
 			if (ht2 > hu2) {
-				die = false;
+				die = die && hurt1;
 				ht2 = 0;
-				hurt = false;
+				hurt = hurt1;
 				hurt2 = false;
 			}
 		}

@@ -156,9 +156,9 @@ public class Tsunadde : MonoBehaviour
             if(ht1 > hu1)
             {
                 // Recovery also clears die, ending the launch pose started by a knockdown hit.
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
 
@@ -173,9 +173,9 @@ public class Tsunadde : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -185,9 +185,9 @@ public class rdHokagEne : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0f;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -199,9 +199,9 @@ public class rdHokagEne : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0f;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }

@@ -179,9 +179,9 @@ public class zaBuEne : MonoBehaviour
             ht1 = ht1 + Time.deltaTime;
             if(ht1>hu1)
             {
-                this.die = false;
+                this.die = this.die && this.hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -193,13 +193,13 @@ public class zaBuEne : MonoBehaviour
             HealthEne.TruNhiuMau();
             sk3 = false;
             ht2 = ht2 + Time.deltaTime;
-            // Both hurt timers clear die and hurt when they expire. If both are active, the first
-            // to finish ends the shared hurt state.
+            // Both hurt timers clear die and hurt when they expire, once the other timer has ended
+            // too.
             if (ht2 > hu2)
             {
-                this.die = false;
+                this.die = this.die && this.hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }
