@@ -158,7 +158,7 @@ public class DiedaEne : MonoBehaviour
 
             Debug.DrawLine(
                 stat.transform.position,
-                endd.transform.position,
+                attt.transform.position,
                 Color.red
                 );
             // sightAtt uses the shorter stat-to-attt line, so it decides melee range, while sight

@@ -101,7 +101,7 @@ public class HashiramPla : MonoBehaviour {
 			// sight is computed here but nothing in this class reads it; only sightAtt drives
 			// attacks.
 			sight = Physics2D.Linecast (stat.transform.position, endd.transform.position, mas);
-			Debug.DrawLine (stat.transform.position, endd.transform.position, Color.red);
+			Debug.DrawLine (stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
 		// sightAtt keeps its last value while hurt; no attack runs while hurt or dead.

@@ -127,7 +127,7 @@ public class HidaEne : MonoBehaviour
             // sight is written here but never read in this class. Only sightAtt drives the attack.
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
 
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 

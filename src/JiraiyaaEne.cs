@@ -139,7 +139,7 @@ public class JiraiyaaEne : MonoBehaviour {
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // Reach is a linecast from stat to attt on the mas layers. The sight cast to endd is
             // computed but not read in this class.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

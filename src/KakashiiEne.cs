@@ -139,8 +139,8 @@ public class KakashiiEne : MonoBehaviour
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
-            // The ray ends at attt, while the debug line drawn above it goes to endd.
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
+            // The ray ends at attt, as the debug line drawn above it does.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 

@@ -151,7 +151,7 @@ public class KoNaPla : MonoBehaviour
             // value.
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // sightAtt uses attt as the far end, so the melee range is shorter than the sight line
             // and independent of it.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

@@ -111,7 +111,7 @@ public class Nagat2Ene : MonoBehaviour {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // sightAtt checks the shorter ray from stat to attt. While it hits a mas layer the AI
             // attacks every frame and lunges forward at a quarter of run speed.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);

@@ -96,7 +96,7 @@ public class NagatPla : MonoBehaviour
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
 
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // Attack range is the line from stat to attt, while sight uses stat to endd.
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }

@@ -108,7 +108,7 @@ public class NarutoEne : MonoBehaviour {
 		if(hurt==false){
 			Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
 			sight = Physics2D.Linecast(stat.transform.position,endd.transform.position,mas);
-			Debug.DrawLine(stat.transform.position,endd.transform.position,Color.red);
+			Debug.DrawLine(stat.transform.position,attt.transform.position,Color.red);
 			sightAtt = Physics2D.Linecast(stat.transform.position,attt.transform.position,mas);
 		}
 	

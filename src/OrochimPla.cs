@@ -121,7 +121,7 @@ public class OrochimPla : MonoBehaviour
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
             sight = (bool)Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
             //tia att
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = (bool)Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 

@@ -120,7 +120,7 @@ public class SakurraEne : MonoBehaviour
         {
             Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
             this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, (int)this.mas);
-            Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.red);
+            Debug.DrawLine(this.stat.transform.position, this.attt.transform.position, Color.red);
             // sightAtt traces from stat to attt, a separate point from the endd used for sight;
             // only sightAtt starts an attack.
             this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);

@@ -112,7 +112,7 @@ public class SakuuraPla : MonoBehaviour
         {
             Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
             this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, (int)this.mas);
-            Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.red);
+            Debug.DrawLine(this.stat.transform.position, this.attt.transform.position, Color.red);
             // Only sightAtt, the trace from stat to attt, triggers Attackk; sight is computed but
             // does not drive movement here.
             this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);

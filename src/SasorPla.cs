@@ -146,7 +146,7 @@ public class SasorPla : MonoBehaviour
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
             // sight covers stat to endd; only sightAtt, from stat to attt, triggers attacks.
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 

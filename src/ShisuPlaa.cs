@@ -108,7 +108,7 @@ public class ShisuPlaa : MonoBehaviour {
 			// sight and sightAtt keep their last values while hurt; no attack runs while hurt or dead.
 			sight = Physics2D.Linecast (stat.transform.position, endd.transform.position, mas);
 
-			Debug.DrawLine (stat.transform.position, endd.transform.position, Color.red);
+			Debug.DrawLine (stat.transform.position, attt.transform.position, Color.red);
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
 		if (sightAtt && !hurt && !chet) {

@@ -114,7 +114,7 @@ public class Tsunaddenee : MonoBehaviour
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
             // sight is stored but not read in this class; only sightAtt drives attacks.
             sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
-            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
         // Attackk runs every frame in range, so the quarter-speed lunge is reapplied continuously

@@ -115,7 +115,7 @@ public class zaBuEne : MonoBehaviour
              Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
              sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
-             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
              // The attack reach runs from stat to attt. The endd line is only for wider sight.
              sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }

@@ -111,7 +111,7 @@ public class zaBuPla : MonoBehaviour
              Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
              sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
 
-             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.red);
+             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
              // The attack line goes to attt, and sightAtt is frozen while hurt.
              sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
