@@ -271,9 +271,9 @@ public class Painn : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		Object.Instantiate(rock, cek31.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(rock, cek31.transform.position, Quaternion.identity);
+		Object.Instantiate(rock, cek32.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(rock, cek31.transform.position, Quaternion.identity);
+		Object.Instantiate(rock, cek33.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(1f);
 		Object.Instantiate(Maskk, sumon.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(2f);

@@ -385,9 +385,9 @@ public class Painpl : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         Instantiate(rock, cek31.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(0.2f);
-        Instantiate(rock, cek31.transform.position, Quaternion.identity);
+        Instantiate(rock, cek32.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(0.2f);
-        Instantiate(rock, cek31.transform.position, Quaternion.identity);
+        Instantiate(rock, cek33.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(1f);
         Instantiate(Maskk, sumon.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(2f);
