@@ -89,13 +89,13 @@ public class Danzoz : MonoBehaviour {
             }
         }
 
-        // Skill1 lasts just over 1 second, then hands control back.
+        // Skill1 lasts just over 1 second, then hands control back unless Skill3 still holds it.
         if (sk1) {
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 1) {
                 demSkil1 = 0;
                 sk1 = false;
-                activee = true;
+                activee = !sk3;
             }
         }
         else {

@@ -69,4 +69,16 @@ public class FighterTests : Play
             Game.Wait(1);
         }
     }
+
+    [Fact]
+    public void DanzozSkillOneGivesNoControlBackWhileItsFormHoldsIt()
+    {
+        var d = Match(1).GetComponent<Danzoz>();
+        WhenShown("hSkill3", "fSkill1");
+        Game.Wait(1.2f);
+        Assert.True(d.sk3);
+        Assert.False(d.activee);
+        Game.Wait(3);
+        Assert.True(d.activee);
+    }
 }
