@@ -343,12 +343,11 @@ public class Danzoz : MonoBehaviour {
         }
     }
     private void OnCollisionStay2D(Collision2D col) {
-        // Any other contact in the same step resets dinh, so with several contacts the last
-        // callback decides.
+        // Only wall contacts set or clear dinh: set in the air, cleared on the ground.
         if (col.gameObject.tag == "wall" && !ground) {
             dinh = true;
         }
-        else {
+        else if (col.gameObject.tag == "wall") {
             dinh = false;
         }
 

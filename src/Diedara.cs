@@ -478,13 +478,12 @@ public class Diedara : MonoBehaviour
     /// </summary>
     private void OnCollisionStay2D(Collision2D col)
     {
-        // Any other contact in the same step resets dinh, so the result follows the last collider
-        // reported.
+        // Only wall contacts set or clear dinh: set in the air, cleared on the ground.
         if (col.gameObject.tag == "wall" && ground == false)
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

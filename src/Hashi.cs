@@ -413,8 +413,7 @@ public class Hashi : MonoBehaviour
     }
 
     /// <summary>
-    /// dinh updates on each contact's stay callback, so any other contact that frame resets it to
-    /// false.
+    /// dinh updates on each wall contact's stay callback: set in the air, cleared on the ground.
     /// </summary>
     private void OnCollisionStay2D(Collision2D col)
     {
@@ -422,7 +421,7 @@ public class Hashi : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

@@ -407,13 +407,12 @@ public class Hidan1 : MonoBehaviour
 
     private void OnCollisionStay2D(Collision2D col)
     {
-        // dinh is recomputed on every contact. Any other collider touching in the same step can
-        // overwrite it.
+        // Only wall contacts set or clear dinh: set in the air, cleared on the ground.
         if (col.gameObject.tag == "wall"&&!ground)
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

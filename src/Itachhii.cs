@@ -439,7 +439,7 @@ public class Itachhii : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

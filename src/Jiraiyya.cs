@@ -562,7 +562,7 @@ public class Jiraiyya : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

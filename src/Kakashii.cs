@@ -324,13 +324,13 @@ public class Kakashii : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// dinh is true only while the contact in this call is a wall and the fighter is in the air.
-	/// Any other contact clears it again.
+	/// dinh is true while the fighter touches a wall in the air; a wall contact on the ground clears
+	/// it again.
 	/// </summary>
 	void OnCollisionStay2D(Collision2D col){
 		if (col.gameObject.tag == "wall" && ground == false){
 			dinh = true;
-		} else { dinh = false;}
+		} else if (col.gameObject.tag == "wall") { dinh = false;}
 	}
 	void OnCollisionExit2D(Collision2D col){
 		if (col.gameObject.tag == "wall"){

@@ -437,15 +437,15 @@ public class Kakuz : MonoBehaviour
         }
     }
     /// <summary>
-    /// Pinned only while touching a wall and airborne; any other contact in the same step also
-    /// rewrites the flag.
+    /// Pinned only while touching a wall and airborne; a wall contact on the ground clears the
+    /// flag.
     /// </summary>
     void OnCollisionStay2D(Collision2D col)
     {
         if (col.gameObject.tag == "wall"&&!ground)
         {
             dinh = true;
-        }else
+        }else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

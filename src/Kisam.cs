@@ -240,7 +240,7 @@ public class Kisam : MonoBehaviour
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
 
-        if (ground == false && doubleJump == false && activee == true)
+        if (ground == false && doubleJump == false && activee == true && die == false)
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
             doubleJump = true;
@@ -497,8 +497,7 @@ public class Kisam : MonoBehaviour
         }
     }
     /// <summary>
-    /// dinh is recomputed from every contact each step, so a non-wall contact in the same step can
-    /// clear it even while touching a wall.
+    /// dinh is recomputed from each wall contact each step: set in the air, cleared on the ground.
     /// </summary>
     private void OnCollisionStay2D(Collision2D col)
     {
@@ -506,7 +505,7 @@ public class Kisam : MonoBehaviour
         {
            dinh = true;
         }
-        else
+        else if (col.gameObject.tag=="wall")
         {
             dinh = false;
         }

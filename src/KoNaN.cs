@@ -392,12 +392,11 @@ public class KoNaN : MonoBehaviour
    }
 
    private void OnCollisionStay2D(Collision2D col) {
-     // Every contact reports each step, and any non-wall contact clears dinh. The result therefore
-     // follows whichever contact is reported last.
+     // Only wall contacts set or clear dinh: set in the air, cleared on the ground.
      if(col.gameObject.tag=="wall" && !ground)
        {
           dinh=true;
-       } else
+       } else if (col.gameObject.tag=="wall")
        {
            dinh=false;
        }

@@ -418,7 +418,7 @@ public class Madar : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag=="wall")
         {
             dinh = false;
         }

@@ -427,13 +427,12 @@ if(HealthPla.Mau <= 0){
 		}
 	
 		/// <summary>
-		/// Any non-wall contact resets dinh, so with several contacts the value depends on which
-		/// one is reported last.
+		/// Only wall contacts set or clear dinh: set in the air, cleared on the ground.
 		/// </summary>
 		private void OnCollisionStay2D(Collision2D col) {
 			if(col.gameObject.tag == "wall" && ground == false){
 				dinh = true;
-			}else{
+			}else if (col.gameObject.tag == "wall"){
 				dinh = false;
 			}
 		}

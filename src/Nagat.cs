@@ -420,7 +420,7 @@ public class Nagat : MonoBehaviour {
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

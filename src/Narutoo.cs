@@ -568,7 +568,7 @@ public class Narutoo : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

@@ -165,7 +165,7 @@ if(HealthPla.Mau <= 0){
 		if(ground == true && activee == true && die == false){
 			mybody.velocity = new Vector2(mybody.velocity.x,jumpHigh);
 		}
-		if(ground == false && doubleJump == false && activee == true){
+		if(ground == false && doubleJump == false && activee == true && die == false){
 			mybody.velocity = new Vector2(mybody.velocity.x,jumpHigh);
 			doubleJump = true;
 		}
@@ -305,12 +305,13 @@ if(HealthPla.Mau <= 0){
 		}
 	
 		/// <summary>
-		/// dinh is true only while touching a wall and not grounded; any other contact clears it.
+		/// dinh is true only while touching a wall and not grounded; a wall contact on the ground clears
+		/// it.
 		/// </summary>
 		private void OnCollisionStay2D(Collision2D col) {
 			if(col.gameObject.tag == "wall" && ground == false){
 				dinh = true;
-			}else{
+			}else if (col.gameObject.tag == "wall"){
 				dinh = false;
 			}
 		}

@@ -416,7 +416,7 @@ public class Painn : MonoBehaviour
 		{
 			dinh = true;
 		}
-		else
+		else if (col.gameObject.tag == "wall")
 		{
 			dinh = false;
 		}

@@ -53,9 +53,9 @@ public class PaperBull : MonoBehaviour
     IEnumerator Phong()
     {
         yield return new WaitForSeconds(de);
-        // Facing is checked again after the delay, so a shooter that turns during de changes the
-        // launch direction but not the sprite flip.
-        if (Chu.transform.localScale.x > 0)
+        // The launch follows the flip set in Start, so a shooter that turns during de does not
+        // change it.
+        if (transform.localScale.x > 0)
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(speed , jump );
         }

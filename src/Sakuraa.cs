@@ -145,7 +145,7 @@ public class Sakuraa : MonoBehaviour {
         if (ground && activee && !die) {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
-        if (!ground && !doubleJump && activee) {
+        if (!ground && !doubleJump && activee && !die) {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
             doubleJump = true;
         }
@@ -313,13 +313,13 @@ public class Sakuraa : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Any non-wall contact in the same step resets dinh. The last callback wins.
+    /// Only wall contacts set or clear dinh: set in the air, cleared on the ground.
     /// </summary>
     private void OnCollisionStay2D(Collision2D col) {
         if (col.gameObject.tag == "wall" && !ground) {
             dinh = true;
         }
-        else {
+        else if (col.gameObject.tag == "wall") {
             dinh = false;
         }
 

@@ -222,7 +222,7 @@ public class Sasori : MonoBehaviour
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
-        if (ground == false && doubleJump == false && activee == true)
+        if (ground == false && doubleJump == false && activee == true && die == false)
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
             doubleJump = true;
@@ -472,13 +472,12 @@ public class Sasori : MonoBehaviour
     }
     private void OnCollisionStay2D(Collision2D col)
     {
-        // Any contact besides an airborne wall clears dinh, so standing on another collider at the
-        // same time can turn the wall lock on and off between callbacks.
+        // Only wall contacts set or clear dinh: set in the air, cleared on the ground.
         if (col.gameObject.tag == "wall" && ground == false)
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

@@ -437,8 +437,7 @@ public class Sasukke : MonoBehaviour
         
     }
     /// <summary>
-    /// Contact with any non-wall collider in the same frame can clear dinh, since each contact
-    /// writes it.
+    /// Only wall contacts set or clear dinh: set in the air, cleared on the ground.
     /// </summary>
     private void OnCollisionStay2D(Collision2D col)
     {
@@ -446,7 +445,7 @@ public class Sasukke : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

@@ -118,10 +118,7 @@ public class ShiS : MonoBehaviour
         // stance is also active; otherwise it stays hidden.
         if (sk1) // animation
         {
-            if (sk3)
-            {
-                skil1.SetActive(true);
-            }
+            skil1.SetActive(sk3);
 
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 2)
@@ -487,8 +484,8 @@ public class ShiS : MonoBehaviour
 
     }
     /// <summary>
-    /// Marks the hero as stuck only while touching a wall in the air; any other contact, or
-    /// landing, clears it so steering returns.
+    /// Marks the hero as stuck only while touching a wall in the air; a wall contact on the ground,
+    /// or leaving the wall, clears it so steering returns.
     /// </summary>
     private void OnCollisionStay2D(Collision2D col) //động Tường 
     {
@@ -496,7 +493,7 @@ public class ShiS : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

@@ -140,10 +140,7 @@ public class ShiS2e : MonoBehaviour
         // Unlike the hero, this never locks control, so the rival can still move during the guard.
         if (sk1) // animation
         {
-            if (sk3)
-            {
-               skil1.SetActive(true);
-            }
+            skil1.SetActive(sk3);
  
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 2)

@@ -118,9 +118,7 @@ public class ShisuPlaa : MonoBehaviour {
 		}
 		// Skill 1 lasts just over 2 seconds; skil1 is only shown while skill 3 is also active.
 		if (sk1) {
-			if (sk3) {
-				skil1.SetActive (true);
-			}
+			skil1.SetActive (sk3);
 			demSkil1 += Time.deltaTime;
 			if (demSkil1 > 2) {
 				demSkil1 = 0;

@@ -332,7 +332,7 @@ public class Tobiram : MonoBehaviour {
     void OnCollisionStay2D (Collision2D col){
                if(col.gameObject.tag == "wall"&& !ground){
                 dinh = true;
-               }else{
+               }else if (col.gameObject.tag == "wall"){
                 
                 dinh = false;
                }

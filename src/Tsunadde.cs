@@ -229,7 +229,7 @@ public class Tsunadde : MonoBehaviour
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
-        if (ground == false && doubleJump == false && activee == true)
+        if (ground == false && doubleJump == false && activee == true && die == false)
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
             doubleJump = true;
@@ -461,8 +461,8 @@ public class Tsunadde : MonoBehaviour
         }
     }
     /// <summary>
-    /// Any non-wall contact, or being grounded, clears dinh, so touching floor and wall together
-    /// unlocks movement.
+    /// A wall contact while grounded clears dinh, so touching floor and wall together unlocks
+    /// movement.
     /// </summary>
     void OnCollisionStay2D(Collision2D col)
     {
@@ -470,7 +470,7 @@ public class Tsunadde : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }

@@ -123,7 +123,7 @@ public class zaBu : MonoBehaviour
             // Skill 3 keeps sk3 for 3 s, shorter than the ~2.7 s spawn sequence plus margin.
             if (demSkil3 > 3)
             {
-                demSkil3 = 0; activee = true; sk3 = false;
+                demSkil3 = 0; activee = !sk1; sk3 = false;
             }
         }
         else { demSkil3 = 0; }
@@ -492,7 +492,7 @@ public class zaBu : MonoBehaviour
         {
             dinh = true;
         }
-        else
+        else if (col.gameObject.tag == "wall")
         {
             dinh = false;
         }
