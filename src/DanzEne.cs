@@ -85,10 +85,10 @@ public class DanzEne : MonoBehaviour
         // opponent lags by half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
 
@@ -188,12 +188,12 @@ public class DanzEne : MonoBehaviour
         myanim.SetBool("chet", chet);
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.2f, 3.2f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.2f, 3.2f, 1);
@@ -288,14 +288,14 @@ public class DanzEne : MonoBehaviour
         {
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// Khoi appears at cek after 0.1 s, then skil2 0.3 s later at cek's x but with the prefab's own
     /// y and z.
     /// </summary>
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(Khoi, new Vector3(cek.transform.position.x, cek.transform.position.y, skil2.transform.position.z), Quaternion.identity);

@@ -86,11 +86,11 @@ public class DanzPlaa : MonoBehaviour
         // half a second late.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
 
@@ -191,12 +191,12 @@ public class DanzPlaa : MonoBehaviour
         myanim.SetBool("chet", chet);
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.2f, 3.2f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.2f, 3.2f, 1);
@@ -290,14 +290,14 @@ public class DanzPlaa : MonoBehaviour
         {
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// Spawns Khoi at cek after 0.1 s and skil2 0.3 s later at cek's x, keeping the prefab's own y
     /// and z.
     /// </summary>
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(Khoi, new Vector3(cek.transform.position.x, cek.transform.position.y, skil2.transform.position.z), Quaternion.identity);

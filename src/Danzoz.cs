@@ -217,14 +217,14 @@ public class Danzoz : MonoBehaviour {
 
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// Positions are read when each spawn happens, so they follow the fighter. The smoke appears at
     /// 0.1 s. The projectile appears at 0.4 s, using the cek x but the prefab's own y and z.
     /// </summary>
-    IEnumerator SKK2() {
+    IEnumerator Skill2Effect() {
         yield return new WaitForSeconds(0.1f);
         Instantiate(Khoi, new Vector3(cek.transform.position.x, cek.transform.position.y, skil2.transform.position.z), Quaternion.identity);
         yield return new WaitForSeconds(0.3f);

@@ -111,11 +111,11 @@ public class DieDaPla : MonoBehaviour
         if (transform.position.x > plaa.transform.position.x)
         {
 
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground)
         {
@@ -206,13 +206,13 @@ public class DieDaPla : MonoBehaviour
         }
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.5f, 3.5f, 1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.5f, 3.5f, 1);

@@ -127,11 +127,11 @@ public class DiedaEne : MonoBehaviour
         // crosses sides and many pending flips overlap.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
 
@@ -260,12 +260,12 @@ public class DiedaEne : MonoBehaviour
     /// Scale x sign is the facing: negative faces left. Magnitude 3.5 must match the sprite's base
     /// scale.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.5f, 3.5f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.5f, 3.5f, 1);

@@ -106,12 +106,12 @@ public class Gaaraa2En : MonoBehaviour
         // turn to face the rival lags by 0.5 s.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
             
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground == true)
@@ -202,12 +202,12 @@ public class Gaaraa2En : MonoBehaviour
 
 
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(-2.8f, 3.2f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(2.8f, 3.2f, 1);

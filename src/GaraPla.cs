@@ -104,12 +104,12 @@ public class GaraPla : MonoBehaviour
         // leave the last-finishing flip in effect.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
             
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground == true)
@@ -200,12 +200,12 @@ public class GaraPla : MonoBehaviour
 
 
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(-2.8f, 3.2f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(2.8f, 3.2f, 1);

@@ -89,9 +89,9 @@ public class HashiramPla : MonoBehaviour {
 		// A new flip coroutine starts every frame, so each facing change shows up about 0.5 s
 		// late, and many coroutines can be waiting at once.
 		if(transform.position.x > plaa.transform.position.x){
-			StartCoroutine(XOOay1());		}
+			StartCoroutine(TurnLeft());		}
 		else{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 		if (ground) {
 			doubleJump = false;
@@ -175,11 +175,11 @@ public class HashiramPla : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds(0.5f);
 		transform.localScale= new Vector3(-2.5f,2.5f,1f);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds(0.5f);
 		transform.localScale= new Vector3(2.5f,2.5f,1f);
 	}

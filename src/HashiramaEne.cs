@@ -86,9 +86,9 @@ public class HashiramaEne : MonoBehaviour {
 		ground = Physics2D.OverlapCircle (cek.transform.position, 0.1f, las);
 		// Starting a coroutine every frame delays each facing flip by 0.5 s.
 		if(transform.position.x > plaa.transform.position.x){
-			StartCoroutine(XOOay1());		}
+			StartCoroutine(TurnLeft());		}
 		else{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 		if (ground) {
 			doubleJump = false;
@@ -166,11 +166,11 @@ public class HashiramaEne : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds(0.5f);
 		transform.localScale= new Vector3(-2.5f,2.5f,1f);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds(0.5f);
 		transform.localScale= new Vector3(2.5f,2.5f,1f);
 	}

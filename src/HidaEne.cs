@@ -108,11 +108,11 @@ public class HidaEne : MonoBehaviour
         // asked for it. Turning therefore lags the target by half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -211,12 +211,12 @@ public class HidaEne : MonoBehaviour
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1f);

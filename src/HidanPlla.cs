@@ -104,11 +104,11 @@ public class HidanPlla : MonoBehaviour
         // The flip is delayed 0.5 s by a coroutine started every frame.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -204,12 +204,12 @@ public class HidanPlla : MonoBehaviour
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1f);

@@ -261,11 +261,11 @@ public class Itachhii : MonoBehaviour
             t2 = 0;
             activee = false;
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);

@@ -89,11 +89,11 @@ public class Itachi2E : MonoBehaviour
         // queued flips can overlap while the fighter crosses the opponent.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground == true)
         {
@@ -176,12 +176,12 @@ public class Itachi2E : MonoBehaviour
             }
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3, 3, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3, 3, 1);
@@ -211,7 +211,7 @@ public class Itachi2E : MonoBehaviour
         {
             if (ran3 >= 1 && ran3 <= 10)
             {
-                // Facing comes from the sign of localScale.x, set by the XOOay coroutines.
+                // Facing comes from the sign of localScale.x, set by the TurnLeft and TurnRight coroutines.
                 if (transform.localScale.x > 0)
                 {
                     mybody.velocity = new Vector2(speed, mybody.velocity.y);
@@ -294,10 +294,10 @@ public class Itachi2E : MonoBehaviour
         {
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
         GameObject prefab2 = Instantiate(skil2, cek2.transform.position, Quaternion.identity);

@@ -84,11 +84,11 @@ public class ItachiiiPla : MonoBehaviour
         // while crossing.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground==true)
         {
@@ -167,12 +167,12 @@ public class ItachiiiPla : MonoBehaviour
             }
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3, 3, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3, 3, 1);
@@ -271,13 +271,13 @@ public class ItachiiiPla : MonoBehaviour
         {
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// Projectile appears 0.3 s after the trigger to line up with the animation.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
         GameObject prefab2 = Instantiate(skil2, cek2.transform.position, Quaternion.identity);

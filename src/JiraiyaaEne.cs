@@ -120,13 +120,13 @@ public class JiraiyaaEne : MonoBehaviour {
         // turn lags the opponent by half a second, and many of these coroutines run at once.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
 
 
         }
         else 
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -271,13 +271,13 @@ public class JiraiyaaEne : MonoBehaviour {
    /// Faces left by mirroring the x scale. The magnitudes 2.5 and 2.6 are the sprite's fixed size;
    /// changing them here resizes the character.
    /// </summary>
-   IEnumerator XOOay1()
+   IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.6f, 1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.6f, 1);
@@ -410,7 +410,7 @@ public class JiraiyaaEne : MonoBehaviour {
             if (!sk3)
             {
                 sk1 = true;
-                StartCoroutine(SKK1());
+                StartCoroutine(Skill1Effect());
             }
             else
             {
@@ -431,7 +431,7 @@ public class JiraiyaaEne : MonoBehaviour {
     /// <summary>
     /// The base-form dash starts 0.3 s after the skill begins, using the facing at that moment.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0)

@@ -123,13 +123,13 @@ public class JiraiyayPla : MonoBehaviour {
         // opponent.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
 
 
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -265,13 +265,13 @@ public class JiraiyayPla : MonoBehaviour {
         }
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.6f, 1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.6f, 1);
@@ -392,7 +392,7 @@ public class JiraiyayPla : MonoBehaviour {
             if (!sk3)
             {
                 sk1 = true;
-                StartCoroutine(SKK1());
+                StartCoroutine(Skill1Effect());
             }
             else
             {
@@ -413,7 +413,7 @@ public class JiraiyayPla : MonoBehaviour {
     /// <summary>
     /// The dash is applied 0.3 s after skill 1 starts.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0)

@@ -248,7 +248,7 @@ public class Jiraiyya : MonoBehaviour
     // di chuyển qua phải
     public void MoveR()
     {
-        // Facing is encoded in the sign of localScale.x; Attackk, Skill1 and SKK1 read that sign
+        // Facing is encoded in the sign of localScale.x; Attackk, Skill1 and Skill1Effect read that sign
         // to choose direction.
         transform.localScale = new Vector3(2.5f, 2.6f, 1);
 
@@ -315,7 +315,7 @@ public class Jiraiyya : MonoBehaviour
             if (!sk3)
             {
                 sk1 = true;
-                StartCoroutine(SKK1());
+                StartCoroutine(Skill1Effect());
             }
 
             else
@@ -335,7 +335,7 @@ public class Jiraiyya : MonoBehaviour
         }
     }
 
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         // Dash starts 0.3 s after the skill so the animation can wind up; facing is read after the
         // wait.

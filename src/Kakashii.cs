@@ -192,10 +192,10 @@ public class Kakashii : MonoBehaviour {
 		if (ground && !hurt && !sk2 && sk3 == false){
 			t1 = 0;
 			sk1 = true;
-			StartCoroutine(SKK1());
+			StartCoroutine(Skill1Effect());
 		}
 	}
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		yield return new WaitForSeconds(0.3f);
 		if (transform.localScale.x>0){
 			mybody.velocity = new Vector2(speed,mybody.velocity.y);

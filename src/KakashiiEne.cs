@@ -121,11 +121,11 @@ public class KakashiiEne : MonoBehaviour
         // lags the opponent by half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
    
         if (ground)
@@ -243,14 +243,14 @@ public class KakashiiEne : MonoBehaviour
             }
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.2f, 3.2f, 1);
 
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.2f, 3.2f, 1);
@@ -369,14 +369,14 @@ public class KakashiiEne : MonoBehaviour
         {
             t1 = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
 
     }
     /// <summary>
     /// The dash fires 0.3 s after skill 1 starts, in the direction being faced at that moment.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if(transform.localScale.x >0)

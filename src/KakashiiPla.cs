@@ -115,11 +115,11 @@ public class KakashiiPla : MonoBehaviour
         // the target.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
    
         if (ground)
@@ -228,14 +228,14 @@ public class KakashiiPla : MonoBehaviour
             }
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.2f, 3.2f, 1);
 
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.2f, 3.2f, 1);
@@ -349,14 +349,14 @@ public class KakashiiPla : MonoBehaviour
         {
             t1 = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
 
     }
     /// <summary>
     /// The dash happens 0.3 s after skill 1 starts, toward the current facing.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if(transform.localScale.x >0)

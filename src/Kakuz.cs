@@ -266,13 +266,13 @@ public class Kakuz : MonoBehaviour
             t2 = 0;
             // This sets sk3 rather than sk2, so Skill2 uses the skill-3 busy window.
             sk3 = true;
-            StartCoroutine(sK22());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// Two waves 0.1 s apart: the cek2 wave first, then the cek3 wave.
     /// </summary>
-    IEnumerator sK22()
+    IEnumerator Skill2Effect()
     {
             yield return new WaitForSeconds(.1f);
             Instantiate(khoi1, cek2.transform.position, Quaternion.identity);
@@ -291,13 +291,13 @@ public class Kakuz : MonoBehaviour
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
     /// <summary>
     /// Each point shows its effect first and its projectile 0.1 s later, moving from cek1 to cek3.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
 
             Instantiate(khoi1, cek1.transform.position, Quaternion.identity);

@@ -88,11 +88,11 @@ public class KakuzuEne : MonoBehaviour
         // this gives a steady turning lag.
         if(transform.position.x>plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         
         if (ground)
@@ -182,12 +182,12 @@ public class KakuzuEne : MonoBehaviour
         }
 
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.7f,2.7f,1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.7f,2.7f,1);
@@ -296,10 +296,10 @@ public class KakuzuEne : MonoBehaviour
             t2 = 0;
             // This sets sk3 rather than sk2, as in the player version.
             sk3 = true;
-            StartCoroutine(sK22());
+            StartCoroutine(Skill2Effect());
         }
     }
-    IEnumerator sK22()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(.1f);
         Instantiate(khoi1, cek2.transform.position, Quaternion.identity);
@@ -314,10 +314,10 @@ public class KakuzuEne : MonoBehaviour
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         Instantiate(khoi1, cek1.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.1f);

@@ -88,11 +88,11 @@ public class KakuzuPlaa : MonoBehaviour
         // facing trails the target's position by half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground)
         {
@@ -183,14 +183,14 @@ public class KakuzuPlaa : MonoBehaviour
 
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         // The 2.7 magnitude must match the prefab's scale, or the sprite resizes on turning. The
         // sign of x gives the facing used for movement and attacks.
         transform.localScale = new Vector3(-2.7f, 2.7f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.7f, 2.7f, 1f);
@@ -330,14 +330,14 @@ public class KakuzuPlaa : MonoBehaviour
             // This sets sk3, not sk2, so the skill-3 lock and its 1 s timer are what block
             // movement during this skill.
             sk3 = true;
-            StartCoroutine(sK22());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// The smoke and projectile at cek2 come 0.1 s after the cast, and those at cek3 come 0.1 s
     /// later still.
     /// </summary>
-    IEnumerator sK22()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(khoi1, cek2.transform.position, Quaternion.identity);
@@ -352,14 +352,14 @@ public class KakuzuPlaa : MonoBehaviour
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }    
     }
     /// <summary>
     /// Fires all three spawn points in sequence 0.1 s apart. At each point the smoke appears one
     /// step before its projectile.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         
         Instantiate(khoi1, cek1.transform.position, Quaternion.identity);

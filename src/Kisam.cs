@@ -143,7 +143,7 @@ public class Kisam : MonoBehaviour
         {
             demSkil1 = 0;
         }
-        // Skill 3's animation flag clears after three seconds, while ski3 hands back control on
+        // Skill 3's animation flag clears after three seconds, while Skill3Effect hands back control on
         // its own schedule.
         if (sk3)
         {
@@ -276,7 +276,7 @@ public class Kisam : MonoBehaviour
         }
     }
     /// <summary>
-    /// Control is locked until ski2 finishes, about half a second later.
+    /// Control is locked until Skill2Effect finishes, about half a second later.
     /// </summary>
     public void Skill2()
     {
@@ -284,13 +284,13 @@ public class Kisam : MonoBehaviour
         {
             t2 = 0;
             activee = false;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// If hurt when the coroutine starts, it spawns nothing but still restores control.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if (hurt == false)
         {
@@ -304,7 +304,7 @@ public class Kisam : MonoBehaviour
 
     }
     /// <summary>
-    /// Unlike skills 1 and 2, this does not check hurt here; ski3 checks it instead.
+    /// Unlike skills 1 and 2, this does not check hurt here; Skill3Effect checks it instead.
     /// </summary>
     public void Skill3()
     {
@@ -313,14 +313,14 @@ public class Kisam : MonoBehaviour
             t3 = 0;
             activee = false;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
     /// <summary>
     /// Fifteen skil3 copies are spawned at the fighter's current position, 0.1 s apart (about 1.4 s
     /// in all); hurt is checked only once, at the start.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (hurt == false)
         {

@@ -116,11 +116,11 @@ public class KisamEne : MonoBehaviour
         // follows the player with half a second of lag, and many coroutines are in flight at once.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
 
@@ -202,14 +202,14 @@ public class KisamEne : MonoBehaviour
             }
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
        
         
             yield return new WaitForSeconds(0.5f);
             transform.localScale = new Vector3(-3, 3f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
        
         
@@ -320,10 +320,10 @@ public class KisamEne : MonoBehaviour
         if (ground == true && hurt == false)
         {
             t2 = 0;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if (hurt == false)
         {
@@ -343,14 +343,14 @@ public class KisamEne : MonoBehaviour
         {
             sk3 = true;
             t3 = 0;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
     /// <summary>
     /// Same fifteen-shot burst as the player's skill 3, about 1.4 s long, with hurt checked only
     /// once at the start.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (hurt == false)
         {

@@ -123,10 +123,10 @@ public class KisamPla : MonoBehaviour {
 		// A new coroutine starts every frame, so the flip lands 0.5 s late, and after a side
 		// change the older queued flips can still land for up to that long.
 		if(transform.position.x > plaa.transform.position.x){
-			StartCoroutine(XOOay1());
+			StartCoroutine(TurnLeft());
 		}
 		else{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 
 		if(ground){
@@ -209,11 +209,11 @@ public class KisamPla : MonoBehaviour {
 	/// The scale of 3 sets both the facing and the size; Movve and Attackk read the sign of x as
 	/// the facing.
 	/// </summary>
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (-3f, 3f, 1);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (3f, 3f, 1);
 	}
@@ -313,14 +313,14 @@ public class KisamPla : MonoBehaviour {
 		if(ground && !hurt){
 			t2 = 0;
 
-			StartCoroutine(ski2());
+			StartCoroutine(Skill2Effect());
 		}
 	}
 	/// <summary>
 	/// The second shot spawns 0.5 s later at the firing point's position at that time, and it still
 	/// fires if a hit lands in between.
 	/// </summary>
-	IEnumerator ski2(){
+	IEnumerator Skill2Effect(){
 		if(!hurt){
 			Attackk();
 			Instantiate(skil2, cek2.transform.position, Quaternion.identity);
@@ -335,14 +335,14 @@ public class KisamPla : MonoBehaviour {
 			sk3 = true;
 			t3 = 0;
 
-			StartCoroutine(ski3());
+			StartCoroutine(Skill3Effect());
 		}
 	}
 	/// <summary>
 	/// The hurt check runs once at the start only, so a hit during the volley does not stop the 15
 	/// skil3 spawns, which are spaced 0.1 s apart.
 	/// </summary>
-	IEnumerator ski3(){
+	IEnumerator Skill3Effect(){
 		if(!hurt){
 			Instantiate(song, new Vector3 (0, -4.6f, 0.6f), Quaternion.identity);
 			yield return new WaitForSeconds (0.1f);

@@ -103,9 +103,9 @@ public class KoNaEn : MonoBehaviour {
         //luroom huong
 
         if(transform.position.x > plaa.transform.position.x) {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         } else {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground) {
@@ -137,7 +137,7 @@ public class KoNaEn : MonoBehaviour {
                 transform.position = new Vector3(transform.position.x , 0 , transform.position.z);
             }
 
-            // The skill 1 state lasts just over 3 s, but SKK1 restores gravity earlier, at about
+            // The skill 1 state lasts just over 3 s, but Skill1Effect restores gravity earlier, at about
             // 2.5 s.
             demSkil1 += Time.deltaTime;
             if(demSkil1 > 3) {
@@ -154,7 +154,7 @@ public class KoNaEn : MonoBehaviour {
             }
 
             // Skill 3 ends after just over 2 s, and only this branch restores the gravity that
-            // ski3 set to zero.
+            // Skill3Effect set to zero.
             demSkil3 += Time.deltaTime;
             if (demSkil3 > 2) {
                 mybody.gravityScale = 3;
@@ -196,11 +196,11 @@ public class KoNaEn : MonoBehaviour {
             }
         }
     }
-    IEnumerator XOOay1() {
+    IEnumerator TurnLeft() {
         yield return new WaitForSeconds (.5f);
         transform.localScale = new Vector3 (-2.6f, 2.6f, 1);
     }
-    IEnumerator XOOay2() {
+    IEnumerator TurnRight() {
         yield return new WaitForSeconds (.5f);
         transform.localScale = new Vector3 (2.6f, 2.6f, 1);
     }
@@ -304,7 +304,7 @@ public class KoNaEn : MonoBehaviour {
             // clamp in Update stops it.
             mybody.gravityScale = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
 
@@ -312,7 +312,7 @@ public class KoNaEn : MonoBehaviour {
         /// Fires 21 pairs of skil1 from cek1 and cek11, 42 objects in all. The first pair comes at
         /// 0.5 s, then one pair every 0.1 s, the last at 2.5 s.
         /// </summary>
-        IEnumerator SKK1() {
+        IEnumerator Skill1Effect() {
         yield return new WaitForSeconds (.5f);
             Instantiate (skil1, cek1.position, Quaternion.identity);
             Instantiate (skil1, cek11.position, Quaternion.identity);
@@ -384,11 +384,11 @@ public class KoNaEn : MonoBehaviour {
             t2 = 0;
             // Skill 2 sets no state flag, so Movve keeps rolling during its 0.3 s windup.
             myanim.SetTrigger ("skil2");
-            StartCoroutine (SKK2 ());
+            StartCoroutine (Skill2Effect ());
 
         }
     }
-    IEnumerator SKK2 () {
+    IEnumerator Skill2Effect () {
         yield return new WaitForSeconds (.3f);
         GameObject SkillPre = Instantiate (skil2, cek2.position, Quaternion.identity);
     }
@@ -397,14 +397,14 @@ public class KoNaEn : MonoBehaviour {
     public void Skill3 () {
         if (!hurt) {
             t3 = 0;
-            // Launches at 1.5 times the jump speed. ski3 zeroes gravity in this same frame, since
+            // Launches at 1.5 times the jump speed. Skill3Effect zeroes gravity in this same frame, since
             // a coroutine runs up to its first yield when started.
             mybody.velocity = new Vector2 (0, jumpHigh*1.5f);
             sk3 = true;
-            StartCoroutine (ski3 ());
+            StartCoroutine (Skill3Effect ());
         }
     }
-    IEnumerator ski3 () {
+    IEnumerator Skill3Effect () {
         mybody.gravityScale = 0;
 
 

@@ -212,12 +212,12 @@ public class KoNaN : MonoBehaviour
         Jumpp();
         sk1=true;
         mybody.gravityScale=0;
-        StartCoroutine(SKK1());
+        StartCoroutine(Skill1Effect());
         }
 
     }
 
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.5f);
 
@@ -242,13 +242,13 @@ public class KoNaN : MonoBehaviour
         {
             t2=0;
             myanim.SetTrigger("skil2");
-        StartCoroutine(SKK2());
+        StartCoroutine(Skill2Effect());
         }
          
 
     }
 
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
        
        yield return new WaitForSeconds(0.3f);
@@ -263,12 +263,12 @@ public class KoNaN : MonoBehaviour
             mybody.velocity=new Vector2(0,jumpHigh*1.5f);
         sk3=true;
         mybody.gravityScale=0;
-        StartCoroutine(ski3());
+        StartCoroutine(Skill3Effect());
 
         }
 
     }
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil3, cek3.transform.position, Quaternion.identity);

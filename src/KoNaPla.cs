@@ -128,11 +128,11 @@ public class KoNaPla : MonoBehaviour
         {
             // A new coroutine starts every frame, so facing follows the opponent's side with a 0.5
             // s lag. The scale magnitude 2.6 must match the sprite's authored scale.
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
 
@@ -268,12 +268,12 @@ public class KoNaPla : MonoBehaviour
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.6f, 2.6f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.6f, 2.6f, 1);
@@ -402,7 +402,7 @@ public class KoNaPla : MonoBehaviour
             Jumpp();
             mybody.gravityScale = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
 
     }
@@ -411,7 +411,7 @@ public class KoNaPla : MonoBehaviour
     /// Fires 19 paired shots from cek1 and cek11 at 0.1 s spacing, then restores gravity. Gravity
     /// is also restored if sk1 has already ended.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.5f);
 
@@ -508,12 +508,12 @@ public class KoNaPla : MonoBehaviour
             t2 = 0;
             myanim.SetTrigger("skil2");
 
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
 
     }
 
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);
@@ -528,11 +528,11 @@ public class KoNaPla : MonoBehaviour
             // then holds the fighter at ground height for 2 s.
             mybody.velocity = new Vector2(0, jumpHigh * 1.5f);
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
 
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         mybody.gravityScale = 0;
         yield return new WaitForSeconds(0.1f);

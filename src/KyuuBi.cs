@@ -14,9 +14,9 @@ public class KyuuBi : MonoBehaviour
     
     void Update()
     {
-        Aniimm();
+        Animm();
     }
-    void Aniimm()
+    void Animm()
     {
         // Looks up the parent Rigidbody2D every frame; it throws if no parent has one.
         myanim.SetFloat("speed", Mathf.Abs(GetComponentInParent<Rigidbody2D>().velocity.x));

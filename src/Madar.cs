@@ -253,7 +253,7 @@ public class Madar : MonoBehaviour
             t2 = 0;
             activee = false;
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
         if (sk3 == true)
         {
@@ -270,7 +270,7 @@ public class Madar : MonoBehaviour
         }
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);

@@ -109,11 +109,11 @@ public class MadarPla : MonoBehaviour
         // position change, and many coroutines stay in flight at once.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
      
@@ -234,13 +234,13 @@ public class MadarPla : MonoBehaviour
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.2f, 2.4f, 1f);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.2f, 2.4f, 1f);
@@ -366,7 +366,7 @@ public class MadarPla : MonoBehaviour
             t2 = 0;
 
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
 
         if (sk3)
@@ -385,7 +385,7 @@ public class MadarPla : MonoBehaviour
         }
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);

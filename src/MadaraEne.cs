@@ -105,11 +105,11 @@ public class MadaraEne : MonoBehaviour
         // A flip coroutine is started every frame, and the new scale applies 0.5 seconds later.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
 
@@ -229,13 +229,13 @@ public class MadaraEne : MonoBehaviour
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.2f, 2.4f, 1f);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
             yield return new WaitForSeconds(0.5f);
             transform.localScale = new Vector3(2.2f, 2.4f, 1f);
@@ -351,7 +351,7 @@ public class MadaraEne : MonoBehaviour
             t2 = 0;
 
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
 
         if (sk3)
@@ -370,7 +370,7 @@ public class MadaraEne : MonoBehaviour
         }
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);

@@ -92,11 +92,11 @@ public class MinatEne : MonoBehaviour
         // target by half a second and many coroutines run at once.
         if(transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground == true)
         {
@@ -156,11 +156,11 @@ public class MinatEne : MonoBehaviour
 
             if (transform.position.x > plaa.transform.position.x)
             {
-                StartCoroutine(XOOay1());
+                StartCoroutine(TurnLeft());
             }
             else
             {
-                StartCoroutine(XOOay2());
+                StartCoroutine(TurnRight());
             }
 
             // Holding att true blocks Movve for the whole of skill 3.
@@ -217,13 +217,13 @@ public class MinatEne : MonoBehaviour
     /// Faces left after 0.5 s; a negative x scale mirrors the sprite and sets the direction used by
     /// movement.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(.5f);
 
         transform.localScale = new Vector3(-2.5f, 2.5f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(.5f);
 
@@ -343,7 +343,7 @@ public class MinatEne : MonoBehaviour
         {
             t1 = 0;
             sk2 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
 
 
@@ -351,7 +351,7 @@ public class MinatEne : MonoBehaviour
     /// <summary>
     /// Spawns kho at the body, then skil1 at the ground check 0.2 s later.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         Instantiate(kho, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(0.2f);
@@ -366,7 +366,7 @@ public class MinatEne : MonoBehaviour
         {
             t2 = 0;
             sk1 = true;
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
 
         }
     }
@@ -375,7 +375,7 @@ public class MinatEne : MonoBehaviour
     /// <summary>
     /// After 0.3 s, dashes at full speed in the facing direction.
     /// </summary>
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(.3f);
         if (transform.localScale.x > 0)

@@ -90,11 +90,11 @@ public class MinatPlaa : MonoBehaviour
         // Starts a facing coroutine every frame; facing changes 0.5 s late.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground == true)
         {
@@ -161,11 +161,11 @@ public class MinatPlaa : MonoBehaviour
         {
             if (transform.position.x > plaa.transform.position.x)
             {
-                StartCoroutine(XOOay1());
+                StartCoroutine(TurnLeft());
             }
             else
             {
-                StartCoroutine(XOOay2());
+                StartCoroutine(TurnRight());
             }
             // att stays true during skill 3, blocking Movve.
             att = true;
@@ -215,13 +215,13 @@ public class MinatPlaa : MonoBehaviour
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(.5f);
 
         transform.localScale = new Vector3(-2.5f, 2.5f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(.5f);
 
@@ -330,12 +330,12 @@ public class MinatPlaa : MonoBehaviour
         {
             t1 = 0;
             sk2 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
 
 
     }
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         Instantiate(kho, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(0.2f);
@@ -350,13 +350,13 @@ public class MinatPlaa : MonoBehaviour
         {
             t2 = 0;
             sk1 = true;
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
 
         }
     }
 
 
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(.3f);
         if (transform.localScale.x > 0)

@@ -130,9 +130,9 @@ if(HealthPla.Mau <= 0){
 		// only sets facing toward plaa after 0.1 seconds.
 		if(sk3 == true){
 			if(transform.position.x > plaa.transform.position.x){
-			StartCoroutine(XOOay1());
+			StartCoroutine(TurnLeft());
 			}else{
-				StartCoroutine(XOOay2());
+				StartCoroutine(TurnRight());
 			}
 			
 			att = true;
@@ -175,11 +175,11 @@ if(HealthPla.Mau <= 0){
 		/// <summary>
 		/// Facing is set after 0.1 seconds rather than at once.
 		/// </summary>
-		IEnumerator XOOay1(){
+		IEnumerator TurnLeft(){
 			yield return new WaitForSeconds(0.1f);
 			transform.localScale = new Vector3(-2.5f,2.5f,1);
 		}
-		IEnumerator XOOay2(){
+		IEnumerator TurnRight(){
 			yield return new WaitForSeconds(0.1f);
 			transform.localScale = new Vector3(2.5f,2.5f,1);
 		}
@@ -237,14 +237,14 @@ if(HealthPla.Mau <= 0){
 		if(ground == true  && hurt == false && sk2 == false && sk3 == false){
 				t1 = 0;
 			sk2 = true;
-				StartCoroutine(SKK1());
+				StartCoroutine(Skill1Effect());
 		}
 	}
 	/// <summary>
 	/// The effect kho spawns first and skil1 follows 0.2 seconds later, both at the boss's
 	/// position.
 	/// </summary>
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		Instantiate(kho,transform.position,Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
 		Instantiate(skil1,transform.position,Quaternion.identity);
@@ -253,14 +253,14 @@ if(HealthPla.Mau <= 0){
 		if(ground == true && hurt == false){
 				t2 = 0;
 			sk1 = true;
-				StartCoroutine(SKK2());
+				StartCoroutine(Skill2Effect());
 		}
 	}
 	/// <summary>
 	/// After 0.3 seconds the dash sets full speed once in the facing direction; Update keeps it
 	/// only while no walk input overrides it.
 	/// </summary>
-	IEnumerator SKK2(){
+	IEnumerator Skill2Effect(){
 		yield return new WaitForSeconds(0.3f);
 		if(transform.localScale.x >0){
 		mybody.velocity = new Vector2(speed,mybody.velocity.y);

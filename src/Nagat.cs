@@ -252,12 +252,12 @@ public class Nagat : MonoBehaviour {
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
            
         }
     }
 
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         Instantiate(khoi2, cek3.transform.position, Quaternion.identity);
 

@@ -94,11 +94,11 @@ public class Nagat2Ene : MonoBehaviour {
         // 0.5 s lag, and many coroutines are running at any moment.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground)
         {
@@ -185,13 +185,13 @@ public class Nagat2Ene : MonoBehaviour {
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f,  1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1);
@@ -336,12 +336,12 @@ public class Nagat2Ene : MonoBehaviour {
         {
             sk3 = true;
             t3 = 0;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
 
         }
     }
 
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         Instantiate(khoi2, cek3.transform.position, Quaternion.identity);
 

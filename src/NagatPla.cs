@@ -79,11 +79,11 @@ public class NagatPla : MonoBehaviour
         // and many coroutines run at once.
         if ((transform.position.x > plaa.transform.position.x) )
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else 
         { 
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground)
         {
@@ -180,12 +180,12 @@ public class NagatPla : MonoBehaviour
     /// <summary>
     /// Scale 2.5 keeps the sprite size; only the sign of x flips the facing.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1f);
@@ -317,14 +317,14 @@ public class NagatPla : MonoBehaviour
         {
             sk3 = true;
             t3 = 0;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
 
     /// <summary>
     /// The effect spawns first, then the skill 0.1 s later at cek3's position at that moment.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         Instantiate(khoi2, cek3.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);

@@ -100,10 +100,10 @@ public class NaruPla : MonoBehaviour {
 		// A new delayed flip coroutine starts every frame, so the facing set 0.5 seconds ago wins;
 		// a crossing is seen only after that delay.
 		if(transform.position.x>plaa.transform.position.x){
-			StartCoroutine(XOOay1());
+			StartCoroutine(TurnLeft());
 		}
 		else{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 		if (ground){
 			doubleJump = false;
@@ -186,11 +186,11 @@ public class NaruPla : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3(-2.8f, 2.9f, 1f);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3(2.8f, 2.9f, 1f);
 	}
@@ -269,7 +269,7 @@ public class NaruPla : MonoBehaviour {
 		if(ground==true && hurt==false && sk2==false && sk3==false) {
 			t1=0f;
 			sk1=true;
-			StartCoroutine(SKK1());
+			StartCoroutine(Skill1Effect());
 		}
 		if(sk3==true){
 			t1=0f;
@@ -281,7 +281,7 @@ public class NaruPla : MonoBehaviour {
 		yield return new WaitForSeconds (0.2f);
 		Instantiate (bom, cekBo.transform.position, Quaternion.identity);
 	}
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		yield return new WaitForSeconds (0.8f);
 		Instantiate (skil1, cek1.transform.position, Quaternion.identity);
 	}
@@ -290,7 +290,7 @@ public class NaruPla : MonoBehaviour {
 			t2=0f;
 			if (sk3==false) {
 				sk2=true;
-				StartCoroutine(SKK2());
+				StartCoroutine(Skill2Effect());
 			}
 			if(sk3==true){
 				sk2=true;
@@ -298,7 +298,7 @@ public class NaruPla : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator SKK2(){
+	IEnumerator Skill2Effect(){
 		yield return new WaitForSeconds (0.3f);
 		if (transform.localScale.x > 0) {
 			mybody.velocity = new Vector2 (speed, mybody.velocity.y);

@@ -96,10 +96,10 @@ public class NarutoEne : MonoBehaviour {
 		ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
 		// The flip waits 0.5 seconds, and a new coroutine is started every frame.
 		if(transform.position.x>plaa.transform.position.x){
-			StartCoroutine(XOOay1());
+			StartCoroutine(TurnLeft());
 		}
 		else{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 		if (ground){
 			doubleJump = false;
@@ -177,11 +177,11 @@ public class NarutoEne : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3(-2.8f, 2.9f, 1f);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3(2.8f, 2.9f, 1f);
 	}
@@ -250,7 +250,7 @@ public class NarutoEne : MonoBehaviour {
 		if(ground==true && hurt==false && sk2==false && sk3==false) {
 			t1=0f;
 			sk1=true;
-			StartCoroutine(SKK1());
+			StartCoroutine(Skill1Effect());
 		}
 		// Under skill 3 skill 1 becomes a delayed bomb and sk1 stays unset.
 		if(sk3==true){
@@ -263,7 +263,7 @@ public class NarutoEne : MonoBehaviour {
 		yield return new WaitForSeconds (0.2f);
 		Instantiate (bom, cekBo.transform.position, Quaternion.identity);
 	}
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		yield return new WaitForSeconds (0.8f);
 		Instantiate (skil1, cek1.transform.position, Quaternion.identity);
 	}
@@ -275,7 +275,7 @@ public class NarutoEne : MonoBehaviour {
 			t2=0f;
 			if (sk3==false) {
 				sk2=true;
-				StartCoroutine(SKK2());
+				StartCoroutine(Skill2Effect());
 			}
 			if(sk3==true){
 				sk2=true;
@@ -283,7 +283,7 @@ public class NarutoEne : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator SKK2(){
+	IEnumerator Skill2Effect(){
 		yield return new WaitForSeconds (0.3f);
 		if (transform.localScale.x > 0) {
 			mybody.velocity = new Vector2 (speed, mybody.velocity.y);

@@ -256,7 +256,7 @@ public class Narutoo : MonoBehaviour
     }
 
     /// <summary>
-    /// Scale sign sets facing; Attackk and SKK2 read localScale.x to choose direction.
+    /// Scale sign sets facing; Attackk and Skill2Effect read localScale.x to choose direction.
     /// </summary>
     public void MoveR()
     {
@@ -327,7 +327,7 @@ public class Narutoo : MonoBehaviour
         {
             t1 = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
 
         }
         if(sk3)
@@ -354,7 +354,7 @@ public class Narutoo : MonoBehaviour
     /// <summary>
     /// The projectile appears 0.6 s after the skill flag is raised.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.6f);
         Instantiate(skil1, cek1.transform.position, Quaternion.identity);
@@ -372,7 +372,7 @@ public class Narutoo : MonoBehaviour
             if (!sk3 )
             {
                 sk2 = true;
-                StartCoroutine(SKK2());
+                StartCoroutine(Skill2Effect());
             }
             if(sk3)
             {
@@ -387,7 +387,7 @@ public class Narutoo : MonoBehaviour
     /// <summary>
     /// The dash is applied 0.3 s in, toward the current facing.
     /// </summary>
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0)

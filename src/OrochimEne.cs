@@ -111,11 +111,11 @@ public class OrochimEne : MonoBehaviour
         // direction used by Movve and Attackk.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         // Landing re-arms the extra air jump.
@@ -216,12 +216,12 @@ public class OrochimEne : MonoBehaviour
 
 
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         this.transform.localScale = new Vector3(-2.6f, 2.6f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         this.transform.localScale = new Vector3(2.6f, 2.6f, 1f);

@@ -104,11 +104,11 @@ public class OrochimPla : MonoBehaviour
         // localScale.x is forward.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -207,12 +207,12 @@ public class OrochimPla : MonoBehaviour
 
 
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         this.transform.localScale = new Vector3(-2.6f, 2.6f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         this.transform.localScale = new Vector3(2.6f, 2.6f, 1f);

@@ -244,11 +244,11 @@ public class Painn : MonoBehaviour
 		{
 			t2 = 0f;
 			myanim.SetTrigger("skil2");
-			StartCoroutine(SKK2());
+			StartCoroutine(Skill2Effect());
 		}
 	}
 
-	private IEnumerator SKK2()
+	private IEnumerator Skill2Effect()
 	{
 		yield return new WaitForSeconds(0.2f);
 		Object.Instantiate(skil2, cek2.transform.position, Quaternion.identity);
@@ -260,11 +260,11 @@ public class Painn : MonoBehaviour
 		{
 			t3 = 0f;
 			sk3 = true;
-			StartCoroutine(ski3());
+			StartCoroutine(Skill3Effect());
 		}
 	}
 
-	private IEnumerator ski3()
+	private IEnumerator Skill3Effect()
 	{
 		yield return new WaitForSeconds(0.1f);
 		Object.Instantiate(khoi, base.transform.position, Quaternion.identity);

@@ -106,11 +106,11 @@ public class PainnEn : MonoBehaviour
 		ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
 		if (base.transform.position.x > plaa.transform.position.x)
 		{
-			StartCoroutine(XOOay1());
+			StartCoroutine(TurnLeft());
 		}
 		else
 		{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 		if (ground)
 		{
@@ -189,13 +189,13 @@ public class PainnEn : MonoBehaviour
 		}
 	}
 
-	private IEnumerator XOOay1()
+	private IEnumerator TurnLeft()
 	{
 		yield return new WaitForSeconds(0.5f);
 		base.transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
 	}
 
-	private IEnumerator XOOay2()
+	private IEnumerator TurnRight()
 	{
 		yield return new WaitForSeconds(0.5f);
 		base.transform.localScale = new Vector3(2.5f, 2.5f, 1f);
@@ -295,11 +295,11 @@ public class PainnEn : MonoBehaviour
 		{
 			t2 = 0f;
 			myanim.SetTrigger("skil2");
-			StartCoroutine(SKK2());
+			StartCoroutine(Skill2Effect());
 		}
 	}
 
-	private IEnumerator SKK2()
+	private IEnumerator Skill2Effect()
 	{
 		yield return new WaitForSeconds(0.2f);
 		Object.Instantiate(skil2, cek2.transform.position, Quaternion.identity);
@@ -311,11 +311,11 @@ public class PainnEn : MonoBehaviour
 		{
 			t3 = 0f;
 			sk3 = true;
-			StartCoroutine(ski3());
+			StartCoroutine(Skill3Effect());
 		}
 	}
 
-	private IEnumerator ski3()
+	private IEnumerator Skill3Effect()
 	{
 		yield return new WaitForSeconds(0.1f);
 		Object.Instantiate(khoi, base.transform.position, Quaternion.identity);

@@ -123,11 +123,11 @@ public class Painpl : MonoBehaviour
         // fighter turns toward its target half a second after crossing it.
         if(transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -225,13 +225,13 @@ public class Painpl : MonoBehaviour
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f, 1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1);
@@ -350,14 +350,14 @@ public class Painpl : MonoBehaviour
         {
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
     }
 
     /// <summary>
     /// The 0.2 s wait lines the projectile up with the skil2 animation trigger.
     /// </summary>
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.2f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);
@@ -369,7 +369,7 @@ public class Painpl : MonoBehaviour
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
 
@@ -378,7 +378,7 @@ public class Painpl : MonoBehaviour
     /// 2 more seconds smoke plus Wofl. This sequence fits inside the 6 s window in which sk3 makes
     /// the fighter immune.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(khoi, transform.position, Quaternion.identity);

@@ -165,7 +165,7 @@ public class Sakuraa : MonoBehaviour {
         if (ground && !hurt) {
             t1 = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
 
     }
@@ -173,7 +173,7 @@ public class Sakuraa : MonoBehaviour {
     /// After 0.3 s, dashes at full speed in the facing direction. Held direction input can
     /// overwrite this on the next Update.
     /// </summary>
-    IEnumerator SKK1() {
+    IEnumerator Skill1Effect() {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0) {
             mybody.velocity = new Vector2(speed, mybody.velocity.y);
@@ -187,14 +187,14 @@ public class Sakuraa : MonoBehaviour {
             t2 = 0;
             myanim.SetTrigger("skil2");
 
-            // Input stays locked until ski2 spawns the projectile about 0.2 s later.
+            // Input stays locked until Skill2Effect spawns the projectile about 0.2 s later.
             activee = false;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
 
         }
     }
 
-    IEnumerator ski2() {
+    IEnumerator Skill2Effect() {
         if (!hurt) {
             yield return new WaitForSeconds(0.2f);
             Instantiate(skil2, cek.transform.position, Quaternion.identity);

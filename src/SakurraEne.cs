@@ -104,11 +104,11 @@ public class SakurraEne : MonoBehaviour
         // behind.
         if (base.transform.position.x > this.plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (this.ground)
         {
@@ -186,15 +186,15 @@ public class SakurraEne : MonoBehaviour
 
     /// <summary>
     /// Faces left by mirroring the scale on x; 3.2 is the sprite's display scale, so the magnitude
-    /// must stay matched with XOOay2.
+    /// must stay matched with TurnRight.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         base.transform.localScale = new Vector3(-3.2f, 3.2f, 1);
     }
     
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         base.transform.localScale = new Vector3(3.2f, 3.2f, 1);
@@ -309,7 +309,7 @@ public class SakurraEne : MonoBehaviour
         {
             t1 = 0;
             this.sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
 
@@ -317,7 +317,7 @@ public class SakurraEne : MonoBehaviour
     /// The dash starts 0.3 s after the animation so it lines up with the skill-1 wind-up; the
     /// facing is read when the delay ends.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (base.transform.localScale.x > 0f)
@@ -336,7 +336,7 @@ public class SakurraEne : MonoBehaviour
         {
             t2 = 0;
             this.myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
 
@@ -344,7 +344,7 @@ public class SakurraEne : MonoBehaviour
     /// hurt is checked only before the wait, so a hit taken during the 0.2 s delay still lets the
     /// projectile spawn.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if(!this.hurt)
         {

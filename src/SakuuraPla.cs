@@ -97,11 +97,11 @@ public class SakuuraPla : MonoBehaviour
         // second.
         if (base.transform.position.x > this.plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (this.ground)
         {
@@ -172,13 +172,13 @@ public class SakuuraPla : MonoBehaviour
         }
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         base.transform.localScale = new Vector3(-3.2f, 3.2f, 1);
     }
     
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         base.transform.localScale = new Vector3(3.2f, 3.2f, 1);
@@ -279,11 +279,11 @@ public class SakuuraPla : MonoBehaviour
         {
             t1 = 0;
             this.sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
 
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (base.transform.localScale.x > 0f)
@@ -302,14 +302,14 @@ public class SakuuraPla : MonoBehaviour
         {
             t2 = 0;
             this.myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
 
     /// <summary>
     /// The hurt check happens before the 0.2 s delay, not after it.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if(!this.hurt)
         {

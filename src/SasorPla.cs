@@ -128,10 +128,10 @@ public class SasorPla : MonoBehaviour
         // and many coroutines run at once.
         if (transform.position.x > plaa.transform.position.x )
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
 
         if (ground)
         {
@@ -224,13 +224,13 @@ public class SasorPla : MonoBehaviour
         }
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3, 3, 1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3, 3, 1);
@@ -352,7 +352,7 @@ public class SasorPla : MonoBehaviour
         if (ground && !hurt)
         {
             t2 = 0;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
             
         }
     }
@@ -360,7 +360,7 @@ public class SasorPla : MonoBehaviour
     /// <summary>
     /// The hurt check runs before the wait, so a hit during the 0.2 s does not cancel the spawn.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if (!hurt)
         {
@@ -375,7 +375,7 @@ public class SasorPla : MonoBehaviour
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
 
         }
     }
@@ -384,7 +384,7 @@ public class SasorPla : MonoBehaviour
     /// Ten volleys of three projectiles, the first after 0.1 s and the rest 0.2 s apart; hurt is
     /// checked only once, at the start.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (!hurt)
         {

@@ -268,13 +268,13 @@ public class Sasori : MonoBehaviour
         if (ground == true && hurt == false)
         {
             t2 = 0;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// hurt is checked only at the start; a hit during the delay does not cancel the spawn.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if (hurt == false)
         {
@@ -289,14 +289,14 @@ public class Sasori : MonoBehaviour
             t3 = 0;
             activee = false;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
     /// <summary>
     /// Ten volleys of three projectiles, 0.1 s then every 0.2 s, about 1.9 s in all, inside the 3 s
     /// lock.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (hurt == false)
         {

@@ -107,11 +107,11 @@ public class SasoriEn : MonoBehaviour
         if (transform.position.x > plaa.transform.position.x)
         {
 
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground)
         {
@@ -159,7 +159,7 @@ public class SasoriEn : MonoBehaviour
             demSkil1 = 0f;
         }
 
-        // Skill 3 blocks movement for just over 3 seconds, which covers the 1.5 s of ski3 volleys.
+        // Skill 3 blocks movement for just over 3 seconds, which covers the 1.5 s of Skill3Effect volleys.
         if (sk3 == true)
         {
             demSkil3 += Time.deltaTime;
@@ -208,13 +208,13 @@ public class SasoriEn : MonoBehaviour
         }
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3, 3, 1);
     }
 
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3, 3, 1);
@@ -352,11 +352,11 @@ public class SasoriEn : MonoBehaviour
             // The cooldown resets at once. The effect appears 0.2 s later at cek1's position at
             // that moment.
             t2 = 0f;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         // hurt is checked only before the wait, so a hit during the delay does not stop the spawn.
         if (hurt == false)
@@ -373,7 +373,7 @@ public class SasoriEn : MonoBehaviour
             
             t3 = 0f;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
 
@@ -381,7 +381,7 @@ public class SasoriEn : MonoBehaviour
     /// Eight volleys of three effects: the first at 0.1 s, then every 0.2 s, the last at 0.1 + 7 ×
     /// 0.2 = 1.5 s. Spawn points are read at each volley, so they follow ce31–ce33.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (hurt == false)
         {

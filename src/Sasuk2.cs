@@ -122,10 +122,10 @@ public class Sasuk2 : MonoBehaviour {
 		ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
 		
 		if(transform.position.x > plaa.transform.position.x){
-			StartCoroutine(XOOay1());
+			StartCoroutine(TurnLeft());
 		}
 		else{
-			StartCoroutine(XOOay2());
+			StartCoroutine(TurnRight());
 		}
 		
 		if(ground){
@@ -232,13 +232,13 @@ public class Sasuk2 : MonoBehaviour {
 		}
 	
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds (0.5f);
 		// The scale of 2.5 by 2.6 sets both the size and the facing sign read by the movement
 		// code.
 		transform.localScale = new Vector3 (-2.5f, 2.6f, 1);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (2.5f, 2.6f, 1);
 	}
@@ -323,14 +323,14 @@ public class Sasuk2 : MonoBehaviour {
 			// Outside sk3 this is a delayed dash; inside sk3 it spawns skil1 instead.
 			if(!sk3){
 				sk1 = true;
-				StartCoroutine(SKK1());
+				StartCoroutine(Skill1Effect());
 			}
 			else{
 				Instantiate(skil1, cek1.transform.position, Quaternion.identity);			
 			}
 		}
 	}
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		// The dash starts 0.3 s after the skill is triggered, with the direction read at that
 		// moment.
 		yield return new WaitForSeconds (0.3f);

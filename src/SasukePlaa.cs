@@ -97,11 +97,11 @@ public class SasukePlaa : MonoBehaviour
         // with a 0.5 s lag, and many coroutines are pending at once.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -224,13 +224,13 @@ public class SasukePlaa : MonoBehaviour
     /// Faces left after a half-second delay; the scale values must match Sasukke's so both sprites
     /// look the same size.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.6f, 1);
         
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.6f, 1);
@@ -334,7 +334,7 @@ public class SasukePlaa : MonoBehaviour
             if (!sk3)
             {
                 sk1 = true;
-                StartCoroutine(SKK1());
+                StartCoroutine(Skill1Effect());
             }
             else
             {
@@ -346,7 +346,7 @@ public class SasukePlaa : MonoBehaviour
     /// The dash starts 0.3 s after the skill so it lines up with the animation, and uses the facing
     /// of that moment.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x>0)

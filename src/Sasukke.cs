@@ -256,7 +256,7 @@ public class Sasukke : MonoBehaviour
             if (!sk3)
             {
                 sk1 = true;
-                StartCoroutine(SKK1());
+                StartCoroutine(Skill1Effect());
             }
             else
             {
@@ -264,7 +264,7 @@ public class Sasukke : MonoBehaviour
             }
         }
     }
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0)

@@ -287,14 +287,14 @@ public class ShiS : MonoBehaviour
             t2 = 0;
             activee = false;
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
     /// <summary>
     /// Four projectiles 0.1 seconds apart from the cek2 point; they are spawned unrotated, so
     /// facing is not applied here.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);

@@ -101,11 +101,11 @@ public class ShiS2e : MonoBehaviour
         // so turning lags by half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-           StartCoroutine(XOOay1());
+           StartCoroutine(TurnLeft());
         }
         else 
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if (ground)
         {
@@ -229,12 +229,12 @@ public class ShiS2e : MonoBehaviour
     }
 
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1);
@@ -346,10 +346,10 @@ public class ShiS2e : MonoBehaviour
         {
             t2 = 0;
             myanim.SetTrigger("skil2");
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
     }
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);

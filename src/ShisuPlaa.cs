@@ -94,10 +94,10 @@ public class ShisuPlaa : MonoBehaviour {
 		// A new flip coroutine starts every frame and each applies its scale 0.5 s later, so
 		// facing lags the target by half a second.
 		if (transform.position.x > plaa.transform.position.x) {
-			StartCoroutine ("XOOay1");
+			StartCoroutine ("TurnLeft");
 
 		} else {
-			StartCoroutine ("XOOay2");
+			StartCoroutine ("TurnRight");
 
 		}
 		if (ground) {
@@ -189,12 +189,12 @@ public class ShisuPlaa : MonoBehaviour {
 		myanim.SetBool ("chet", chet);
 		myanim.SetFloat ("speed", Mathf.Abs (mybody.velocity.x));
 	}
-	IEnumerator XOOay1 (){
+	IEnumerator TurnLeft (){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (-2.5f, 2.5f, 1);
 
 	}
-	IEnumerator XOOay2 (){
+	IEnumerator TurnRight (){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (2.5f, 2.5f, 1);
 
@@ -264,7 +264,7 @@ public class ShisuPlaa : MonoBehaviour {
 		if (ground && !hurt) {
 			t2 = 0;
 			myanim.SetTrigger ("skil2");
-			StartCoroutine ("ski2");
+			StartCoroutine ("Skill2Effect");
 		}
 
 
@@ -272,7 +272,7 @@ public class ShisuPlaa : MonoBehaviour {
 	/// <summary>
 	/// Spawns four skil2 objects 0.1 s apart at cek2's position at the time of each spawn.
 	/// </summary>
-	IEnumerator ski2(){
+	IEnumerator Skill2Effect(){
 		yield return new WaitForSeconds (0.1f);
 		Instantiate (skil2, cek2.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds (0.1f);

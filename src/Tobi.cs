@@ -268,10 +268,10 @@ public class Tobi : MonoBehaviour
             // Skill1 launches the fighter upward at 1.5 times jump height, then spawns its three
             // objects 0.3 s later from cek1.
             mybody.velocity = new Vector2(0, jumpHigh * 1.5f);
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         // hurt is read before the delay, so a hit taken during the 0.3 s wait does not cancel the
         // spawn.
@@ -290,10 +290,10 @@ public class Tobi : MonoBehaviour
             t2 = 0;
             myanim.SetTrigger("skil2");
 
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
     }
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         // The delay lines the spawn up with the skil2 animation trigger.
         yield return new WaitForSeconds(0.6f);
@@ -308,10 +308,10 @@ public class Tobi : MonoBehaviour
             t3 = 0;
             myanim.SetTrigger("skil3");
 
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
     }
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil3, cek3.transform.position, Quaternion.identity);

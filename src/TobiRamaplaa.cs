@@ -82,9 +82,9 @@ public class TobiRamaplaa : MonoBehaviour {
         // A new delayed coroutine starts every frame, so facing changes about half a second after
         // the sides swap, and many flips are queued at once.
         if(transform.position.x >plaa.transform.position.x){
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }else{
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
         if(ground){
             doubleJump = false;
@@ -158,11 +158,11 @@ public class TobiRamaplaa : MonoBehaviour {
     /// Facing is set by the sign of scale x; 2.4 must match the scale used elsewhere or the sprite
     /// size jumps.
     /// </summary>
-    IEnumerator  XOOay1() {
+    IEnumerator  TurnLeft() {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.4f, 2.4f, 1);
     }
-    IEnumerator  XOOay2() {
+    IEnumerator  TurnRight() {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.4f, 2.4f, 1);
     }
@@ -251,14 +251,14 @@ public class TobiRamaplaa : MonoBehaviour {
         if( ground && !hurt){
             t3 =0;
         sk3 = true;
-        StartCoroutine(ski3());
+        StartCoroutine(Skill3Effect());
         }
     }
     /// <summary>
     /// Nine skil3 spawns: one after 0.3 s, then one every 0.5 s, 4.3 s in total, which falls inside
     /// the 5 s sk3 window. The hurt check is done only once, at the start.
     /// </summary>
-    IEnumerator  ski3() {
+    IEnumerator  Skill3Effect() {
         if(!hurt){
              yield return new WaitForSeconds(0.3f);
         Instantiate(skil3,ban.transform.position,Quaternion.identity);

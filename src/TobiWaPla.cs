@@ -137,12 +137,12 @@ public class TobiWaPla : MonoBehaviour
         // opponent's crossing by half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
 
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
 
         }
         if (ground)
@@ -211,12 +211,12 @@ public class TobiWaPla : MonoBehaviour
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.5f, 2.5f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.5f, 2.5f, 1);
@@ -325,10 +325,10 @@ public class TobiWaPla : MonoBehaviour
         {
             t1 = 0;
             mybody.velocity = new Vector2(0, jumpHigh * 1.5f);
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         if (hurt == false)
         {
@@ -345,10 +345,10 @@ public class TobiWaPla : MonoBehaviour
             t2 = 0;
             myanim.SetTrigger("skil2");
 
-            StartCoroutine(SKK2());
+            StartCoroutine(Skill2Effect());
         }
     }
-    IEnumerator SKK2()
+    IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.6f);
         Instantiate(skil2, cek2.transform.position, Quaternion.identity);
@@ -361,11 +361,11 @@ public class TobiWaPla : MonoBehaviour
 
             t3 = 0;
             myanim.SetTrigger("skil3");
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
 
         }
     }
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         yield return new WaitForSeconds(0.1f);
         Instantiate(skil3, cek3.transform.position, Quaternion.identity);

@@ -201,10 +201,10 @@ public class Tobiram : MonoBehaviour {
         if( ground && !hurt){
             t3 =0;
         sk3 = true;
-        StartCoroutine(ski3());
+        StartCoroutine(Skill3Effect());
         }
     }
-    IEnumerator  ski3() {
+    IEnumerator  Skill3Effect() {
         if(!hurt){
              yield return new WaitForSeconds(0.3f);
         Instantiate(skil3,ban.transform.position,Quaternion.identity);

@@ -121,11 +121,11 @@ public class TobiramaEm : MonoBehaviour
         // it; this gives the turn a half-second lag and many coroutines may be pending at once.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -232,12 +232,12 @@ public class TobiramaEm : MonoBehaviour
     /// Faces left by mirroring X; the 2.4 magnitude must match the prefab scale or the sprite
     /// resizes when it turns.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.4f, 2.4f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.4f, 2.4f, 1f);
@@ -414,7 +414,7 @@ public class TobiramaEm : MonoBehaviour
 
                 t3 = 0f;
                 sk3 = !false;
-                StartCoroutine(ski3());
+                StartCoroutine(Skill3Effect());
 
             }
         }
@@ -424,7 +424,7 @@ public class TobiramaEm : MonoBehaviour
     /// Fires 9 projectiles from ban: first after 0.3 s, then every 0.5 s, finishing at 4.3 s,
     /// inside skill 3's 5 s window. The hurt check is made only once, at the start.
     /// </summary>
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (!hurt)
         {

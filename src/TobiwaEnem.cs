@@ -81,9 +81,9 @@ public class TobiwaEnem : MonoBehaviour {
 		// A new coroutine starts every frame, so facing flips 0.5 s after the player crosses over,
 		// and many coroutines are in flight at once.
 		if (transform.position.x > plaa.transform.position.x) {
-			StartCoroutine (XOOay1 ());
+			StartCoroutine (TurnLeft ());
 		} else {
-			StartCoroutine (XOOay2 ());
+			StartCoroutine (TurnRight ());
 		}
 		if (ground == true) {
 			doubleJump = false;
@@ -130,11 +130,11 @@ public class TobiwaEnem : MonoBehaviour {
 		}
 
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (-2.5f, 2.5f, 1.0f);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds (0.5f);
 		transform.localScale = new Vector3 (2.5f, 2.5f, 1.0f);
 	}
@@ -218,10 +218,10 @@ public class TobiwaEnem : MonoBehaviour {
 			// Skill 1 launches straight up at 1.5 times jump height and spawns its three effects
 			// 0.3 s later.
 			mybody.velocity = new Vector2 (0, jumpHigh*1.5f);
-			StartCoroutine (SKK1 ());
+			StartCoroutine (Skill1Effect ());
 		}
 	}
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		// Hurt is checked only before the wait, so a hit during the 0.3 s does not cancel the
 		// spawn.
 		if (hurt == false) {
@@ -235,10 +235,10 @@ public class TobiwaEnem : MonoBehaviour {
 		if (ground == true && hurt == false) {
 			t2 = 0;
 			myanim.SetTrigger ("skil2");
-			StartCoroutine (SKK2 ());
+			StartCoroutine (Skill2Effect ());
 		}
 	}
-	IEnumerator SKK2(){
+	IEnumerator Skill2Effect(){
 		yield return new WaitForSeconds (0.6f);
 		Instantiate (skil2, cek2.transform.position, Quaternion.identity);
 	}
@@ -246,10 +246,10 @@ public class TobiwaEnem : MonoBehaviour {
 		if (hurt == false && ground == true) {
 			t3 = 0;
 			myanim.SetTrigger ("skil3");
-			StartCoroutine (ski3 ());
+			StartCoroutine (Skill3Effect ());
 		}
 	}
-	IEnumerator ski3(){
+	IEnumerator Skill3Effect(){
 		yield return new WaitForSeconds (0.1f);
 		Instantiate (skil3, cek3.transform.position, Quaternion.identity);
 	}

@@ -18,7 +18,7 @@ public class Tsunadde : MonoBehaviour
     /// </summary>
     private bool R, L;
     /// <summary>
-    /// Cleared by Skill2 and set again by ski2 or by the skill1 timer; while false, buttons cannot
+    /// Cleared by Skill2 and set again by Skill2Effect or by the skill1 timer; while false, buttons cannot
     /// move or jump the fighter.
     /// </summary>
     public bool activee;
@@ -131,7 +131,7 @@ public class Tsunadde : MonoBehaviour
             demSkil1 = 0;
         }
 
-        // Skill 2 flag lasts just over 1 s, longer than the 0.2 s until ski2 spawns the effect.
+        // Skill 2 flag lasts just over 1 s, longer than the 0.2 s until Skill2Effect spawns the effect.
         if (sk2 == true)
         {
             demSkil2 += Time.deltaTime;
@@ -253,7 +253,7 @@ public class Tsunadde : MonoBehaviour
 
 
     /// <summary>
-    /// Only from the ground and not while hurt; the dash starts 0.3 s later in SKK1.
+    /// Only from the ground and not while hurt; the dash starts 0.3 s later in Skill1Effect.
     /// </summary>
     public void Skill1()
     {
@@ -261,14 +261,14 @@ public class Tsunadde : MonoBehaviour
         {
             t1 = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
     /// <summary>
     /// The facing is read after the delay, so turning during the wind-up changes the dash
     /// direction.
     /// </summary>
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0f)
@@ -289,7 +289,7 @@ public class Tsunadde : MonoBehaviour
             sk2 = true;
             activee = false;
             
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
         
     }
@@ -297,7 +297,7 @@ public class Tsunadde : MonoBehaviour
     /// hurt is checked once before the wait; a hit landing during the 0.2 s wait does not cancel
     /// the spawn.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if (hurt == false)
         {

@@ -96,11 +96,11 @@ public class Tsunaddenee : MonoBehaviour
         // 0.5 s lag and many coroutines stay pending.
         if(transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground == true)
@@ -188,12 +188,12 @@ public class Tsunaddenee : MonoBehaviour
             }
         }
     }
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-3.3f, 3.3f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(3.3f, 3.3f, 1);
@@ -301,10 +301,10 @@ public class Tsunaddenee : MonoBehaviour
         {
             t1 = 0;
             sk1 = true;
-            StartCoroutine(SKK1());
+            StartCoroutine(Skill1Effect());
         }
     }
-    IEnumerator SKK1()
+    IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
         if (transform.localScale.x > 0f)
@@ -324,14 +324,14 @@ public class Tsunaddenee : MonoBehaviour
             t2 = 0;
             sk2 = true;
             
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
         }
 
     }
     /// <summary>
     /// The spawn point is cek, the same transform used for the ground test.
     /// </summary>
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         if (hurt == false)
         {

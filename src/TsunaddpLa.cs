@@ -88,8 +88,8 @@ public class TsunaddpLa : MonoBehaviour {
 		if (transform.position.x > plaa.transform.position.x){
 			// A new coroutine starts every frame, so the facing flip shows up 0.5 s later and
 			// follows where the target was half a second earlier.
-			StartCoroutine(XOOay1());
-		} else { StartCoroutine(XOOay2()); }
+			StartCoroutine(TurnLeft());
+		} else { StartCoroutine(TurnRight()); }
 		if (ground){
 			doubleJump = false;
 		}
@@ -147,11 +147,11 @@ public class TsunaddpLa : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator XOOay1(){
+	IEnumerator TurnLeft(){
 		yield return new WaitForSeconds(0.5f);
 		transform.localScale = new Vector3(-3.3f, 3.3f, 1f);
 	}
-	IEnumerator XOOay2(){
+	IEnumerator TurnRight(){
 		yield return new WaitForSeconds(0.5f);
 		transform.localScale = new Vector3(3.3f, 3.3f, 1f);
 	}
@@ -217,10 +217,10 @@ public class TsunaddpLa : MonoBehaviour {
 		if (ground && !hurt){
 			t1 = 0;
 			sk1 = true;
-			StartCoroutine(SKK1());
+			StartCoroutine(Skill1Effect());
 		}
 	}
-	IEnumerator SKK1(){
+	IEnumerator Skill1Effect(){
 		yield return new WaitForSeconds(0.3f);
 		if (transform.localScale.x>0){
 			mybody.velocity = new Vector2(speed,mybody.velocity.y);
@@ -230,14 +230,14 @@ public class TsunaddpLa : MonoBehaviour {
 		if (ground && !hurt){
 			t2 = 0;
 			sk2 = true;
-			StartCoroutine(ski2());
+			StartCoroutine(Skill2Effect());
 		}
 	}
 	/// <summary>
 	/// The hurt check happens before the 0.2 s wait, so a hit taken during the wait does not stop
 	/// the spawn.
 	/// </summary>
-	IEnumerator ski2(){
+	IEnumerator Skill2Effect(){
 		if (!hurt){
 			yield return new WaitForSeconds(0.2f);
 			GameObject pfTsuna = Instantiate(skil2,cek.transform.position, Quaternion.identity);

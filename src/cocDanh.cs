@@ -33,11 +33,11 @@ public class cocDanh : MonoBehaviour
         {
             // A new coroutine starts every frame, so the turn lands 0.5 s after the target crosses
             // and keeps repeating.
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         //bay qua//
@@ -48,12 +48,12 @@ public class cocDanh : MonoBehaviour
         Destroy(gameObject, 6);
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-1.7f, 1.7f, 1);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(1.7f, 1.7f, 1);

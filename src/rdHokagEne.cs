@@ -110,11 +110,11 @@ public class rdHokagEne : MonoBehaviour
         // Queues a delayed flip every frame; the facing lags the player by about half a second.
         if (transform.position.x > plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground)
@@ -211,12 +211,12 @@ public class rdHokagEne : MonoBehaviour
     /// <summary>
     /// The 2.8 scale must match this boss's prefab size or it resizes on turning.
     /// </summary>
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(-2.8f, 2.8f, 1f);
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
         transform.localScale = new Vector3(2.8f, 2.8f, 1f);

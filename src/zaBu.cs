@@ -253,14 +253,14 @@ public class zaBu : MonoBehaviour
         if (ground && !hurt)
         {
             t2 = 0;
-            // Movement and jumping are locked until ski2 finishes.
+            // Movement and jumping are locked until Skill2Effect finishes.
             activee = false;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
 
 
         }
     }
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         // The hurt check runs only once at the start; a hit during the 0.5 s wait does not stop
         // the second spawn.
@@ -285,11 +285,11 @@ public class zaBu : MonoBehaviour
         {
             t3 = 0;
             sk3 = true;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
 
         }
     }
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         if (!hurt)
         {

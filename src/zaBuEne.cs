@@ -97,11 +97,11 @@ public class zaBuEne : MonoBehaviour
         // 0.5 s. Many flips may be pending at once, and the last one to finish wins.
         if(transform.position.x>plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground) {
@@ -154,7 +154,7 @@ public class zaBuEne : MonoBehaviour
         if(sk3)
         {
             demSkil3 += Time.deltaTime;
-            // Skill 3 lasts just over three seconds. The ski3 coroutine is not stopped when sk3
+            // Skill 3 lasts just over three seconds. The Skill3Effect coroutine is not stopped when sk3
             // ends or is cancelled by a hit, so its spawns continue.
             if(demSkil3>3)
             {
@@ -206,13 +206,13 @@ public class zaBuEne : MonoBehaviour
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(-3, 3,1);
             
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(3, 3, 1);
@@ -344,13 +344,13 @@ public class zaBuEne : MonoBehaviour
         if (ground && !hurt)
         {
             t2 = 0;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
             
         }
         
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         // Effects spawn at the fighter's position when the coroutine starts and again 0.5 s later,
         // wherever it has moved by then.
@@ -368,12 +368,12 @@ public class zaBuEne : MonoBehaviour
         {
             sk3 = true;
             t3 = 0;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
 
     }
 
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         // The fixed-position effect spawns twice, 0.3 s apart, followed by ten skil3 spawns at 0.3
         // s intervals, about 3 s in total.

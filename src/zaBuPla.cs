@@ -94,11 +94,11 @@ public class zaBuPla : MonoBehaviour
         // position changes.
         if(transform.position.x>plaa.transform.position.x)
         {
-            StartCoroutine(XOOay1());
+            StartCoroutine(TurnLeft());
         }
         else
         {
-            StartCoroutine(XOOay2());
+            StartCoroutine(TurnRight());
         }
 
         if (ground) {
@@ -147,7 +147,7 @@ public class zaBuPla : MonoBehaviour
         if(sk3)
         {
             demSkil3 += Time.deltaTime;
-            // The skill 3 flag lasts just over 3 s, independent of ski3's own roughly 3 s of
+            // The skill 3 flag lasts just over 3 s, independent of Skill3Effect's own roughly 3 s of
             // spawns.
             if(demSkil3>3)
             {
@@ -196,13 +196,13 @@ public class zaBuPla : MonoBehaviour
 
     }
 
-    IEnumerator XOOay1()
+    IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(-3, 3,1);
             
     }
-    IEnumerator XOOay2()
+    IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(.5f);
         transform.localScale = new Vector3(3, 3, 1);
@@ -324,13 +324,13 @@ public class zaBuPla : MonoBehaviour
         if (ground && !hurt)
         {
             t2 = 0;
-            StartCoroutine(ski2());
+            StartCoroutine(Skill2Effect());
             
         }
         
     }
 
-    IEnumerator ski2()
+    IEnumerator Skill2Effect()
     {
         // Lunges, then spawns two effects 0.5 s apart at the fighter's current position.
         Attackk();        
@@ -347,12 +347,12 @@ public class zaBuPla : MonoBehaviour
         {
             sk3 = true;
             t3 = 0;
-            StartCoroutine(ski3());
+            StartCoroutine(Skill3Effect());
         }
 
     }
 
-    IEnumerator ski3()
+    IEnumerator Skill3Effect()
     {
         // Eleven spawn steps at 0.3 s intervals. Cancelling sk3 does not stop them.
         Instantiate(song, new Vector3(0, -4.6f, 0.6f), Quaternion.identity);
