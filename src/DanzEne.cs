@@ -202,12 +202,12 @@ public class DanzEne : MonoBehaviour
 
     void Movve()
     {
-        // Random.Range with ints excludes the top, so k is 1 to 149: 1–10 walk forward, 11–14 stop
+        // Random.Range with ints excludes the top, so roll is 1 to 149: 1–10 walk forward, 11–14 stop
         // if grounded, 80 jumps, and 20/30/40 try skills 1–3 once cooled down.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att == false)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if(transform.localScale.x > 0)
                 {
@@ -218,24 +218,24 @@ public class DanzEne : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if(k == 20 && t1 >= max1)
+            if(roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -321,10 +321,10 @@ public class DanzEne : MonoBehaviour
             hurt = true;
             hurt1 = true;
 
-            // k is 1 to 8: one hit in eight launches the fighter (10 sideways, jumpHigh up) and
+            // roll is 1 to 8: one hit in eight launches the fighter (10 sideways, jumpHigh up) and
             // sets die; otherwise it gets a flat push of 5, always away from the hitter.
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 
@@ -353,8 +353,8 @@ public class DanzEne : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 
@@ -424,8 +424,8 @@ public class DanzEne : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 

@@ -205,12 +205,12 @@ public class DanzPlaa : MonoBehaviour
 
     void Movve()
     {
-        // k runs 1–149, so per frame: 10 in 149 walk forward, 4 stop if grounded, and single
+        // roll runs 1–149, so per frame: 10 in 149 walk forward, 4 stop if grounded, and single
         // values jump (80) or try skills (20, 30, 40) once cooled down.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att == false)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -221,24 +221,24 @@ public class DanzPlaa : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (k == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -323,10 +323,10 @@ public class DanzPlaa : MonoBehaviour
             hurt = true;
             hurt1 = true;
 
-            // k is 1 to 8: on 1 the fighter is launched 10 sideways and jumpHigh up with die set,
+            // roll is 1 to 8: on 1 the fighter is launched 10 sideways and jumpHigh up with die set,
             // otherwise pushed 5 sideways. It is pushed away from the hitter in both cases.
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 
@@ -355,8 +355,8 @@ public class DanzPlaa : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 
@@ -426,8 +426,8 @@ public class DanzPlaa : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 

@@ -242,11 +242,11 @@ public class Danzoz : MonoBehaviour {
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // Random.Range with ints excludes the max, so k is 1..8 and a launch happens 1 time in
+            // Random.Range with ints excludes the max, so roll is 1..8 and a launch happens 1 time in
             // 8. Otherwise the fighter gets a flat push of 5. Knockback points away from the
             // hitter, and equal x pushes left.
-            int k = Random.Range(1, 9);
-            if (k == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(10, jumpHigh);
@@ -267,8 +267,8 @@ public class Danzoz : MonoBehaviour {
         if (col.tag == "cau1" && !sk3) {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(10, jumpHigh);
@@ -321,8 +321,8 @@ public class Danzoz : MonoBehaviour {
 
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(10, jumpHigh);

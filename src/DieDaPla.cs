@@ -153,8 +153,8 @@ public class DieDaPla : MonoBehaviour
         // the next frame.
         if (sk3 == true)
         {
-            int hang = Random.Range(1, 30);
-            if(hang == 3)
+            int roll = Random.Range(1, 30);
+            if(roll == 3)
             {
                 Attackk();
             }
@@ -234,10 +234,10 @@ public class DieDaPla : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int hang = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att == false)
         {
-            if (hang >= 1 && hang <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0f)
                 {
@@ -250,17 +250,17 @@ public class DieDaPla : MonoBehaviour
 
             }
 
-            if (hang > 10 && hang < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (hang == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (hang > 20 && hang < 25)
+            if (roll > 20 && roll < 25)
             {
                     if (t1 >= max1)
                     {
@@ -269,7 +269,7 @@ public class DieDaPla : MonoBehaviour
                     }
             }
 
-            if (hang > 30 && hang < 38)
+            if (roll > 30 && roll < 38)
             {
                     if (t2 >= max2)
                     {
@@ -277,7 +277,7 @@ public class DieDaPla : MonoBehaviour
                     }
             }
 
-            if (hang > 40 && hang < 45)
+            if (roll > 40 && roll < 45)
             {
                 // Skill 3 is tried only within 8 units horizontally of plaa.
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8)
@@ -405,8 +405,8 @@ public class DieDaPla : MonoBehaviour
             hurt = true;
             hurt1 = true;
             
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -439,8 +439,8 @@ public class DieDaPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -506,8 +506,8 @@ public class DieDaPla : MonoBehaviour
         {
             hurt = true;
             hurt2=true;
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -544,8 +544,8 @@ public class DieDaPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -191,10 +191,10 @@ public class DiedaEne : MonoBehaviour
         {
 						// Range(1, 30) gives 1..29, so roughly one frame in 29 fires an attack
 						// during skill 3.
-						int gg=UnityEngine.Random.Range(1, 30);
+						int roll=UnityEngine.Random.Range(1, 30);
 						// Only the Attackk call is governed by this if; the lines below run every
 						// frame of skill 3.
-						if(gg==3)
+						if(roll==3)
             Attackk();
             demSkil3 += Time.deltaTime;
 
@@ -285,11 +285,11 @@ public class DiedaEne : MonoBehaviour
     {
         // Range(1, 150) yields 1..149; each band below is one action's chance per frame, e.g.
         // 1..10 walks about 10/149 of frames.
-        int dom = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
 
         if (hurt == false && att == false)
         {
-            if (dom >= 1 && dom <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 // Walks in the direction currently faced, since facing is read from the scale
                 // sign.
@@ -303,30 +303,30 @@ public class DiedaEne : MonoBehaviour
                 }
             }
 
-            if (dom > 10 && dom < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
             // Only the single value 80 jumps, about 1/149 per frame.
-            if (dom == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (dom > 20 && dom < 25 && t1 >= max1)
+            if (roll > 20 && roll < 25 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (dom > 30 && dom < 38 && t2 >= max2)
+            if (roll > 30 && roll < 38 && t2 >= max2)
             {
 
                 Skill2();
             }
 
-            if (dom > 40 && dom < 45)
+            if (roll > 40 && roll < 45)
             {
 
                 // Skill 3 is used only within 8 units of the player horizontally.
@@ -474,8 +474,8 @@ public class DiedaEne : MonoBehaviour
             hurt1 = true;
             // Range(1, 9) gives 1..8, so about 1 in 8 hits knocks the fighter down and launches it
             // away from the hitter; otherwise a flat shove at half speed.
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -503,8 +503,8 @@ public class DiedaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -577,8 +577,8 @@ public class DiedaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -615,8 +615,8 @@ public class DiedaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

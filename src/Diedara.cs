@@ -347,8 +347,8 @@ public class Diedara : MonoBehaviour
             hurt1 = true;
             // Range(1, 9) gives 1..8, so about 1 in 8 hits knocks the fighter down and launches it
             // away.
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -376,8 +376,8 @@ public class Diedara : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -445,8 +445,8 @@ public class Diedara : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int chance = UnityEngine.Random.Range(1, 9);
-            if (chance == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

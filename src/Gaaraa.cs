@@ -216,8 +216,8 @@ public class Gaaraa : MonoBehaviour {
 			}
 			// 1 in 8 chance of knockdown; launch height is a third of jumpHigh, so 0 during skill
 			// 3.
-			int r = Random.Range (1, 9);
-			if (r == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				if (!sk3) {
 					die = true;
 				}
@@ -240,8 +240,8 @@ public class Gaaraa : MonoBehaviour {
 				hurt = true;
 				hurt2 = true;
 			}
-			int k = Random.Range (1, 9);
-			if (k == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				if (!sk3) {
 					die = true;
 				}
@@ -299,8 +299,8 @@ public class Gaaraa : MonoBehaviour {
 		if (col.gameObject.tag == "cau1" && !sk3) {
 			hurt = true;
 			hurt2 = true;
-			int r = Random.Range (1, 9);
-			if (r == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				die = true;
 				if (transform.position.x > col.transform.position.x) {
 					mybody.velocity = new Vector2 (10, jumpHigh/3);

@@ -144,8 +144,8 @@ public class Gaaraa2En : MonoBehaviour
         // 10) gives 1 to 9).
         if (sk3 == true)
         {
-            int p = Random.Range(1, 10);
-            if(p == 3)
+            int roll = Random.Range(1, 10);
+            if(roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -225,17 +225,17 @@ public class Gaaraa2En : MonoBehaviour
     }
 
     /// <summary>
-    /// k runs from 1 to 99 (the upper bound is exclusive). Each branch covers a fixed slice of that
-    /// range, evaluated once per frame. k = 1 to 10 walks forward (10 in 99), k = 11 to 14 stops on
-    /// the ground, and k = 80 jumps.
+    /// roll runs from 1 to 99 (the upper bound is exclusive). Each branch covers a fixed slice of that
+    /// range, evaluated once per frame. roll = 1 to 10 walks forward (10 in 99), roll = 11 to 14 stops on
+    /// the ground, and roll = 80 jumps.
     /// </summary>
     void Movve()
     {
         
-        int k = Random.Range(1,100); 
+        int roll = Random.Range(1,100); 
         if (hurt == false && att == false)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 // Facing comes from the sign of the x scale set by the facing coroutines. Positive
                 // means facing right.
@@ -251,31 +251,31 @@ public class Gaaraa2En : MonoBehaviour
                 }
             }
 
-            if (k > 10 && k < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
 
-            // Each skill fires only on one exact k value, about 1 in 99 frames, and only after its
+            // Each skill fires only on one exact roll value, about 1 in 99 frames, and only after its
             // timer reaches its max. Skills 1 and 2 also need the rival in sight.
-            if (k == 20 && sight == true && t1 >= max1)
+            if (roll == 20 && sight == true && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (k == 30 && sight == true && t2 >= max2)
+            if (roll == 30 && sight == true && t2 >= max2)
             {
                 Skill2();
             }
 
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -286,7 +286,7 @@ public class Gaaraa2En : MonoBehaviour
         
         // This check sits outside the hurt/att guard, so Giaapp can still attack while this
         // fighter is attacking.
-        if (k > 50 && k < 60 && sk3 == true)
+        if (roll > 50 && roll < 60 && sk3 == true)
         {
             Giaapp.GetComponent<Animator>().Play("attack");
         }
@@ -359,7 +359,7 @@ public class Gaaraa2En : MonoBehaviour
 
 
     /// <summary>
-    /// Skill 3 starts only on the ground. If the fighter is airborne, the k = 40 roll still zeroes
+    /// Skill 3 starts only on the ground. If the fighter is airborne, the roll of 40 still zeroes
     /// the velocity but does not reset the cooldown.
     /// </summary>
     public void Skill3()
@@ -391,8 +391,8 @@ public class Gaaraa2En : MonoBehaviour
             // Random.Range(1, 9) gives 1 to 8, so a 1 in 8 roll gives a strong knockback away from
             // the hitter: 10 sideways and up by jumpHigh / 3. During skill 3, jumpHigh is 0, so
             // the knockback is flat. Otherwise the knockback is a push of 5.
-            int k = Random.Range(1, 9);
-            if( k == 1)
+            int roll = Random.Range(1, 9);
+            if( roll == 1)
             {
                 
                 if(sk3 == false)
@@ -433,8 +433,8 @@ public class Gaaraa2En : MonoBehaviour
                 
 
 
-            int k = Random.Range(1, 9);
-            if(k == 1)
+            int roll = Random.Range(1, 9);
+            if(roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -517,8 +517,8 @@ public class Gaaraa2En : MonoBehaviour
 
 
 
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

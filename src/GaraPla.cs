@@ -141,8 +141,8 @@ public class GaraPla : MonoBehaviour
         // about 1 in 9 frames.
         if (sk3 == true)
         {
-            int p = Random.Range(1, 10);
-            if(p == 3)
+            int roll = Random.Range(1, 10);
+            if(roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -225,12 +225,12 @@ public class GaraPla : MonoBehaviour
     void Movve()
     {
         
-        // k is 1 to 99, one roll per frame. Walk takes 10 values, stop takes 4, jump, skill 1,
+        // roll is 1 to 99, one roll per frame. Walk takes 10 values, stop takes 4, jump, skill 1,
         // skill 2 and skill 3 take 1 each, and Giaapp attack takes 9 (51 to 59).
-        int k = Random.Range(1,100); 
+        int roll = Random.Range(1,100); 
         if (hurt == false && att == false)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -244,12 +244,12 @@ public class GaraPla : MonoBehaviour
                 }
             }
 
-            if (k > 10 && k < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
@@ -257,19 +257,19 @@ public class GaraPla : MonoBehaviour
 
             // Skill 1 freezes horizontal motion before spawning. Its cooldown restarts only if the
             // spawn happens.
-            if (k == 20 && sight == true && t1 >= max1)
+            if (roll == 20 && sight == true && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (k == 30 && sight == true && t2 >= max2)
+            if (roll == 30 && sight == true && t2 >= max2)
             {
                 Skill2();
             }
 
             // Skill 3 needs its cooldown here and ground inside Skill3.
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -278,7 +278,7 @@ public class GaraPla : MonoBehaviour
         } 
 
         
-        if (k > 50 && k < 60 && sk3 == true)
+        if (roll > 50 && roll < 60 && sk3 == true)
         {
             Giaapp.GetComponent<Animator>().Play("attack");
         }
@@ -370,10 +370,10 @@ public class GaraPla : MonoBehaviour
                 GetComponent<AudioSource>().Play();
                 hurt = true; hurt1 = true;
             }
-            // A 1 in 8 chance (k is 1 to 8) of a big knockback of 10 with lift of jumpHigh / 3;
+            // A 1 in 8 chance (roll is 1 to 8) of a big knockback of 10 with lift of jumpHigh / 3;
             // otherwise a flat push of 5 away from the hitter.
-            int k = Random.Range(1, 9);
-            if( k == 1)
+            int roll = Random.Range(1, 9);
+            if( roll == 1)
             {
                 
                 if(sk3 == false)
@@ -414,8 +414,8 @@ public class GaraPla : MonoBehaviour
                 
 
 
-            int k = Random.Range(1, 9);
-            if(k == 1)
+            int roll = Random.Range(1, 9);
+            if(roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -497,8 +497,8 @@ public class GaraPla : MonoBehaviour
 
 
 
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -274,10 +274,10 @@ public class Hashi : MonoBehaviour
                     hurt = true;
                     hurt1 = true;
                 }
-                // k in 1..8 gives a 1 in 8 chance of a launch; otherwise the push is a fixed 5
+                // roll in 1..8 gives a 1 in 8 chance of a launch; otherwise the push is a fixed 5
                 // sideways with vertical speed set to 0.
-                int k = Random.Range(1, 9);
-                if (k == 1)
+                int roll = Random.Range(1, 9);
+                if (roll == 1)
                 {
                     if (!sk3)
                     {
@@ -313,8 +313,8 @@ public class Hashi : MonoBehaviour
                     hurt = true;
                     hurt2 = true;
                 }
-                int k = Random.Range(1, 9);
-                if (k == 1)
+                int roll = Random.Range(1, 9);
+                if (roll == 1)
                 {
                     if (!sk3)
                     {
@@ -383,8 +383,8 @@ public class Hashi : MonoBehaviour
             {
                 hurt = true;
                 hurt2 = true;
-                int k = Random.Range(1, 9);
-                if (k == 1)
+                int roll = Random.Range(1, 9);
+                if (roll == 1)
                 {
                     die = true;
                     if (transform.position.x > col.transform.position.x)

@@ -129,10 +129,10 @@ public class HashiramPla : MonoBehaviour {
 			demSkil2 = 0;
 		}
 		if(sk3){
-			// Random.Range with ints excludes the upper bound, so n runs from 1 to 9 and the extra
+			// Random.Range with ints excludes the upper bound, so roll runs from 1 to 9 and the extra
 			// attack animation plays on about one frame in nine.
-			int n = Random.Range (1, 10);
-			if(n == 3 && !sk2){
+			int roll = Random.Range (1, 10);
+			if(roll == 3 && !sk2){
 				Giaapp.GetComponent<Animator>().Play("attack");
 			}
 			speed = 3.0f;
@@ -196,11 +196,11 @@ public class HashiramPla : MonoBehaviour {
 	}
 	void Movve()
 	{
-		// n runs from 1 to 149 on each frame. Values 1 to 10 walk forward, 11 to 14 stop when
+		// roll runs from 1 to 149 on each frame. Values 1 to 10 walk forward, 11 to 14 stop when
 		// grounded, and the single values 20, 30, 40 and 80 trigger skills or a jump.
-		int n = Random.Range (1, 150);
+		int roll = Random.Range (1, 150);
 		if (!hurt && !att) {
-			if (n >= 1 && n <= 10) {
+			if (roll >= 1 && roll <= 10) {
 				// Forward is taken from the sign of localScale.x, which the flip coroutines set.
 				if (transform.localScale.x > 0) {
 					mybody.velocity = new Vector2 (speed, mybody.velocity.y);
@@ -208,21 +208,21 @@ public class HashiramPla : MonoBehaviour {
 					mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 				}
 			}
-			if (n > 10 && n < 15 && ground) {
+			if (roll > 10 && roll < 15 && ground) {
 				mybody.velocity = new Vector2 (0f, mybody.velocity.y);
 			}
-			if (n==80)
+			if (roll==80)
 			{
 				Jumpp();
 			}
-			if (n == 20 && t1 >= max1) {
+			if (roll == 20 && t1 >= max1) {
 				mybody.velocity = new Vector2 (0f, mybody.velocity.y);
 				Skill1 ();
 			}
-			if (n == 30 && t2 >= max2) {
+			if (roll == 30 && t2 >= max2) {
 				Skill2 ();
 			}
-			if (n == 40 && t3 >= max3) {
+			if (roll == 40 && t3 >= max3) {
 				mybody.velocity = new Vector2 (0f, mybody.velocity.y);
 				Skill3 ();
 			}
@@ -289,10 +289,10 @@ public class HashiramPla : MonoBehaviour {
 					hurt = true;
 					hurt1 = true;
 				}
-				// One chance in eight (n from 1 to 8) for a launching knockback; otherwise a flat
+				// One chance in eight (roll from 1 to 8) for a launching knockback; otherwise a flat
 				// push of 5 away from the collider.
-				int n = Random.Range(1,9);
-				if(n == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					if(!sk3){
 						die = true;
 					}
@@ -316,8 +316,8 @@ public class HashiramPla : MonoBehaviour {
 					hurt = true;
 					hurt2 = true;
 				}
-				int n = Random.Range(1,9);
-				if(n == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					if(!sk3){
 						die = true;
 					}
@@ -379,8 +379,8 @@ public class HashiramPla : MonoBehaviour {
 			if (col.gameObject.tag == "cau1" && !sk3) {
 				hurt = true;
 				hurt2 = true;
-				int n = Random.Range(1,9);
-				if(n == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					die = true;
 					if(transform.position.x > col.transform.position.x){
 						mybody.velocity=new Vector2(10f,jumpHigh);

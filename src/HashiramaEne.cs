@@ -124,8 +124,8 @@ public class HashiramaEne : MonoBehaviour {
 		}
 		if(sk3){
 			// The integer range excludes 10, so this gives about a 1-in-9 chance per frame.
-			int n = Random.Range (1, 10);
-			if(n == 3 && !sk2){
+			int roll = Random.Range (1, 10);
+			if(roll == 3 && !sk2){
 				Giaapp.GetComponent<Animator>().Play("attack");
 			}
 			speed = 3.0f;
@@ -189,30 +189,30 @@ public class HashiramaEne : MonoBehaviour {
 	{
 		// Skills fire only on an exact roll (20, 30 or 40) and only once their own cooldowns t1 to
 		// t3 have reached max1 to max3.
-		int n = Random.Range (1, 150);
+		int roll = Random.Range (1, 150);
 		if (!hurt && !att) {
-			if (n >= 1 && n <= 10) {
+			if (roll >= 1 && roll <= 10) {
 				if (transform.localScale.x > 0) {
 					mybody.velocity = new Vector2 (speed, mybody.velocity.y);
 				} else {
 					mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 				}
 			}
-			if (n > 10 && n < 15 && ground) {
+			if (roll > 10 && roll < 15 && ground) {
 				mybody.velocity = new Vector2 (0f, mybody.velocity.y);
 			}
-			if (n==80)
+			if (roll==80)
 			{
 				Jumpp();
 			}
-			if (n == 20 && t1 >= max1) {
+			if (roll == 20 && t1 >= max1) {
 				mybody.velocity = new Vector2 (0f, mybody.velocity.y);
 				Skill1 ();
 			}
-			if (n == 30 && t2 >= max2) {
+			if (roll == 30 && t2 >= max2) {
 				Skill2 ();
 			}
-			if (n == 40 && t3 >= max3) {
+			if (roll == 40 && t3 >= max3) {
 				mybody.velocity = new Vector2 (0f, mybody.velocity.y);
 				Skill3 ();
 			}
@@ -277,8 +277,8 @@ public class HashiramaEne : MonoBehaviour {
 					hurt1 = true;
 				}
 				// Values 1 to 8 are possible, so the launch happens one time in eight.
-				int n = Random.Range(1,9);
-				if(n == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					if(!sk3){
 						die = true;
 					}
@@ -302,8 +302,8 @@ public class HashiramaEne : MonoBehaviour {
 					hurt = true;
 					hurt2 = true;
 				}
-				int n = Random.Range(1,9);
-				if(n == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					if(!sk3){
 						die = true;
 					}
@@ -363,8 +363,8 @@ public class HashiramaEne : MonoBehaviour {
 			if (col.gameObject.tag == "cau" && !sk3) {
 				hurt = true;
 				hurt2 = true;
-				int n = Random.Range(1,9);
-				if(n == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					die = true;
 					if(transform.position.x > col.transform.position.x){
 						mybody.velocity=new Vector2(10f,jumpHigh);

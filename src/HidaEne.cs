@@ -224,13 +224,13 @@ public class HidaEne : MonoBehaviour
 
     void Movve()
     {
-        // Random.Range with ints excludes the upper bound, so k runs from 1 to 149. Each frame
+        // Random.Range with ints excludes the upper bound, so roll runs from 1 to 149. Each frame
         // there is a 10/149 chance to walk, a 4/149 chance to stop and a 1/149 chance for each of
         // jump and the three skills.
-        int k = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -242,26 +242,26 @@ public class HidaEne : MonoBehaviour
                 }
             }
             // Stopping only happens on the ground, so the fighter keeps its air momentum.
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
             // The per-skill timers gate the random pick. A skill whose cooldown is not yet over
             // simply wastes that roll.
-            if (k == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -340,10 +340,10 @@ public class HidaEne : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // k runs from 1 to 8, so a hit has a 1-in-8 chance to become a launch: 10 sideways and
+            // roll runs from 1 to 8, so a hit has a 1-in-8 chance to become a launch: 10 sideways and
             // jumpHigh up. Otherwise it is a flat push of 5 away from the hitter.
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k==1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll==1)
             {
                 die = true;
 
@@ -374,8 +374,8 @@ public class HidaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -444,8 +444,8 @@ public class HidaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -277,8 +277,8 @@ public class Hidan1 : MonoBehaviour
             hurt1 = true;
             // There is a 1-in-8 chance for a full launch. Otherwise the fighter is pushed 5 away
             // from the hitter.
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k==1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll==1)
             {
                 die = true;
 
@@ -309,8 +309,8 @@ public class Hidan1 : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -377,8 +377,8 @@ public class Hidan1 : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -217,12 +217,12 @@ public class HidanPlla : MonoBehaviour
 
     void Movve()
     {
-        // k runs from 1 to 149. Each frame there is a 10/149 chance to walk, a 4/149 chance to
+        // roll runs from 1 to 149. Each frame there is a 10/149 chance to walk, a 4/149 chance to
         // stop on the ground and a 1/149 chance for the jump and for each skill.
-        int k = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -233,24 +233,24 @@ public class HidanPlla : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (k == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -324,8 +324,8 @@ public class HidanPlla : MonoBehaviour
             hurt = true;
             hurt1 = true;
             // There is a 1-in-8 chance to launch, otherwise a flat push of 5.
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k==1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll==1)
             {
                 die = true;
 
@@ -356,8 +356,8 @@ public class HidanPlla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -424,8 +424,8 @@ public class HidanPlla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = UnityEngine.Random.Range(1, 9);
-            if (k == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

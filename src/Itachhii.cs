@@ -295,8 +295,8 @@ public class Itachhii : MonoBehaviour
                 hurt1 = true;
             }
             // Random.Range(1, 9) gives 1..8, so there is a 1 in 8 chance of a knockdown.
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -332,8 +332,8 @@ public class Itachhii : MonoBehaviour
                 hurt2 = true;
             }
 
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -401,8 +401,8 @@ public class Itachhii : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
 

@@ -124,8 +124,8 @@ public class Itachi2E : MonoBehaviour
         // 9 chance per frame of playing the helper's "attack" animation.
         if (sk3)
         {
-            int ran4 = Random.Range(1, 10);
-            if (ran4 == 3)
+            int roll = Random.Range(1, 10);
+            if (roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -200,16 +200,16 @@ public class Itachi2E : MonoBehaviour
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
     /// <summary>
-    /// Random.Range with ints excludes the upper bound, so ran3 is 1 to 149: about 10 in 149 frames
+    /// Random.Range with ints excludes the upper bound, so roll is 1 to 149: about 10 in 149 frames
     /// walk forward, 4 in 149 stop, and each single value (80, 20, 30, 40) fires about once per 149
     /// frames.
     /// </summary>
     void Movve()
     {
-        int ran3 = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att == false)
         {
-            if (ran3 >= 1 && ran3 <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 // Facing comes from the sign of localScale.x, set by the TurnLeft and TurnRight coroutines.
                 if (transform.localScale.x > 0)
@@ -221,24 +221,24 @@ public class Itachi2E : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (ran3 > 10 && ran3 < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (ran3 == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (ran3 == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (ran3 == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (ran3 == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -329,8 +329,8 @@ public class Itachi2E : MonoBehaviour
             }
             // Range 1 to 8, so a 1 in 8 chance of a launch-style knockdown; otherwise a short
             // horizontal push away from the hitter.
-            int ran4 = Random.Range(1, 9);
-            if (ran4 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -365,8 +365,8 @@ public class Itachi2E : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int ran5 = Random.Range(1, 9);
-            if (ran5 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -435,8 +435,8 @@ public class Itachi2E : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int ran5 = Random.Range(1, 9);
-            if (ran5 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

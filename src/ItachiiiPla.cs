@@ -116,8 +116,8 @@ public class ItachiiiPla : MonoBehaviour
         // helper's attack.
         if (sk3)
         {
-            int ran4 = Random.Range(1, 10);
-            if (ran4 == 3)
+            int roll = Random.Range(1, 10);
+            if (roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -189,12 +189,12 @@ public class ItachiiiPla : MonoBehaviour
     }
     void Movve()
     {
-        // ran3 spans 1 to 149; walk about 10/149, stop 4/149, each skill or jump roughly 1/149 per
+        // roll spans 1 to 149; walk about 10/149, stop 4/149, each skill or jump roughly 1/149 per
         // frame when ready.
-        int ran3 = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att == false)
         {
-            if (ran3 >= 1 && ran3 <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -205,24 +205,24 @@ public class ItachiiiPla : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (ran3 > 10 && ran3 < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (ran3 == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (ran3 == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (ran3 == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (ran3 == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -308,8 +308,8 @@ public class ItachiiiPla : MonoBehaviour
                 hurt1 = true;
             }
             // 1 in 8 chance of a launch knockdown, else a push of 5 away from the hitter.
-            int ran4 = Random.Range(1, 9);
-            if(ran4 == 1)
+            int roll = Random.Range(1, 9);
+            if(roll == 1)
             {
                 if(sk3 == false)
                 {
@@ -342,8 +342,8 @@ public class ItachiiiPla : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int ran5 = Random.Range(1, 9);
-            if (ran5 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -413,8 +413,8 @@ public class ItachiiiPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int ran5 = Random.Range(1, 9);
-            if (ran5 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -303,13 +303,13 @@ public class JiraiyaaEne : MonoBehaviour {
 
     private void Movve()
     {
-        // Random.Range with ints excludes the top value, so k runs from 1 to 149. Per frame:
+        // Random.Range with ints excludes the top value, so roll runs from 1 to 149. Per frame:
         // 10/149 chance to walk, 4/149 to stop, and 1/149 each to jump or to try skills 1, 2 or 3.
         // The odds are per frame, so the behaviour depends on frame rate.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
-           if (k>= 1 && k <= 10)
+           if (roll>= 1 && roll <= 10)
             {
                 // The direction to walk comes from the sign of the x scale, which the facing
                 // coroutines set.
@@ -323,7 +323,7 @@ public class JiraiyaaEne : MonoBehaviour {
                 }
                 
             }
-            if (k > 10 && k <15)
+            if (roll > 10 && roll <15)
             {
                 if (ground)
                 {
@@ -332,25 +332,25 @@ public class JiraiyaaEne : MonoBehaviour {
             }
             
             
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (k == 20)
+            if (roll == 20)
             {
                 if (t1 >= max1)
                 {
                     Skill1();
                 }
             }
-            if (k == 30)
+            if (roll == 30)
             {
                 if (t2 >= max2)
                 {
                     Skill2();
                 }
             }
-            if (k == 40)
+            if (roll == 40)
             {
                 if (t3 >= max3)
                 {
@@ -482,8 +482,8 @@ public class JiraiyaaEne : MonoBehaviour {
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -512,8 +512,8 @@ public class JiraiyaaEne : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -583,8 +583,8 @@ public class JiraiyaaEne : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -620,8 +620,8 @@ public class JiraiyaaEne : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -293,12 +293,12 @@ public class JiraiyayPla : MonoBehaviour {
 
     private void Movve()
     {
-        // k runs from 1 to 149, since the upper bound is excluded. Walk 10/149, stop 4/149, and
+        // roll runs from 1 to 149, since the upper bound is excluded. Walk 10/149, stop 4/149, and
         // jump or each skill 1/149 per frame.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -310,7 +310,7 @@ public class JiraiyayPla : MonoBehaviour {
                 }
 
             }
-            if (k > 10 && k < 15)
+            if (roll > 10 && roll < 15)
             {
                 if (ground)
                 {
@@ -319,25 +319,25 @@ public class JiraiyayPla : MonoBehaviour {
             }
 
 
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (k == 20)
+            if (roll == 20)
             {
                 if (t1 >= max1)
                 {
                     Skill1();
                 }
             }
-            if (k == 30)
+            if (roll == 30)
             {
                 if (t2 >= max2)
                 {
                     Skill2();
                 }
             }
-            if (k == 40)
+            if (roll == 40)
             {
                 if (t3 >= max3)
                 {
@@ -460,8 +460,8 @@ public class JiraiyayPla : MonoBehaviour {
             hurt1 = true;
             // Range 1 to 8, so there is a 1 in 8 chance of the launched reaction; otherwise the
             // fighter is pushed away at half speed.
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -490,8 +490,8 @@ public class JiraiyayPla : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -558,8 +558,8 @@ public class JiraiyayPla : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -594,8 +594,8 @@ public class JiraiyayPla : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int p = Random.Range(1, 9);
-            if (p == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

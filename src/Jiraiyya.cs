@@ -386,10 +386,10 @@ public class Jiraiyya : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // Random.Range with ints excludes the upper bound, so rd is 1..8 and a knockdown
+            // Random.Range with ints excludes the upper bound, so roll is 1..8 and a knockdown
             // happens 1 time in 8.
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 // Knockback always pushes away from the hitter's x position.
@@ -422,8 +422,8 @@ public class Jiraiyya : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -494,8 +494,8 @@ public class Jiraiyya : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -530,8 +530,8 @@ public class Jiraiyya : MonoBehaviour
             hurt2 = true;
             // Rolling again every physics step while touching cau1 makes a knockdown almost
             // certain during long contact.
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

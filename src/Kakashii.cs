@@ -249,9 +249,8 @@ public class Kakashii : MonoBehaviour {
 				hurt = true;
 				hurt1 = true;
 			}
-			int ne3on;
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				if (sk3 == false){
 					die = true;
 				}
@@ -269,9 +268,8 @@ public class Kakashii : MonoBehaviour {
 				hurt = true;
 				hurt2 = true;
 			}
-			int ne3on;
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				if (sk3 == false){
 					die = true;
 				}
@@ -309,9 +307,8 @@ public class Kakashii : MonoBehaviour {
 		if (col.gameObject.tag == "cau1" && sk3 == false){
 			hurt = true;
 			hurt2 = true;
-			int ne3on;
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				die = true;
 				if (transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(10,jumpHigh);

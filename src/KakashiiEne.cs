@@ -272,15 +272,15 @@ public class KakashiiEne : MonoBehaviour
     }
 
     /// <summary>
-    /// One roll k in 1..99 per frame selects the action. The ranges 1–10 move, 11–14 stop, 80 jump,
+    /// One roll in 1..99 per frame selects the action. The ranges 1–10 move, 11–14 stop, 80 jump,
     /// 70 skill 3, 21–29 skill 1 and 31–49 skill 2, so most rolls do nothing.
     /// </summary>
     void Movve()
     {
-        int k = Random.Range(1,100);
+        int roll = Random.Range(1,100);
         if(!hurt &&  !att)
         {
-            if(k >= 1 && k <= 10)
+            if(roll >= 1 && roll <= 10)
             {
                 if(transform.localScale.x >0)
                 {
@@ -292,17 +292,17 @@ public class KakashiiEne : MonoBehaviour
                 }
             }
 
-            if(k >10 && k < 15 && ground)
+            if(roll >10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0,mybody.velocity.y);
             }
 
-            if(k == 80)
+            if(roll == 80)
             {
                 Jumpp();
             }
 
-            if(k == 70 && t3 >= max3)
+            if(roll == 70 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0,mybody.velocity.y);
                 Skill3();
@@ -311,13 +311,13 @@ public class KakashiiEne : MonoBehaviour
 
         // Skills 1 and 2 lie outside the hurt/attack guard, so they can fire while attacking as
         // long as their cooldowns have expired.
-        if(k >20 && k< 30 && !sk2 && t1 >= max1)
+        if(roll >20 && roll< 30 && !sk2 && t1 >= max1)
         {
             mybody.velocity = new Vector2(0,mybody.velocity.y);
             Skill1();
         }
 
-        if(k > 30 && k < 50 && t2 >= max2)
+        if(roll > 30 && roll < 50 && t2 >= max2)
         {
             
             Skill2();
@@ -451,8 +451,8 @@ public class KakashiiEne : MonoBehaviour
             }
             // Random.Range(1,9) gives an integer in 1..8, so there is a 1-in-8 chance of a
             // launching knockback; otherwise there is a small push away from the hitter.
-            int k = Random.Range(1,9);
-            if(k == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                if(!sk3)
                {
@@ -488,8 +488,8 @@ public class KakashiiEne : MonoBehaviour
                 hurt = true;
                 hurt2 =true;
             }
-            int k = Random.Range(1,9);
-            if(k == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                 if(!sk3)
                 {
@@ -566,8 +566,8 @@ public class KakashiiEne : MonoBehaviour
         {
             hurt = true;
             hurt2 =true;
-            int k = Random.Range(1,9);
-            if(k == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                 die =true;
                 if(transform.position.x > col.transform.position.x)

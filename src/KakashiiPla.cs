@@ -256,15 +256,15 @@ public class KakashiiPla : MonoBehaviour
     }
 
     /// <summary>
-    /// Each frame rolls k in 1..99: 1–10 move, 11–14 stop, 80 jump, 70 skill 3, 21–29 skill 1,
+    /// Each frame rolls 1..99: 1–10 move, 11–14 stop, 80 jump, 70 skill 3, 21–29 skill 1,
     /// 31–49 skill 2.
     /// </summary>
     void Movve()
     {
-        int k = Random.Range(1,100);
+        int roll = Random.Range(1,100);
         if(!hurt &&  !att)
         {
-            if(k >= 1 && k <= 10)
+            if(roll >= 1 && roll <= 10)
             {
                 if(transform.localScale.x >0)
                 {
@@ -276,17 +276,17 @@ public class KakashiiPla : MonoBehaviour
                 }
             }
 
-            if(k >10 && k < 15 && ground)
+            if(roll >10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0,mybody.velocity.y);
             }
 
-            if(k == 80)
+            if(roll == 80)
             {
                 Jumpp();
             }
 
-            if(k == 70 && t3 >= max3)
+            if(roll == 70 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0,mybody.velocity.y);
                 Skill3();
@@ -295,13 +295,13 @@ public class KakashiiPla : MonoBehaviour
 
         // Unlike the enemy version, this does not check sk2 before calling Skill1; Skill1 checks
         // it itself.
-        if(k >20 && k < 30 && t1 >= max1)
+        if(roll >20 && roll < 30 && t1 >= max1)
         {
             mybody.velocity = new Vector2(0,mybody.velocity.y);
             Skill1();
         }
 
-        if(k > 30 && k < 50 && t2 >= max2)
+        if(roll > 30 && roll < 50 && t2 >= max2)
         {
             
             Skill2();
@@ -427,8 +427,8 @@ public class KakashiiPla : MonoBehaviour
                 hurt1 = true;
             }
             // The roll is 1..8, giving a 1-in-8 chance of a launch instead of a small push.
-            int k = Random.Range(1,9);
-            if(k == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                if(!sk3)
                {
@@ -464,8 +464,8 @@ public class KakashiiPla : MonoBehaviour
                 hurt = true;
                 hurt2 =true;
             }
-            int k = Random.Range(1,9);
-            if(k == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                 if(!sk3)
                 {
@@ -539,8 +539,8 @@ public class KakashiiPla : MonoBehaviour
         {
             hurt = true;
             hurt2 =true;
-            int k = Random.Range(1,9);
-            if(k == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                 die =true;
                 if(transform.position.x > col.transform.position.x)

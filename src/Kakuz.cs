@@ -323,8 +323,8 @@ public class Kakuz : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int t = Random.Range(1, 9);
-            if(t==1)
+            int roll = Random.Range(1, 9);
+            if(roll==1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -349,8 +349,8 @@ public class Kakuz : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -412,8 +412,8 @@ public class Kakuz : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -206,11 +206,11 @@ public class KakuzuEne : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int rd = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if(!hurt&&!att)
         {
             // Rolls 1 to 10 walk forward in the facing direction.
-            if (rd >= 1 && rd <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -221,26 +221,26 @@ public class KakuzuEne : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (rd > 10 && rd < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
             // Roll 80 alone jumps, a chance of about 1 in 149 per frame.
-            if (rd == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (rd > 20 && rd < 25 && t1 >= max1)
+            if (roll > 20 && roll < 25 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (rd > 30 && rd < 38 && t2 >= max2)
+            if (roll > 30 && roll < 38 && t2 >= max2)
             {
                 Skill2();
             }
             // Skill3 is used only when the player is within 8 units horizontally.
-            if (rd > 40 && rd < 45)
+            if (roll > 40 && roll < 45)
             {
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8 && t3 >= max3)
                 {
@@ -336,8 +336,8 @@ public class KakuzuEne : MonoBehaviour
     /// </summary>
     public void Dauu()
     {
-        int rd = Random.Range(1, 9);
-        if (rd == 1)
+        int roll = Random.Range(1, 9);
+        if (roll == 1)
         {
             die = true;
             if (transform.position.x > plaa.transform.position.x)
@@ -366,8 +366,8 @@ public class KakuzuEne : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int rd = Random.Range(1, 9);
-            if(rd==1)
+            int roll = Random.Range(1, 9);
+            if(roll==1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -392,8 +392,8 @@ public class KakuzuEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -451,8 +451,8 @@ public class KakuzuEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -485,8 +485,8 @@ public class KakuzuEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -205,19 +205,19 @@ public class KakuzuPlaa : MonoBehaviour
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
     /// <summary>
-    /// Random.Range(int, int) excludes its upper bound, so i is 1..149. The bands per frame are
+    /// Random.Range(int, int) excludes its upper bound, so roll is 1..149. The bands per frame are
     /// walk 1-10, stop 11-14 (ground only), skill1 21-24, skill2 31-37, skill3 41-44 (target within
     /// 8 units), and jump only at 80. All other values do nothing.
     /// </summary>
     void Movve()
     {
-        int i = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
 
 
 
         if (hurt == false && att==false)
         {
-            if (i >= 1 && i <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -225,19 +225,19 @@ public class KakuzuPlaa : MonoBehaviour
                 }
                 else { mybody.velocity = new Vector2(-speed, mybody.velocity.y); }
             }
-            if (i > 10 && i < 15&&ground==true)
+            if (roll > 10 && roll < 15&&ground==true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (i == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
 
 
-            if (i > 20 && i < 25)
+            if (roll > 20 && roll < 25)
             {
                 if (t1 >= max1)
                 {
@@ -246,7 +246,7 @@ public class KakuzuPlaa : MonoBehaviour
                 }
             }
 
-            if (i > 30 && i <38)
+            if (roll > 30 && roll <38)
             {
 
                 if (t2 >= max2)
@@ -254,7 +254,7 @@ public class KakuzuPlaa : MonoBehaviour
                     Skill2();
                 }
             }
-            if (i > 40 && i < 45)
+            if (roll > 40 && roll < 45)
             {
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8)
                 {
@@ -378,8 +378,8 @@ public class KakuzuPlaa : MonoBehaviour
     /// </summary>
     public void Dauu()
     {
-        int i = Random.Range(1, 9);
-        if (i == 1)
+        int roll = Random.Range(1, 9);
+        if (roll == 1)
         {
             die = true;
             if (transform.position.x > plaa.transform.position.x)
@@ -411,8 +411,8 @@ public class KakuzuPlaa : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -436,8 +436,8 @@ public class KakuzuPlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -497,8 +497,8 @@ public class KakuzuPlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -529,8 +529,8 @@ public class KakuzuPlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -374,10 +374,10 @@ public class Kisam : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // Random.Range with ints excludes the upper bound, so s runs 1-8 and a knockdown
+            // Random.Range with ints excludes the upper bound, so roll runs 1-8 and a knockdown
             // launch happens one hit in eight.
-            int s = Random.Range(1, 9);
-            if (s == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 // Knockback always pushes away from the hitting object's x position.
@@ -406,8 +406,8 @@ public class Kisam : MonoBehaviour
 
             hurt = true ;
             hurt2 = true;
-            int s = Random.Range(1, 9);
-            if (s == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -471,8 +471,8 @@ public class Kisam : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int s1 = Random.Range(1, 9);
-            if (s1 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

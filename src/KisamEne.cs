@@ -235,10 +235,10 @@ public class KisamEne : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int randomm = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att==false)
         {
-            if (randomm >= 1 && randomm <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -250,25 +250,25 @@ public class KisamEne : MonoBehaviour
                 }
             }
 
-            if (randomm > 10 && randomm < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (randomm == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (randomm == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (randomm == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (randomm == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -401,8 +401,8 @@ public class KisamEne : MonoBehaviour
             hurt = true;
             hurt1 = true;
             // One in eight (values 1-8) of these hits launches the fighter and sets knockdown.
-            int s2 = Random.Range(1, 9);
-            if (s2 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -430,8 +430,8 @@ public class KisamEne : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int s =Random.Range(1, 9);
-            if (s == 1)
+            int roll =Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -492,8 +492,8 @@ public class KisamEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int s = Random.Range(1, 9);
-            if (s == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -527,8 +527,8 @@ public class KisamEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int s = Random.Range(1, 9);
-            if (s == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

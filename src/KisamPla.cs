@@ -235,13 +235,13 @@ public class KisamPla : MonoBehaviour {
 	}
 
 	void Movve(){
-		// Random.Range with ints excludes the upper bound, so k is 1..149 and each exact value
+		// Random.Range with ints excludes the upper bound, so roll is 1..149 and each exact value
 		// below has about a 1 in 149 chance per frame.
-		int k = Random.Range(1, 150);
+		int roll = Random.Range(1, 150);
 		if(!hurt && !att){
-			// k 1..10 walks forward, k 11..14 stops only when grounded, and the exact values 20,
+			// roll 1..10 walks forward, roll 11..14 stops only when grounded, and the exact values 20,
 			// 30, 40 and 80 try the skills and the jump.
-			if(k >= 1 && k <= 10){
+			if(roll >= 1 && roll <= 10){
 				if(transform.localScale.x > 0){
 					mybody.velocity = new Vector2( speed, mybody.velocity.y);
 				}
@@ -249,20 +249,20 @@ public class KisamPla : MonoBehaviour {
 					mybody.velocity = new Vector2(-speed, mybody.velocity.y);
 				}
 			}
-			if(k > 10 && k < 15 && ground){
+			if(roll > 10 && roll < 15 && ground){
 				mybody.velocity = new Vector2( 0, mybody.velocity.y);
 			}
-			if(k == 80){
+			if(roll == 80){
 				Jumpp();
 			}
-			if(k == 20 && t1 >= max1){
+			if(roll == 20 && t1 >= max1){
 				mybody.velocity = new Vector2( 0, mybody.velocity.y);
 				Skill1();
 			}
-			if(k == 30 && t2 >= max2){
+			if(roll == 30 && t2 >= max2){
 				Skill2();
 			}
-			if(k == 40 && t3 >= max3){
+			if(roll == 40 && t3 >= max3){
 				mybody.velocity = new Vector2( 0, mybody.velocity.y);
 				Skill3();
 			}
@@ -381,10 +381,10 @@ public class KisamPla : MonoBehaviour {
 	}
 
 	public void Dauu(){
-		// 1 in 8 (k is 1..8) gives a high launch with the die flag; otherwise it gives a
+		// 1 in 8 (roll is 1..8) gives a high launch with the die flag; otherwise it gives a
 		// horizontal push at half speed away from plaa.
-		int k = Random.Range(1, 9);
-		if(k == 1){
+		int roll = Random.Range(1, 9);
+		if(roll == 1){
 			die = true;
 			if(transform.position.x > plaa.transform.position.x){
 				mybody.velocity = new Vector2(speed, jumpHigh);
@@ -413,8 +413,8 @@ public class KisamPla : MonoBehaviour {
 			hurt = true;
 			hurt1 = true;
 
-			int k = Random.Range(1, 9);
-			if(k == 1){
+			int roll = Random.Range(1, 9);
+			if(roll == 1){
 				die = true;
 				if(transform.position.x > col.transform.position.x){
 					mybody.velocity = new Vector2(speed, jumpHigh);
@@ -435,8 +435,8 @@ public class KisamPla : MonoBehaviour {
 		if(col.tag == "cau1"){
 			hurt = true;
 			hurt2 = true;
-			int k = Random.Range(1, 9);
-			if(k == 1){
+			int roll = Random.Range(1, 9);
+			if(roll == 1){
 				die = true;
 				if(transform.position.x > col.transform.position.x){
 					mybody.velocity = new Vector2(speed, jumpHigh);
@@ -488,8 +488,8 @@ public class KisamPla : MonoBehaviour {
 			hurt = true;
 			hurt2 = true;
 
-			int k = Random.Range(1, 9);
-			if(k == 1){
+			int roll = Random.Range(1, 9);
+			if(roll == 1){
 				die = true;
 				if(transform.position.x > col.transform.position.x){
 					mybody.velocity = new Vector2(speed, jumpHigh);
@@ -517,8 +517,8 @@ public class KisamPla : MonoBehaviour {
 			hurt = true;
 			hurt2 = true;
 
-			int k = Random.Range(1, 9);
-			if(k == 1){
+			int roll = Random.Range(1, 9);
+			if(roll == 1){
 				die = true;
 				if(transform.position.x > col.transform.position.x){
 					mybody.velocity = new Vector2(speed, jumpHigh);

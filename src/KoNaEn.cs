@@ -217,13 +217,13 @@ public class KoNaEn : MonoBehaviour {
     }
 
     void Movve () {
-        // Integer Random.Range excludes its upper bound, so a is 1..149. Each band's chance per
+        // Integer Random.Range excludes its upper bound, so roll is 1..149. Each band's chance per
         // frame is its width over 149: 1–10 walk, 11–14 stop, 21–24 skill 1, 31–37 skill 2, 41–44
         // skill 3, 80 jump. Any other value keeps the current motion.
-        int a = Random.Range (1, 150);
+        int roll = Random.Range (1, 150);
         if (!hurt && !att) {
 
-            if (a >= 1 && a <= 10) {
+            if (roll >= 1 && roll <= 10) {
                 if (transform.localScale.x > 0) {
                     mybody.velocity = new Vector2 (speed, mybody.velocity.y);
                 } else {
@@ -231,28 +231,28 @@ public class KoNaEn : MonoBehaviour {
                 }
             }
 
-            if (a > 10 && a < 15) {
+            if (roll > 10 && roll < 15) {
 
                 if (ground) {
                     mybody.velocity = new Vector2 (0, mybody.velocity.y);
                 }
             }
 
-            if (a == 80) {
+            if (roll == 80) {
                 Jumpp ();
             }
-            if (a > 20 && a < 25 ) {
+            if (roll > 20 && roll < 25 ) {
                 if (t1 >= max1) {
                     mybody.velocity = new Vector2 (0, mybody.velocity.y);
                     Skill1 ();
                 }
             }
-            if (a > 30 && a < 38) {
+            if (roll > 30 && roll < 38) {
                 if(t2 >= max2) {
                     Skill2 ();
                 }
             }
-            if(a > 40 && a < 45) {
+            if(roll > 40 && roll < 45) {
                 // Skill 3 is only tried when the player is within 8 units horizontally.
                 if(Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8) {
                     if (t3 >= max3) {
@@ -420,8 +420,8 @@ public class KoNaEn : MonoBehaviour {
             hurt1 = true;
             // The range is 1..8, so one hit in eight launches the enemy away with jumpHigh and
             // sets die. The rest push it back at half speed with no lift.
-            int random = Random.Range (1, 9);
-            if (random == 1) {
+            int roll = Random.Range (1, 9);
+            if (roll == 1) {
                 die = true;
                 // Knockback always points away from the collider's x position.
                 if (transform.position.x > col.transform.position.x) {
@@ -445,8 +445,8 @@ public class KoNaEn : MonoBehaviour {
             
             hurt2 = true;
 
-            int random = Random.Range(1, 9);
-            if (random == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(speed, jumpHigh);
@@ -507,8 +507,8 @@ public class KoNaEn : MonoBehaviour {
 
             hurt2 = true;
 
-            int random = Random.Range(1, 9);
-            if (random == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(speed, jumpHigh);
@@ -534,8 +534,8 @@ public class KoNaEn : MonoBehaviour {
             
             hurt2 = true;
 
-            int random = Random.Range(1, 9);
-            if (random == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(speed, jumpHigh);

@@ -287,8 +287,8 @@ public class KoNaN : MonoBehaviour
            hurt1=true;
            // Random.Range with int bounds excludes the upper one, so this gives 1 to 8 and only a
            // roll of 1 (one hit in eight) knocks the player up and sets die.
-           int dontery = Random.Range(  1, 9);
-           if(dontery==1)
+           int roll = Random.Range(  1, 9);
+           if(roll==1)
            {
                die = true;
                  if (this.transform.position.x > col.transform.position.x)
@@ -309,8 +309,8 @@ public class KoNaN : MonoBehaviour
        {
            hurt=true;
            hurt2=true;
-           int donterq = Random.Range(  1, 9);
-           if(donterq==1)
+           int roll = Random.Range(  1, 9);
+           if(roll==1)
            {
                die = true;
                  if (this.transform.position.x > col.transform.position.x)
@@ -371,8 +371,8 @@ public class KoNaN : MonoBehaviour
        {
            hurt=true;
            hurt2=true;
-           int donterq = Random.Range(  1, 9);
-           if(donterq==1)
+           int roll = Random.Range(  1, 9);
+           if(roll==1)
            {
                die = true;
                  if (this.transform.position.x > col.transform.position.x)

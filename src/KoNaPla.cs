@@ -303,13 +303,13 @@ public class KoNaPla : MonoBehaviour
 
     void Movve()
     {
-        // Random.Range with ints excludes the maximum, so i runs from 1 to 149. Each band below is
+        // Random.Range with ints excludes the maximum, so roll runs from 1 to 149. Each band below is
         // a per-frame chance: walking covers 10 of 149 values, a jump only 1. The unmatched values
         // mean the fighter does nothing that frame.
-        int i = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (i >= 1 && i <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 // The fighter walks the way it faces. Facing is set by the delayed flip, not by
                 // velocity.
@@ -323,29 +323,29 @@ public class KoNaPla : MonoBehaviour
                 }
             }
 
-            if (i > 10 && i < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (i == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
             // Each skill also needs its cooldown timer to have reached its max. The skill resets
             // the timer only if its own ground and hurt checks pass.
-            if (i > 20 && i < 25 && t1 >= max1)
+            if (roll > 20 && roll < 25 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (i > 30 && i < 38 && t2 >= max2)
+            if (roll > 30 && roll < 38 && t2 >= max2)
             {
                 Skill2();
             }
-            if (i > 40 && i < 45)
+            if (roll > 40 && roll < 45)
             {
                 // Skill 3 fires only when the opponent is less than 8 units away horizontally.
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8 && t3 >= max3)
@@ -555,8 +555,8 @@ public class KoNaPla : MonoBehaviour
             // 1 in 8 hits (Range(1, 9) gives 1–8) is a knockdown: the fighter is launched up and
             // away from the hitter. Other hits push it back at half speed with vertical velocity
             // zeroed.
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -595,8 +595,8 @@ public class KoNaPla : MonoBehaviour
             hurt = true;
             hurt2 = true;
 
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -674,8 +674,8 @@ public class KoNaPla : MonoBehaviour
             hurt = true;
             hurt2 = true;
 
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -714,8 +714,8 @@ public class KoNaPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -298,8 +298,8 @@ public class Madar : MonoBehaviour
                 hurt = true;
                 hurt1 = true;
             }           
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -329,8 +329,8 @@ public class Madar : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }        
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -389,8 +389,8 @@ public class Madar : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int i = Random.Range(1, 9);
-            if (i == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -166,9 +166,8 @@ public class MadarPla : MonoBehaviour
         // also plays the Giaapp attack animation.
         if (sk3)
         {
-            int i;
-            i = Random.Range(1, 10);
-            if (i == 3){
+            int roll = Random.Range(1, 10);
+            if (roll == 3){
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
             
@@ -252,14 +251,13 @@ public class MadarPla : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int i;
-        i = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
 
         // Walking follows the sign of localScale.x, so movement lags facing by the 0.5 second flip
         // delay.
         if (!hurt && !att)
         {
-            if (i >= 1 && i <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 
 
@@ -274,7 +272,7 @@ public class MadarPla : MonoBehaviour
 
             }
 
-            if (i > 10 && i < 15)
+            if (roll > 10 && roll < 15)
             {
                 if (ground)
                 {
@@ -282,25 +280,25 @@ public class MadarPla : MonoBehaviour
                 }
             }
 
-            if (i == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
             // A skill is tried only when its cooldown has run out. Skill1 and Skill3 still need
             // ground, or the roll is wasted.
-            if (i == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (i == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
 
-            if (i == 40 && t3>=max3)
+            if (roll == 40 && t3>=max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -415,9 +413,8 @@ public class MadarPla : MonoBehaviour
                 hurt = true;
                 hurt1 = true;
             }
-            int t;
-            t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -455,9 +452,8 @@ public class MadarPla : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int t;
-            t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -527,9 +523,8 @@ public class MadarPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t;
-            t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (transform.position.x > col.transform.position.x)

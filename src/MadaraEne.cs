@@ -160,9 +160,8 @@ public class MadaraEne : MonoBehaviour
         // 10 and jump height to 12.
         if (sk3)
         {
-            int i;
-            i = Random.Range(1, 10);
-            if (i == 3)
+            int roll = Random.Range(1, 10);
+            if (roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -247,13 +246,12 @@ public class MadaraEne : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int i;
-        i = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
 
         if (!hurt && !att)
         {
 
-            if (i >= 1 && i <= 10)
+            if (roll >= 1 && roll <= 10)
             {
 
 
@@ -268,7 +266,7 @@ public class MadaraEne : MonoBehaviour
 
             }
 
-            if (i > 10 && i < 15)
+            if (roll > 10 && roll < 15)
             {
                 if (ground)
                 {
@@ -276,23 +274,23 @@ public class MadaraEne : MonoBehaviour
                 }
             }
 
-            if (i == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (i == 20 && t1>=max1)
+            if (roll == 20 && t1>=max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (i == 30 && t2>=max2 )
+            if (roll == 30 && t2>=max2 )
             {
                 Skill2();
             }
 
-            if (i == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -399,9 +397,8 @@ public class MadaraEne : MonoBehaviour
                 hurt = true;
                 hurt1 = true;
             }
-            int t;
-            t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -438,9 +435,8 @@ public class MadaraEne : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int t;
-            t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             { 
                 if (!sk3)
                 {
@@ -508,9 +504,8 @@ public class MadaraEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t;
-            t = Random.Range(1, 9);
-            if (t==1)
+            int roll = Random.Range(1, 9);
+            if (roll==1)
             {
                 this.die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -245,13 +245,13 @@ public class MinatEne : MonoBehaviour
 
     void Movve()
     {
-        // Integer Random.Range excludes the maximum, so ran is 1 to 99; each band below is a
+        // Integer Random.Range excludes the maximum, so roll is 1 to 99; each band below is a
         // chance per frame.
-        int ran = Random.Range(1, 100);
+        int roll = Random.Range(1, 100);
         if (hurt == false && att == false)
         {
             // 10 in 99 frames push forward at full speed in the facing direction.
-            if (ran >= 1 && ran <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -264,7 +264,7 @@ public class MinatEne : MonoBehaviour
             }
 
             // Ranges 11 to 14 stop on the ground.
-            if (ran > 10 && ran < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
@@ -272,24 +272,24 @@ public class MinatEne : MonoBehaviour
             
 
             // Only 1 in 99 frames jumps.
-            if (ran == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
             // Ranges 21 to 29, when the cooldown allows; the stop keeps skill 1 from firing while
             // sliding.
-            if(ran > 20 && ran < 30 && t1 >= max1)
+            if(roll > 20 && roll < 30 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (ran > 30 && ran < 50 && t2 >= max2)
+            if (roll > 30 && roll < 50 && t2 >= max2)
             {
                 Skill2();
             }
             // 1 in 99 frames, once its cooldown allows.
-            if (ran == 70 && t3 >= max3)
+            if (roll == 70 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -454,10 +454,10 @@ public class MinatEne : MonoBehaviour
                 hurt = true;
                 hurt1 = true;
             }
-            // ran is 1 to 8, so a knockdown with a jump happens 1 time in 8; otherwise a small
+            // roll is 1 to 8, so a knockdown with a jump happens 1 time in 8; otherwise a small
             // push away.
-            int ran = Random.Range(1, 9);
-            if (ran == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -494,8 +494,8 @@ public class MinatEne : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int ran = Random.Range(1, 9);
-            if (ran == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -570,8 +570,8 @@ public class MinatEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int ran = Random.Range(1, 9);
-            if (ran == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
 

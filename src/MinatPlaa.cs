@@ -243,11 +243,11 @@ public class MinatPlaa : MonoBehaviour
 
     void Movve()
     {
-        // ran is 1 to 99; the upper bound is exclusive for integers.
-        int ran = Random.Range(1, 100);
+        // roll is 1 to 99; the upper bound is exclusive for integers.
+        int roll = Random.Range(1, 100);
         if (hurt == false && att == false)
         {
-            if (ran >= 1 && ran <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -259,28 +259,28 @@ public class MinatPlaa : MonoBehaviour
                 }
             }
 
-            if (ran > 10 && ran < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
 
 
-            if (ran == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (ran > 20 && ran < 30 && t1 >= max1)
+            if (roll > 20 && roll < 30 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (ran > 30 && ran < 50 && t2 >= max2)
+            if (roll > 30 && roll < 50 && t2 >= max2)
             {
                 Skill2();
             }
-            if (ran == 70 && t3 >= max3)
+            if (roll == 70 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -432,8 +432,8 @@ public class MinatPlaa : MonoBehaviour
                 hurt1 = true;
             }
             // 1 in 8 hits knocks down and launches away.
-            int ran = Random.Range(1, 9);
-            if (ran == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -468,8 +468,8 @@ public class MinatPlaa : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int ran = Random.Range(1, 9);
-            if (ran == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (sk3 == false)
                 {
@@ -542,8 +542,8 @@ public class MinatPlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int ran = Random.Range(1, 9);
-            if (ran == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
 

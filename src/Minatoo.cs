@@ -322,8 +322,8 @@ if(HealthPla.Mau <= 0){
 					// Random.Range(1,9) with ints returns 1 to 8, so a knockdown with a launch
 					// happens about 1 time in 8; otherwise the push is a flat 5 sideways away from
 					// the hitter.
-					int ran = Random.Range(1,9);
-					if(ran == 1){
+					int roll = Random.Range(1,9);
+					if(roll == 1){
 						if(sk3 == false){
 						die = true;
 						}
@@ -345,8 +345,8 @@ if(HealthPla.Mau <= 0){
 					hurt = true;
 					hurt2 = true;
 				}
-				int ran = Random.Range(1,9);
-				if(ran == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					if(sk3 == false){
 					die = true;
 					}
@@ -405,8 +405,8 @@ if(HealthPla.Mau <= 0){
 					hurt = true;
 					hurt2 = true;
 				}
-				int ran = Random.Range(1,9);
-				if(ran == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					if(sk3 == false){
 						die = true;
 					}

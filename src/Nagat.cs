@@ -278,10 +278,10 @@ public class Nagat : MonoBehaviour {
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // Random.Range with ints excludes the upper bound, so r is 1..8 and a knockdown
+            // Random.Range with ints excludes the upper bound, so roll is 1..8 and a knockdown
             // happens on one hit in eight.
-            int r = Random.Range(1,9);
-            if(r == 1)
+            int roll = Random.Range(1,9);
+            if(roll == 1)
             {
                 die = true;
                 // Knockback always pushes away from the hitter along x. A knockdown also launches
@@ -316,8 +316,8 @@ public class Nagat : MonoBehaviour {
             
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -385,8 +385,8 @@ public class Nagat : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -212,15 +212,15 @@ public class Nagat2Ene : MonoBehaviour {
     void Movve()
     {
 
-        // r is 1..149, and each band sets the chance of one action per frame. Example: 1..10 runs
+        // roll is 1..149, and each band sets the chance of one action per frame. Example: 1..10 runs
         // (10 in 149), 11..14 stops if grounded, 80 jumps, 21..24 Skill1, 31..37 Skill2, 41..44
         // Skill3. Other values keep the current motion.
-        int r = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
 
 
-            if (r >= 1 && r <= 10)
+            if (roll >= 1 && roll <= 10)
             {
 
                 if (transform.localScale.x > 0)
@@ -234,33 +234,33 @@ public class Nagat2Ene : MonoBehaviour {
 
 
             }
-            if (r > 10 && r < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
 
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
 
             }
 
-            if (r == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
             // A skill also needs its elapsed time t1..t3 to reach max1..max3, which acts as a
             // cooldown.
-            if (r > 20 && r < 25 && t1 >= max1)
+            if (roll > 20 && roll < 25 && t1 >= max1)
             {
 
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (r > 30 && r < 38 && t2 >= max2)
+            if (roll > 30 && roll < 38 && t2 >= max2)
             {
                 Skill2();
             }
 
-            if (r > 40 && r < 45)
+            if (roll > 40 && roll < 45)
             {
                 // Skill3 is only tried when the player is within 8 units horizontally.
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8 && t3 >= max3)
@@ -356,8 +356,8 @@ public class Nagat2Ene : MonoBehaviour {
     /// </summary>
     public void Dauu()
     {
-        int r = Random.Range(1, 9);
-        if (r == 1)
+        int roll = Random.Range(1, 9);
+        if (roll == 1)
         {
             die = true;
             if (transform.position.x > plaa.transform.position.x)
@@ -394,8 +394,8 @@ public class Nagat2Ene : MonoBehaviour {
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -428,8 +428,8 @@ public class Nagat2Ene : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -493,8 +493,8 @@ public class Nagat2Ene : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -530,8 +530,8 @@ public class Nagat2Ene : MonoBehaviour {
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -203,14 +203,14 @@ public class NagatPla : MonoBehaviour
     }
     void Movve()
     {
-        // Random.Range with ints excludes 150, so k is 1..149 and each branch's chance is its band
+        // Random.Range with ints excludes 150, so roll is 1..149 and each branch's chance is its band
         // width out of 149. For example, 1..10 gives a 10 in 149 chance of walking, and 80 gives a
         // 1 in 149 chance of jumping.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
             // Walking follows the current facing, which the sign of localScale.x sets.
-            if ((k >= 1) && (k <= 10))
+            if ((roll >= 1) && (roll <= 10))
             {
                 if (transform.localScale.x > 0)
                 {
@@ -221,31 +221,31 @@ public class NagatPla : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (k > 10 && k < 15 && ground == true)
+            if (roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
             // Skill bands need their cooldown timer to reach its max; when it is below, a roll in
             // the band does nothing.
-            if (k > 20 && k < 25 && t1 >= max1)
+            if (roll > 20 && roll < 25 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (k > 30 && k < 38 && t2 >= max2)
+            if (roll > 30 && roll < 38 && t2 >= max2)
             {
                 // Skill2 sets sk3, not a separate flag, so it shares Skill3's 1 s lockout.
                 Skill2();
             }
 
-            if (k >40 && k < 45)
+            if (roll >40 && roll < 45)
             {
                 // Skill3 only fires when the target is within 8 units horizontally.
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8)
@@ -337,9 +337,9 @@ public class NagatPla : MonoBehaviour
     /// </summary>
     public void Dauu()
     {
-        // The int range 1..8 excludes 9, so k == 1 has a 1 in 8 chance.
-        int k = Random.Range(1, 9);
-        if (k == 1)
+        // The int range 1..8 excludes 9, so roll == 1 has a 1 in 8 chance.
+        int roll = Random.Range(1, 9);
+        if (roll == 1)
         {
             die = true;
             if (transform.position.x > plaa.transform.position.x)
@@ -376,8 +376,8 @@ public class NagatPla : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -407,8 +407,8 @@ public class NagatPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -471,8 +471,8 @@ public class NagatPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -508,8 +508,8 @@ public class NagatPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -143,8 +143,8 @@ public class NaruPla : MonoBehaviour {
 		if (sk3==true){
 			// Range(1, 10) excludes 10, so "attack" plays on about one frame in nine while skill 3
 			// is active.
-			int random = UnityEngine.Random.Range (1, 10);
-			if(random==3 && sk1!=true && sk2!=true){
+			int roll = UnityEngine.Random.Range (1, 10);
+			if(roll==3 && sk1!=true && sk2!=true){
 				Giaapp.GetComponent<Animator>().Play("attack");
 			}
 			// Skill 3 slows movement to 3 and blocks jumping; it ends after 10 seconds, but only
@@ -212,29 +212,29 @@ public class NaruPla : MonoBehaviour {
 	void Movve(){
 		// Range(1, 100) gives 1 to 99; bands: 1-10 walk, 11-14 stop, 21-29 skill 1, 31-49 skill 2,
 		// 70 skill 3, 80 jump, the rest idle.
-		int random = UnityEngine.Random.Range (1, 100);
+		int roll = UnityEngine.Random.Range (1, 100);
 		if(hurt==false&&att==false){
-			if(random>=1 && random<=10){
+			if(roll>=1 && roll<=10){
 				// Facing comes from the sign of localScale.x set by the flip coroutines.
 				if (transform.localScale.x > 0) {
 					mybody.velocity = new Vector2 (speed, mybody.velocity.y);
 				} else {
 					mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 				}
-			}if(random>10 && random<15 && ground==true){
+			}if(roll>10 && roll<15 && ground==true){
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 			}
-			if(random==80){
+			if(roll==80){
 				Jumpp();
 			}
-			if(random>20 &&random<30 && t1>=max1){
+			if(roll>20 &&roll<30 && t1>=max1){
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				Skill1();
 			}
-			if(random>30 &&random<50 && t2>=max2){
+			if(roll>30 &&roll<50 && t2>=max2){
 				Skill2();
 			}
-			if(random==70 && t3>=max3){
+			if(roll==70 && t3>=max3){
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				Skill3();
 			}
@@ -324,8 +324,8 @@ public class NaruPla : MonoBehaviour {
 				hurt=true;
 				hurt1=true;
 			}
-			int random = UnityEngine.Random.Range (1, 9);
-			if(random==1){
+			int roll = UnityEngine.Random.Range (1, 9);
+			if(roll==1){
 				if(sk3==false){
 					die=true;
 				}
@@ -347,8 +347,8 @@ public class NaruPla : MonoBehaviour {
 				hurt=true;
 				hurt2=true;
 			}
-			int random = UnityEngine.Random.Range (1, 9);
-			if(random==1){
+			int roll = UnityEngine.Random.Range (1, 9);
+			if(roll==1){
 				if(sk3==false){
 					die=true;
 				}
@@ -398,8 +398,8 @@ public class NaruPla : MonoBehaviour {
 		if(col.gameObject.tag=="cau1" && sk3==false){
 			hurt=true;
 			hurt2=true;
-			int random = UnityEngine.Random.Range (1, 9);
-			if(random==1){
+			int roll = UnityEngine.Random.Range (1, 9);
+			if(roll==1){
 				die=true;
 				if(transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(10,jumpHigh);

@@ -138,8 +138,8 @@ public class NarutoEne : MonoBehaviour {
 		// Skill 3 lasts at least 10 seconds and holds speed at 3 and jumping at 0; leaving it sets
 		// speed back to 10 and jump to 12.
 		if (sk3==true){
-			int random = UnityEngine.Random.Range (1, 10);
-			if(random==3 && sk1!=true && sk2!=true){
+			int roll = UnityEngine.Random.Range (1, 10);
+			if(roll==3 && sk1!=true && sk2!=true){
 				Giaapp.GetComponent<Animator>().Play("attack");
 			}
 			speed=3f;
@@ -198,28 +198,28 @@ public class NarutoEne : MonoBehaviour {
 	}
 	void Movve(){
 		// Same ranges as the player copy: 1-99, with bands for walk, stop, skills and jump.
-		int random = UnityEngine.Random.Range (1, 100);
+		int roll = UnityEngine.Random.Range (1, 100);
 		if(hurt==false&&att==false){
-			if(random>=1 && random<=10){
+			if(roll>=1 && roll<=10){
 				if (transform.localScale.x > 0) {
 					mybody.velocity = new Vector2 (speed, mybody.velocity.y);
 				} else {
 					mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 				}
-			}if(random>10 && random<15 && ground==true){
+			}if(roll>10 && roll<15 && ground==true){
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 			}
-			if(random==80){
+			if(roll==80){
 				Jumpp();
 			}
-			if(random>20 &&random<30 && t1>=max1){
+			if(roll>20 &&roll<30 && t1>=max1){
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				Skill1();
 			}
-			if(random>30 &&random<50 && t2>=max2){
+			if(roll>30 &&roll<50 && t2>=max2){
 				Skill2();
 			}
-			if(random==70 && t3>=max3){
+			if(roll==70 && t3>=max3){
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				Skill3();
 			}
@@ -308,8 +308,8 @@ public class NarutoEne : MonoBehaviour {
 				hurt=true;
 				hurt1=true;
 			}
-			int random = UnityEngine.Random.Range (1, 9);
-			if(random==1){
+			int roll = UnityEngine.Random.Range (1, 9);
+			if(roll==1){
 				if(sk3==false){
 					die=true;
 				}
@@ -331,8 +331,8 @@ public class NarutoEne : MonoBehaviour {
 				hurt=true;
 				hurt2=true;
 			}
-			int random = UnityEngine.Random.Range (1, 9);
-			if(random==1){
+			int roll = UnityEngine.Random.Range (1, 9);
+			if(roll==1){
 				if(sk3==false){
 					die=true;
 				}
@@ -382,8 +382,8 @@ public class NarutoEne : MonoBehaviour {
 		if(col.gameObject.tag=="cau" && sk3==false){
 			hurt=true;
 			hurt2=true;
-			int random = UnityEngine.Random.Range (1, 9);
-			if(random==1){
+			int roll = UnityEngine.Random.Range (1, 9);
+			if(roll==1){
 				die=true;
 				if(transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(10,jumpHigh);

@@ -424,9 +424,9 @@ public class Narutoo : MonoBehaviour
             }
 
             // Range(1, 9) on ints returns 1 to 8, so a launch happens 1 time in 8.
-            int ww = UnityEngine.Random.Range(1, 9);
+            int roll = UnityEngine.Random.Range(1, 9);
 
-            if(ww == 1)
+            if(roll == 1)
             {
                 if (!sk3)
                     die = true;
@@ -459,9 +459,9 @@ public class Narutoo : MonoBehaviour
                 hurt2 = true;
             }
 
-            int ww = UnityEngine.Random.Range(1, 9);
+            int roll = UnityEngine.Random.Range(1, 9);
 
-            if (ww == 1)
+            if (roll == 1)
             {
                 if (!sk3)
                     die = true;
@@ -534,9 +534,9 @@ public class Narutoo : MonoBehaviour
             hurt = true;
             hurt2 = true;
 
-            int ww = UnityEngine.Random.Range(1, 9);
+            int roll = UnityEngine.Random.Range(1, 9);
 
-            if (ww == 1)
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

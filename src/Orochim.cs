@@ -215,8 +215,8 @@ if(HealthPla.Mau <= 0){
 				GetComponent<AudioSource>().Play();
 				hurt = true;
 				hurt1 = true;
-					int ran = Random.Range(1,9);
-					if(ran == 1){
+					int roll = Random.Range(1,9);
+					if(roll == 1){
 						die = true;
 						if(transform.position.x > col.transform.position.x){
 							mybody.velocity = new Vector2(speed,jumpHigh);
@@ -234,8 +234,8 @@ if(HealthPla.Mau <= 0){
 			if(col.tag == "cau1"){
 				hurt = true;
 				hurt2 = true;
-				int ran = Random.Range(1,9);
-				if(ran == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 					die = true;
 						if(transform.position.x > col.transform.position.x){
 							mybody.velocity = new Vector2(speed,jumpHigh);
@@ -285,8 +285,8 @@ if(HealthPla.Mau <= 0){
 			if(col.gameObject.tag == "cau1"){
 					hurt = true;
 					hurt2 = true;
-				int ran = Random.Range(1,9);
-				if(ran == 1){
+				int roll = Random.Range(1,9);
+				if(roll == 1){
 						die = true;
 						if(transform.position.x > col.transform.position.x){
 							mybody.velocity = new Vector2(speed,jumpHigh);

@@ -243,13 +243,13 @@ public class OrochimEne : MonoBehaviour
 
     void Movve()
     {
-        // The int overload excludes 150, so x is 1..149. Per frame: 10/149 walk forward, 4/149
+        // The int overload excludes 150, so roll is 1..149. Per frame: 10/149 walk forward, 4/149
         // stop on ground, and 1/149 each for the jump (80) and the skills (20, 30, 40).
-        int x = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         // Moves are skipped while attacking so the attack's slow advance is kept.
         if (!hurt && !att)
         {
-            if (x >= 1 && x <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -262,28 +262,28 @@ public class OrochimEne : MonoBehaviour
 
             }
 
-            if (x > 10 && x < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
             //skil
-            if (x == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
             // Skill1 checks ground and hurt again. If it refuses, velocity has already been zeroed
             // but the cooldown is not reset.
-            if (x == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (x == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (x == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -357,11 +357,11 @@ public class OrochimEne : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // a is 1..8, so 1 hit in 8 is a heavy knockback (die flag, full speed plus jumpHigh
+            // roll is 1..8, so 1 hit in 8 is a heavy knockback (die flag, full speed plus jumpHigh
             // upward). The rest push at half speed with y set to 0. Knockback always points away
             // from the hitter.
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -390,8 +390,8 @@ public class OrochimEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -461,8 +461,8 @@ public class OrochimEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -234,11 +234,11 @@ public class OrochimPla : MonoBehaviour
 
     void Movve()
     {
-        // x is 1..149; each skill value has a 1/149 chance per frame and still needs its cooldown.
-        int x = Random.Range(1, 150);
+        // roll is 1..149; each skill value has a 1/149 chance per frame and still needs its cooldown.
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (x >= 1 && x <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -251,26 +251,26 @@ public class OrochimPla : MonoBehaviour
 
             }
 
-            if (x > 10 && x < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
             //skil
-            if (x == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (x == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (x == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (x == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -341,8 +341,8 @@ public class OrochimPla : MonoBehaviour
             hurt1 = true;
             // 1 hit in 8 is a heavy knockback with lift. The rest push at half speed away from the
             // hitter.
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -371,8 +371,8 @@ public class OrochimPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -437,8 +437,8 @@ public class OrochimPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

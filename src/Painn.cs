@@ -291,8 +291,8 @@ public class Painn : MonoBehaviour
 				hurt = true;
 				hurt1 = true;
 			}
-			int num = Random.Range(1, 9);
-			if (num == 1)
+			int roll = Random.Range(1, 9);
+			if (roll == 1)
 			{
 				if (!sk3)
 				{
@@ -323,8 +323,8 @@ public class Painn : MonoBehaviour
 				hurt = true;
 				hurt2 = true;
 			}
-			int num2 = Random.Range(1, 9);
-			if (num2 == 1)
+			int roll = Random.Range(1, 9);
+			if (roll == 1)
 			{
 				if (!sk3)
 				{
@@ -386,8 +386,8 @@ public class Painn : MonoBehaviour
 		{
 			hurt = true;
 			hurt2 = true;
-			int num = Random.Range(1, 9);
-			if (num == 1)
+			int roll = Random.Range(1, 9);
+			if (roll == 1)
 			{
 				die = true;
 				if (base.transform.position.x > col.transform.position.x)

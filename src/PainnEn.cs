@@ -215,10 +215,10 @@ public class PainnEn : MonoBehaviour
 
 	private void Movve()
 	{
-		int num = Random.Range(1, 100);
+		int roll = Random.Range(1, 100);
 		if (!hurt && !att)
 		{
-			if (num >= 1 && num <= 10)
+			if (roll >= 1 && roll <= 10)
 			{
 				if (base.transform.localScale.x > 0f)
 				{
@@ -229,26 +229,26 @@ public class PainnEn : MonoBehaviour
 					mybody.velocity = new Vector2(0f - speed, mybody.velocity.y);
 				}
 			}
-			if (num > 10 && num < 15 && ground)
+			if (roll > 10 && roll < 15 && ground)
 			{
 				mybody.velocity = new Vector2(0f, mybody.velocity.y);
 			}
-			if (num == 80)
+			if (roll == 80)
 			{
 				Jumpp();
 			}
-			if (num == 70 && t3 >= max3)
+			if (roll == 70 && t3 >= max3)
 			{
 				mybody.velocity = new Vector2(0f, mybody.velocity.y);
 				Skill3();
 			}
 		}
-		if (num > 20 && num < 30 && t1 >= max1)
+		if (roll > 20 && roll < 30 && t1 >= max1)
 		{
 			mybody.velocity = new Vector2(0f, mybody.velocity.y);
 			Skill1();
 		}
-		if (num > 30 && num < 50 && t2 >= max2)
+		if (roll > 30 && roll < 50 && t2 >= max2)
 		{
 			Skill2();
 		}
@@ -342,8 +342,8 @@ public class PainnEn : MonoBehaviour
 				hurt = true;
 				hurt1 = true;
 			}
-			int num = Random.Range(1, 9);
-			if (num == 1)
+			int roll = Random.Range(1, 9);
+			if (roll == 1)
 			{
 				if (!sk3)
 				{
@@ -374,8 +374,8 @@ public class PainnEn : MonoBehaviour
 				hurt = true;
 				hurt2 = true;
 			}
-			int num2 = Random.Range(1, 9);
-			if (num2 == 1)
+			int roll = Random.Range(1, 9);
+			if (roll == 1)
 			{
 				if (!sk3)
 				{
@@ -437,8 +437,8 @@ public class PainnEn : MonoBehaviour
 		{
 			hurt = true;
 			hurt2 = true;
-			int num = Random.Range(1, 9);
-			if (num == 1)
+			int roll = Random.Range(1, 9);
+			if (roll == 1)
 			{
 				die = true;
 				if (base.transform.position.x > col.transform.position.x)

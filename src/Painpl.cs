@@ -250,16 +250,16 @@ public class Painpl : MonoBehaviour
     }
 
     /// <summary>
-    /// k falls in 1..99, because the int overload of Random.Range leaves out its upper bound. 1-10
+    /// roll falls in 1..99, because the int overload of Random.Range leaves out its upper bound. 1-10
     /// walks forward, 11-14 stops on the ground, 80 jumps, 70 starts skill 3, 21-29 starts skill 1
     /// and 31-49 starts skill 2. The values 15-20, 30 and 50-99 do nothing.
     /// </summary>
     void Movve()
     {
-        int k = Random.Range(1, 100);
+        int roll = Random.Range(1, 100);
         if (!hurt && !att)
         {
-            if(k >= 1 && k <= 10)
+            if(roll >= 1 && roll <= 10)
             {
                 if(transform.localScale.x > 0)
                 {
@@ -270,15 +270,15 @@ public class Painpl : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (k == 70 && t3 >= max3)
+            if (roll == 70 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -286,12 +286,12 @@ public class Painpl : MonoBehaviour
         }
         // Skills 1 and 2 can fire during an attack, because these two checks sit outside the !att
         // guard.
-        if (k > 20 && k<30 && t1 >= max1)
+        if (roll > 20 && roll<30 && t1 >= max1)
         {
             mybody.velocity = new Vector2(0, mybody.velocity.y);
             Skill1();
         }
-        if (k > 30 && k < 50 && t2 >= max2)
+        if (roll > 30 && roll < 50 && t2 >= max2)
         {
             Skill2();
         }
@@ -406,10 +406,10 @@ public class Painpl : MonoBehaviour
                 hurt = true;
                 hurt1 = true;
             }
-            // k falls in 1..8, so there is a 1 in 8 chance of a knockdown that launches the
+            // roll falls in 1..8, so there is a 1 in 8 chance of a knockdown that launches the
             // fighter away from the hit at x speed 10. Otherwise it slides back at speed 5.
-            int k = Random.Range(1, 9);
-            if(k == 1)
+            int roll = Random.Range(1, 9);
+            if(roll == 1)
             {
                 if (!sk3)
                 {
@@ -446,8 +446,8 @@ public class Painpl : MonoBehaviour
             hurt2 = true;
             }
 
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -523,8 +523,8 @@ public class Painpl : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                     die = true;
                 

@@ -216,10 +216,10 @@ public class Sakuraa : MonoBehaviour {
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // k is 1..8, so a launch happens 1 time in 8. Launch is (±speed, jumpHigh), and a
+            // roll is 1..8, so a launch happens 1 time in 8. Launch is (±speed, jumpHigh), and a
             // plain push is ±speed/2: with speed 8 that is 4. Direction is away from the hitter.
-            int k = Random.Range(1, 9);
-            if (k == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(speed, jumpHigh);
@@ -240,8 +240,8 @@ public class Sakuraa : MonoBehaviour {
         if (col.tag == "cau1") {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(speed, jumpHigh);
@@ -292,8 +292,8 @@ public class Sakuraa : MonoBehaviour {
         if (col.gameObject.tag == "cau1") {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1) {
+            int roll = Random.Range(1, 9);
+            if (roll == 1) {
                 die = true;
                 if (transform.position.x > col.transform.position.x) {
                     mybody.velocity = new Vector2(speed, jumpHigh);

@@ -222,10 +222,10 @@ public class SakurraEne : MonoBehaviour
     /// </summary>
     private void Movve()
     {
-        int num = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
         if (!this.hurt && !this.att)
         {
-            if (num >= 1 && num <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 // A positive x scale means facing right, so walking always goes toward the current
                 // facing.
@@ -239,28 +239,28 @@ public class SakurraEne : MonoBehaviour
                 }
             }
 
-            if (num > 10 && num < 15 && this.ground)
+            if (roll > 10 && roll < 15 && this.ground)
             {
                 this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
             }
 
-            if (num == 80)
+            if (roll == 80)
             {
                 this.Jumpp();
             }
 
-            if (num == 20 && this.t1 >= this.max1)
+            if (roll == 20 && this.t1 >= this.max1)
             {
                 this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
                 this.Skill1();
             }
 
-            if (num == 30 && this.t2 >= this.max2)
+            if (roll == 30 && this.t2 >= this.max2)
             {
                 this.Skill2();
             }
 
-            if (num == 40 && this.t3 >= this.max3)
+            if (roll == 40 && this.t3 >= this.max3)
             {
                 this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
                 this.Skill3();
@@ -376,8 +376,8 @@ public class SakurraEne : MonoBehaviour
             // Range(1, 9) gives 1 to 8, so one hit in eight is a heavy knockback (die) that
             // launches the character upward and away from the hitter. The rest push horizontally
             // at half speed and cancel vertical speed.
-            int num = UnityEngine.Random.Range(1, 9);
-            if (num == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)
@@ -403,8 +403,8 @@ public class SakurraEne : MonoBehaviour
         {
             this.hurt = true;
             this.hurt2 = true;
-            int num1 = UnityEngine.Random.Range(1, 9);
-            if (num1 == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)
@@ -472,8 +472,8 @@ public class SakurraEne : MonoBehaviour
         {
             this.hurt = true;
             this.hurt2 = true;
-            int num1 = UnityEngine.Random.Range(1, 9);
-            if (num1 == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)
@@ -502,8 +502,8 @@ public class SakurraEne : MonoBehaviour
         {
             this.hurt = true;
             this.hurt2 = true;
-            int num = UnityEngine.Random.Range(1, 9);
-            if (num == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)

@@ -199,10 +199,10 @@ public class SakuuraPla : MonoBehaviour
     {
         // Range(1, 150) returns 1 to 149; specific values map to the jump and the three skills,
         // about 1/149 chance each per frame.
-        int num = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
         if (!this.hurt && !this.att)
         {
-            if (num >= 1 && num <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (base.transform.localScale.x > 0f)
                 {
@@ -214,28 +214,28 @@ public class SakuuraPla : MonoBehaviour
                 }
             }
 
-            if (num > 10 && num < 15 && this.ground)
+            if (roll > 10 && roll < 15 && this.ground)
             {
                 this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
             }
 
-            if (num == 80)
+            if (roll == 80)
             {
                 this.Jumpp();
             }
 
-            if (num == 20 && this.t1 >= this.max1)
+            if (roll == 20 && this.t1 >= this.max1)
             {
                 this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
                 this.Skill1();
             }
 
-            if (num == 30 && this.t2 >= this.max2)
+            if (roll == 30 && this.t2 >= this.max2)
             {
                 this.Skill2();
             }
 
-            if (num == 40 && this.t3 >= this.max3)
+            if (roll == 40 && this.t3 >= this.max3)
             {
                 this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
                 this.Skill3();
@@ -339,8 +339,8 @@ public class SakuuraPla : MonoBehaviour
             this.hurt1 = true;
             // One hit in eight (values 1 to 8) launches the character with speed and jumpHigh,
             // facing away from the hitter; otherwise it gets a flat half-speed push.
-            int num = UnityEngine.Random.Range(1, 9);
-            if (num == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)
@@ -366,8 +366,8 @@ public class SakuuraPla : MonoBehaviour
         {
             this.hurt = true;
             this.hurt2 = true;
-            int num1 = UnityEngine.Random.Range(1, 9);
-            if (num1 == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)
@@ -431,8 +431,8 @@ public class SakuuraPla : MonoBehaviour
         {
             this.hurt = true;
             this.hurt2 = true;
-            int num = UnityEngine.Random.Range(1, 9);
-            if (num == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)
@@ -465,8 +465,8 @@ public class SakuuraPla : MonoBehaviour
         {
             this.hurt = true;
             this.hurt2 = true;
-            int num = UnityEngine.Random.Range(1, 9);
-            if (num == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 this.die = true;
                 if (base.transform.position.x > col.transform.position.x)

@@ -256,11 +256,11 @@ public class SasorPla : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int xx = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
 
         if (!hurt && !att)
         {
-            if (xx >= 1 && xx <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if(transform.localScale.x > 0)
                     mybody.velocity = new Vector2(speed, mybody.velocity.y);
@@ -268,29 +268,29 @@ public class SasorPla : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
             }
 
-            if (xx > 10 && xx < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (xx == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (xx == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (xx == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
 
                 Skill2();
             }
 
-            if (xx == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -443,8 +443,8 @@ public class SasorPla : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int ww = UnityEngine.Random.Range(1, 9);
-            if (ww == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                     die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -470,9 +470,9 @@ public class SasorPla : MonoBehaviour
              
                 hurt = true;
                 hurt2 = true;
-            int ww = UnityEngine.Random.Range(1, 9);
+            int roll = UnityEngine.Random.Range(1, 9);
 
-            if (ww == 1)
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -539,9 +539,9 @@ public class SasorPla : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int ww = UnityEngine.Random.Range(1, 9);
+            int roll = UnityEngine.Random.Range(1, 9);
 
-            if (ww == 1)
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -574,9 +574,9 @@ public class SasorPla : MonoBehaviour
 
             hurt = true;
             hurt2 = true;
-            int ww = UnityEngine.Random.Range(1, 9);
+            int roll = UnityEngine.Random.Range(1, 9);
 
-            if (ww == 1)
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

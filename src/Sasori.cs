@@ -349,10 +349,10 @@ public class Sasori : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // Random.Range with ints excludes the upper bound, so a is 1..8 and a knockdown
+            // Random.Range with ints excludes the upper bound, so roll is 1..8 and a knockdown
             // happens with a 1 in 8 chance.
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 // Knockback always pushes away from the hitter: knockdown launches at full speed
@@ -380,8 +380,8 @@ public class Sasori : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -446,8 +446,8 @@ public class Sasori : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -236,10 +236,10 @@ public class SasoriEn : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int hang = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (hurt == false && att == false)
         {
-            if (hang >= 1 && hang <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0f)
                 {
@@ -252,17 +252,17 @@ public class SasoriEn : MonoBehaviour
 
             }
 
-            if (hang > 10 && hang < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (hang == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (hang == 20)
+            if (roll == 20)
             {
                 if (t1 >= max1)
                 {
@@ -271,7 +271,7 @@ public class SasoriEn : MonoBehaviour
                 }
             }
 
-            if (hang == 30)
+            if (roll == 30)
             {
                 if (t2 >= max2)
                 {
@@ -279,7 +279,7 @@ public class SasoriEn : MonoBehaviour
                 }
             }
 
-            if (hang == 40)
+            if (roll == 40)
             {
                 if (t3 >= max3)
                 {
@@ -425,8 +425,8 @@ public class SasoriEn : MonoBehaviour
     /// </summary>
     public void Dauu()
     {
-        int g = Random.Range(1, 9);
-        if(g == 1)
+        int roll = Random.Range(1, 9);
+        if(roll == 1)
         {
             die = true;
             if (transform.position.x > plaa.transform.position.x)
@@ -464,8 +464,8 @@ public class SasoriEn : MonoBehaviour
             hurt = true;
             hurt1 = true;
            
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -498,8 +498,8 @@ public class SasoriEn : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -570,8 +570,8 @@ public class SasoriEn : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -608,8 +608,8 @@ public class SasoriEn : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int g = Random.Range(1, 9);
-            if (g == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -184,8 +184,8 @@ public class Sasuk2 : MonoBehaviour {
 		// and about 1 frame in 9 the Giaapp attack animation is restarted.
 		if(sk3)
 		{
-			int k = Random.Range(1, 10);
-			if(k == 3){
+			int roll = Random.Range(1, 10);
+			if(roll == 3){
 				Giaapp.GetComponent<Animator>().Play("attack");	
 			}
 
@@ -261,10 +261,10 @@ public class Sasuk2 : MonoBehaviour {
 	}
 
 	void Movve(){
-		// k is 1..149, with the same move, stop, skill and jump odds as KisamPla.
-		int k = Random.Range(1, 150);
+		// roll is 1..149, with the same move, stop, skill and jump odds as KisamPla.
+		int roll = Random.Range(1, 150);
 		if(!hurt && !att){
-			if(k >= 1 && k <= 10){
+			if(roll >= 1 && roll <= 10){
 				if(transform.localScale.x > 0){
 					mybody.velocity = new Vector2( speed, mybody.velocity.y);
 				}
@@ -272,19 +272,19 @@ public class Sasuk2 : MonoBehaviour {
 					mybody.velocity = new Vector2(-speed, mybody.velocity.y);
 				}
 			}
-			if(k > 10 && k < 15 && ground){
+			if(roll > 10 && roll < 15 && ground){
 				mybody.velocity = new Vector2( 0, mybody.velocity.y);
 			}
-			if(k == 80){
+			if(roll == 80){
 				Jumpp();
 			}
-			if(k == 20 && t1 >= max1){
+			if(roll == 20 && t1 >= max1){
 				Skill1();
 			}
-			if(k == 30 && t2 >= max2){
+			if(roll == 30 && t2 >= max2){
 				Skill2();
 			}
-			if(k == 40 && t3 >= max3){
+			if(roll == 40 && t3 >= max3){
 				mybody.velocity = new Vector2( 0, mybody.velocity.y);
 				Skill3();
 			}
@@ -373,8 +373,8 @@ public class Sasuk2 : MonoBehaviour {
 				hurt1 = true;
 			}
 
-			int k = Random.Range(1, 9);
-			if(k == 1){
+			int roll = Random.Range(1, 9);
+			if(roll == 1){
 				if(!sk3){
 					die = true;
 				}
@@ -400,8 +400,8 @@ public class Sasuk2 : MonoBehaviour {
 				hurt = true;
 				hurt2 = true;
 			}
-			int k = Random.Range(1, 9);
-			if(k == 1){
+			int roll = Random.Range(1, 9);
+			if(roll == 1){
 				if(!sk3){
 					die = true;
 				}
@@ -462,8 +462,8 @@ public class Sasuk2 : MonoBehaviour {
 				hurt = true;
 				hurt2 = true;
 
-				int k = Random.Range(1, 9);
-				if(k == 1){
+				int roll = Random.Range(1, 9);
+				if(roll == 1){
 					die = true;
 					if(transform.position.x > col.transform.position.x){
 						mybody.velocity = new Vector2(10, jumpHigh);

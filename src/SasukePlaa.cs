@@ -167,8 +167,8 @@ public class SasukePlaa : MonoBehaviour
         {
             // Random.Range with ints excludes the upper bound, giving 1 to 9, so the companion
             // attack plays on about one frame in nine while skill 3 lasts.
-            int aii = Random.Range(1, 10);
-            if (aii == 3)
+            int roll = Random.Range(1, 10);
+            if (roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -254,10 +254,10 @@ public class SasukePlaa : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int a = Random.Range(1,150);
+        int roll = Random.Range(1,150);
         if (!hurt && !att)
         {
-            if (a >= 1 && a <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -268,23 +268,23 @@ public class SasukePlaa : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if(a>10 && a < 15 && ground)
+            if(roll>10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (a == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (a == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 Skill1();
             }
-            if (a == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (a == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -390,11 +390,11 @@ public class SasukePlaa : MonoBehaviour
             }
             // 1 in 8 (range 1 to 8): heavy knockback with a launch of jumpHigh; otherwise a flat
             // push of 5 away from the hitter.
-            int attt = Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
 
   
 
-            if (attt == 1)
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -428,8 +428,8 @@ public class SasukePlaa : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int attt = Random.Range(1, 9);
-            if (attt == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -498,8 +498,8 @@ public class SasukePlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

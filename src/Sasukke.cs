@@ -307,11 +307,11 @@ public class Sasukke : MonoBehaviour
                 hurt = true;
                 hurt1 = true;
             }
-            int attt = Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
 
 
 
-            if (attt == 1)
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -345,8 +345,8 @@ public class Sasukke : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }
-            int attt = Random.Range(1, 9);
-            if (attt == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -411,8 +411,8 @@ public class Sasukke : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int a = Random.Range(1, 9);
-            if (a == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

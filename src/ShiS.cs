@@ -335,8 +335,8 @@ public class ShiS : MonoBehaviour
 
             // Range(1, 9) yields 1-8, so a launch with knockdown happens one time in eight;
             // otherwise a flat push of 5 away from the source.
-            int rand = Random.Range(1, 9);
-            if (rand == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -375,8 +375,8 @@ public class ShiS : MonoBehaviour
             }
 
 
-            int rand = Random.Range(1, 9);
-            if (rand == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -455,8 +455,8 @@ public class ShiS : MonoBehaviour
             {
                 hurt = true;
                 hurt2 = true;
-                int rand = Random.Range(1, 9);
-                if (rand == 1)
+                int roll = Random.Range(1, 9);
+                if (roll == 1)
                 {
                     die = true;
                     if (transform.position.x > col.transform.position.x)

@@ -161,10 +161,10 @@ public class ShiS2e : MonoBehaviour
 
 
         {
-            // Range(1, 10) yields 1-9; rand == 3 plays the armour's attack animation about one
+            // Range(1, 10) yields 1-9; roll == 3 plays the armour's attack animation about one
             // frame in nine during the stance.
-            int rand = Random.Range(1, 10);
-            if (rand == 3)
+            int roll = Random.Range(1, 10);
+            if (roll == 3)
             {
                 Giaapp.GetComponent<Animator>().Play("attack");
             }
@@ -252,10 +252,10 @@ public class ShiS2e : MonoBehaviour
     /// </summary>
     private void Movve()
     {
-        int rand = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (rand >= 1 && rand <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -266,25 +266,25 @@ public class ShiS2e : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (rand > 10 && rand < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if (rand == 80) // nhảy
+            if (roll == 80) // nhảy
             {
                 Jumpp();
             }
-            if (rand == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (rand == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (rand == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -387,8 +387,8 @@ public class ShiS2e : MonoBehaviour
             }
 
 
-            int rand = Random.Range(1, 9);
-            if (rand == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -427,8 +427,8 @@ public class ShiS2e : MonoBehaviour
             }
 
 
-            int rand = Random.Range(1, 9);
-            if (rand == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -509,8 +509,8 @@ public class ShiS2e : MonoBehaviour
             {
                 hurt = true;
                 hurt2 = true;
-                int rand = Random.Range(1, 9);
-                if (rand == 1)
+                int roll = Random.Range(1, 9);
+                if (roll == 1)
                 {
                     die = true;
                     if (transform.position.x > col.transform.position.x)

@@ -131,10 +131,10 @@ public class ShisuPlaa : MonoBehaviour {
 		}
 
 		if (sk3){
-			// Random.Range with ints excludes the upper bound, so k is 1 to 9 and the Giaapp
+			// Random.Range with ints excludes the upper bound, so roll is 1 to 9 and the Giaapp
 			// attack plays on about 1 frame in 9.
-			int k = Random.Range (1, 10);
-			if (k == 3) {
+			int roll = Random.Range (1, 10);
+			if (roll == 3) {
 				Giaapp.GetComponent <Animator> ().Play ("attack");
 			}
 			// Skill 3 slows to 3 and disables jumping for just over 10 seconds; otherwise these
@@ -200,11 +200,11 @@ public class ShisuPlaa : MonoBehaviour {
 
 	}
 	void Movve(){
-		// k is 1 to 149, so each frame: 10/149 walk forward, 4/149 stop, and 1/149 each for jump
+		// roll is 1 to 149, so each frame: 10/149 walk forward, 4/149 stop, and 1/149 each for jump
 		// and each skill, with skills also gated by their cooldowns.
-		int k = Random.Range (1, 150);
+		int roll = Random.Range (1, 150);
 		if (!hurt && !att) {
-			if (k >= 1 && k <= 10) {
+			if (roll >= 1 && roll <= 10) {
 				if (transform.localScale.x > 0) {
 					mybody.velocity = new Vector2 (speed, mybody.velocity.y);
 
@@ -213,20 +213,20 @@ public class ShisuPlaa : MonoBehaviour {
 				}
 
 			}
-			if (k > 10 && k < 15 && ground) {
+			if (roll > 10 && roll < 15 && ground) {
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 			}
-			if (k == 80) {
+			if (roll == 80) {
 				Jumpp ();
 			}
-			if (k == 20 && t1 >= max1) {
+			if (roll == 20 && t1 >= max1) {
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				Skill1 ();
 			}
-			if (k == 30 && t2 >= max2) {
+			if (roll == 30 && t2 >= max2) {
 				Skill2 ();
 			}
-			if (k == 40 && t3 >= max3) {
+			if (roll == 40 && t3 >= max3) {
 				mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				Skill3 ();
 			}
@@ -303,8 +303,8 @@ public class ShisuPlaa : MonoBehaviour {
 				hurt1 = true;
 			}
 			// Range(1, 9) gives 1 to 8, so a 1-in-8 chance of knockdown with an upward launch.
-			int r = Random.Range (1, 9);
-			if (r == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				if (!sk3) {
 					die = true;
 				}
@@ -327,8 +327,8 @@ public class ShisuPlaa : MonoBehaviour {
 				hurt = true;
 				hurt2 = true;
 			}
-			int k = Random.Range (1, 9);
-			if (k == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				if (!sk3) {
 					die = true;
 				}
@@ -386,8 +386,8 @@ public class ShisuPlaa : MonoBehaviour {
 		if (col.gameObject.tag == "cau1" && !sk3) {
 			hurt = true;
 			hurt2 = true;
-			int r = Random.Range (1, 9);
-			if (r == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				die = true;
 				if (transform.position.x > col.transform.position.x) {
 					mybody.velocity = new Vector2 (10, jumpHigh);

@@ -327,8 +327,8 @@ public class Tobi : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -359,8 +359,8 @@ public class Tobi : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int r1 = Random.Range(1, 9);
-            if (r1 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -439,8 +439,8 @@ public class Tobi : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

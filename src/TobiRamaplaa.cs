@@ -178,11 +178,11 @@ public class TobiRamaplaa : MonoBehaviour {
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
     void Movve(){
-        // k is 1 to 149, each value equally likely: 1-10 walk (10/149), 11-14 stop when grounded,
+        // roll is 1 to 149, each value equally likely: 1-10 walk (10/149), 11-14 stop when grounded,
         // 80 jump, 20/30/40 try skills 1/2/3 if their cooldowns are ready.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if( !hurt && !att ){
-        if( k >= 1 && k <= 10){
+        if( roll >= 1 && roll <= 10){
 
         if (transform.localScale.x > 0) {
             mybody.velocity = new Vector2(speed, mybody.velocity.y);
@@ -190,21 +190,21 @@ public class TobiRamaplaa : MonoBehaviour {
             mybody.velocity = new Vector2(-speed, mybody.velocity.y);
         }
         }
-        if(k > 10 && k < 15 && ground){
+        if(roll > 10 && roll < 15 && ground){
         mybody.velocity = new Vector2(0, mybody.velocity.y);
         }
-        if( k == 80 ){
+        if( roll == 80 ){
         Jumpp();
         }
-        if(k == 20 && t1>= max1){
+        if(roll == 20 && t1>= max1){
         mybody.velocity = new Vector2(0, mybody.velocity.y);
         Skill1();    
         }
-        if(k == 30 && t2 >= max2)
+        if(roll == 30 && t2 >= max2)
         {
         Skill2();
         }
-         if(k == 40 && t3 >= max3)
+         if(roll == 40 && t3 >= max3)
         {
         mybody.velocity = new Vector2(0, mybody.velocity.y);
         Skill3();
@@ -289,10 +289,10 @@ public class TobiRamaplaa : MonoBehaviour {
                 hurt = true;
                 hurt1 = true;
                 }
-            // Random.Range with ints excludes the top value, so r is 1 to 8 and the strong launch
+            // Random.Range with ints excludes the top value, so roll is 1 to 8 and the strong launch
             // happens one time in eight; otherwise there is a flat push of 5 away from the source.
-            int r = Random.Range( 1, 9 );
-                if(r==1){
+            int roll = Random.Range( 1, 9 );
+                if(roll==1){
                 if(!sk3){
                 die= true;
                 }
@@ -315,8 +315,8 @@ public class TobiRamaplaa : MonoBehaviour {
                     hurt = true;
                     hurt2 = true;
                 }
-            int r = Random.Range( 1, 9 );
-                if(r==1){
+            int roll = Random.Range( 1, 9 );
+                if(roll==1){
                 if(!sk3){
                     die = true;
                 }
@@ -370,8 +370,8 @@ public class TobiRamaplaa : MonoBehaviour {
                if(col.gameObject.tag == "cau1"& !sk3){
                     hurt = true;
                     hurt2 = true;
-            int r = Random.Range( 1, 9 );
-                if(r==1){
+            int roll = Random.Range( 1, 9 );
+                if(roll==1){
                 die= true;
                 if (transform.position.x > col.transform.position.x) {
                 mybody.velocity = new Vector2(10 , jumpHigh);

@@ -234,14 +234,14 @@ public class TobiWaPla : MonoBehaviour
 
     void Movve()
     {
-        // One roll of 1 to 149 per frame. The bands give 10/149 move forward, 4 stop, 1 jump (k ==
+        // One roll of 1 to 149 per frame. The bands give 10/149 move forward, 4 stop, 1 jump (roll ==
         // 80), and skill chances of 4, 7 and 4 out of 149, each gated by its cooldown.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
 
         if (hurt == false && att == false)
         {//có thể chạy
 
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0)
                 {
@@ -254,25 +254,25 @@ public class TobiWaPla : MonoBehaviour
                 }
 
             }
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
 
-            if (k > 20 && k < 25&&t1>=max1)
+            if (roll > 20 && roll < 25&&t1>=max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k > 30 && k < 38&&t2>=max2)
+            if (roll > 30 && roll < 38&&t2>=max2)
             {
                 Skill2();
             }
-            if (k > 40 && k < 45)
+            if (roll > 40 && roll < 45)
             {
                 // Skill3 is used only within 8 units horizontally of the opponent.
                 if (Mathf.Abs(transform.position.x - plaa.transform.position.x) < 8&&t3>=max3)
@@ -378,8 +378,8 @@ public class TobiWaPla : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -409,8 +409,8 @@ public class TobiWaPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int r1 = Random.Range(1, 9);
-            if (r1 == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -485,8 +485,8 @@ public class TobiWaPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -522,8 +522,8 @@ public class TobiWaPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int r = Random.Range(1, 9);
-            if (r == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

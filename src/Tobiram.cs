@@ -234,8 +234,8 @@ public class Tobiram : MonoBehaviour {
                 hurt = true;
                 hurt1 = true;
                 }
-            int r = Random.Range( 1, 9 );
-                if(r==1){
+            int roll = Random.Range( 1, 9 );
+                if(roll==1){
                 if(!sk3){
                 die= true;
                 }
@@ -258,8 +258,8 @@ public class Tobiram : MonoBehaviour {
                     hurt = true;
                     hurt2 = true;
                 }
-            int r = Random.Range( 1, 9 );
-                if(r==1){
+            int roll = Random.Range( 1, 9 );
+                if(roll==1){
                 if(!sk3){
                     die = true;
                 }
@@ -308,8 +308,8 @@ public class Tobiram : MonoBehaviour {
                if(col.gameObject.tag == "cau1"& !sk3){
                     hurt = true;
                     hurt2 = true;
-            int r = Random.Range( 1, 9 );
-                if(r==1){
+            int roll = Random.Range( 1, 9 );
+                if(roll==1){
                 die= true;
                 if (transform.position.x > col.transform.position.x) {
                 mybody.velocity = new Vector2(10 , jumpHigh);

@@ -262,7 +262,7 @@ public class TobiramaEm : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int Ng = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
 
         if (!hurt)
         {
@@ -270,7 +270,7 @@ public class TobiramaEm : MonoBehaviour
             {
 
 
-                if (Ng >= 1 && Ng <= 10)
+                if (roll >= 1 && roll <= 10)
                 {
                     if (transform.localScale.x > 0)
                     {
@@ -282,9 +282,9 @@ public class TobiramaEm : MonoBehaviour
                     }
                 }
 
-                if (Ng > 10)
+                if (roll > 10)
                 {
-                    if (Ng < 15)
+                    if (roll < 15)
                     {
                         if (ground)
                         {
@@ -295,12 +295,12 @@ public class TobiramaEm : MonoBehaviour
                 }
 
 
-                if (Ng == 80)
+                if (roll == 80)
                 {
                     Jumpp();
                 }
 
-                if (Ng == 20)
+                if (roll == 20)
                 {
                     if (t1 >= max1)
                     {
@@ -309,7 +309,7 @@ public class TobiramaEm : MonoBehaviour
                     }
                 }
 
-                if (Ng == 30)
+                if (roll == 30)
                 {
                     if (t2 >= max2)
                     {
@@ -317,7 +317,7 @@ public class TobiramaEm : MonoBehaviour
                     }
                 }
 
-                if (Ng == 40)
+                if (roll == 40)
                 {
                     if (t3 >= max3)
                     {
@@ -464,8 +464,8 @@ public class TobiramaEm : MonoBehaviour
             
             // One chance in 8 (1..8) of a heavy knockback that launches the boss up and away;
             // otherwise a flat push of 5 away from the hitter.
-            int NgauNhien = Random.Range(1, 9);
-            if (NgauNhien == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -502,8 +502,8 @@ public class TobiramaEm : MonoBehaviour
                 hurt = true;
                 hurt2 = true;
             }    
-            int NgauNhien = Random.Range(1, 9);
-            if (NgauNhien == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 if (!sk3)
                 {
@@ -594,8 +594,8 @@ public class TobiramaEm : MonoBehaviour
             {
                 hurt = true;
                 hurt2 = true;
-                int NgauNhien = Random.Range(1, 9);
-                if (NgauNhien == 1)
+                int roll = Random.Range(1, 9);
+                if (roll == 1)
                 {
                     die = true;
                     if (transform.position.x > col.transform.position.x)

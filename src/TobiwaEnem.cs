@@ -147,11 +147,11 @@ public class TobiwaEnem : MonoBehaviour {
 		myanim.SetFloat ("speed", Mathf.Abs (mybody.velocity.x));
 	}
 	void Movve(){
-		// Random.Range on ints excludes the max, so k is 1 to 149; each band is a per-frame
+		// Random.Range on ints excludes the max, so roll is 1 to 149; each band is a per-frame
 		// chance, for example 10/149 to walk and 1/149 to jump.
-		int k = Random.Range (1, 150);
+		int roll = Random.Range (1, 150);
 		if (hurt == false && att == false) {
-			if (k >= 1 && k <= 10) {
+			if (roll >= 1 && roll <= 10) {
 				// Positive x scale means facing right, so velocity takes that sign.
 				if (transform.localScale.x > 0) {
 					mybody.velocity = new Vector2 (speed, mybody.velocity.y);
@@ -160,27 +160,27 @@ public class TobiwaEnem : MonoBehaviour {
 				}
 			}
 
-			if (k > 10 && k < 15) {
+			if (roll > 10 && roll < 15) {
 				if (ground == true) {
 					mybody.velocity = new Vector2 (0, mybody.velocity.y);
 				}
 			}
-			if (k == 80) {
+			if (roll == 80) {
 				Jumpp ();
 			}
 
-			if (k > 20 && k < 25) {
+			if (roll > 20 && roll < 25) {
 				if (t1 >= max1) {
 					mybody.velocity = new Vector2 (0, mybody.velocity.y);
 					Skill1 ();
 				}
 			}
-			if (k > 30 && k < 38) {
+			if (roll > 30 && roll < 38) {
 				if (t2 >= max2) {
 					Skill2 ();
 				}
 			}
-			if (k > 40 && k < 45) {
+			if (roll > 40 && roll < 45) {
 				if (Mathf.Abs (transform.position.x - plaa.transform.position.x) < 8) {
 					if (t3 >= max3) {
 						mybody.velocity = new Vector2 (0, mybody.velocity.y);
@@ -260,10 +260,10 @@ public class TobiwaEnem : MonoBehaviour {
 			GetComponent<AudioSource> ().Play ();
 			hurt = true;
 			hurt1 = true;
-			// chi is 1 to 8, so a hit has a 1 in 8 chance to knock up and play the die animation;
+			// roll is 1 to 8, so a hit has a 1 in 8 chance to knock up and play the die animation;
 			// otherwise it gives a flat push at half speed.
-			int chi = Random.Range (1, 9);
-			if (chi == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				die = true;
 				if (transform.position.x > col.transform.position.x) {
 					mybody.velocity = new Vector2 (speed, jumpHigh);
@@ -281,8 +281,8 @@ public class TobiwaEnem : MonoBehaviour {
 		if (col.tag == "cau") {
 			hurt = true;
 			hurt2 = true;
-			int t = Random.Range (1, 9);
-			if (t == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				die = true;
 				if (transform.position.x > col.transform.position.x) {
 					mybody.velocity = new Vector2 (speed, jumpHigh);
@@ -328,8 +328,8 @@ public class TobiwaEnem : MonoBehaviour {
 		if (col.gameObject.tag == "cau") {
 			hurt = true;
 			hurt2 = true;
-			int t = Random.Range (1, 9);
-			if (t == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				die = true;
 				if (transform.position.x > col.transform.position.x) {
 					mybody.velocity = new Vector2 (speed, jumpHigh);
@@ -349,8 +349,8 @@ public class TobiwaEnem : MonoBehaviour {
 		if (col.gameObject.tag == "cau") {
 			hurt = true;
 			hurt2 = true;
-			int t = Random.Range (1, 9);
-			if (t == 1) {
+			int roll = Random.Range (1, 9);
+			if (roll == 1) {
 				die = true;
 				if (transform.position.x > col.transform.position.x) {
 					mybody.velocity = new Vector2 (speed, jumpHigh);

@@ -330,10 +330,10 @@ public class Tsunadde : MonoBehaviour
             this.GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            // Random.Range with ints excludes the upper bound, so t is 1..8 and a launch happens
+            // Random.Range with ints excludes the upper bound, so roll is 1..8 and a launch happens
             // one hit in eight.
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -365,8 +365,8 @@ public class Tsunadde : MonoBehaviour
         {    
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -434,8 +434,8 @@ public class Tsunadde : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -217,11 +217,11 @@ public class Tsunaddenee : MonoBehaviour
     void Movve()
     {
 
-        int k = Random.Range(1,150);
+        int roll = Random.Range(1,150);
         if(hurt == false && att == false)
         {
             // Values 1 to 10, about 10 in 149: walk forward at full speed.
-            if( k >= 1 && k <= 10)
+            if( roll >= 1 && roll <= 10)
             {
                 if (transform.localScale.x > 0f)
                     {
@@ -236,26 +236,26 @@ public class Tsunaddenee : MonoBehaviour
                 
             }
             // Values 11 to 14 stop on the ground.
-            if(k > 10 && k < 15 && ground == true)
+            if(roll > 10 && roll < 15 && ground == true)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
             // Single values: 80 jumps, 20, 30 and 40 try the skills only when their cooldowns
             // max1..max3 have passed.
-            if(k == 80)
+            if(roll == 80)
             {
                 Jumpp();
             }
-            if(k == 20 && t1 >= max1)
+            if(roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -361,8 +361,8 @@ public class Tsunaddenee : MonoBehaviour
             hurt = true;
             hurt1 = true;
             // Integer range 1..8, so one hit in eight launches.
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -391,8 +391,8 @@ public class Tsunaddenee : MonoBehaviour
         {    
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -456,8 +456,8 @@ public class Tsunaddenee : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -492,8 +492,8 @@ public class Tsunaddenee : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int t = Random.Range(1, 9);
-            if (t == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -166,31 +166,31 @@ public class TsunaddpLa : MonoBehaviour {
 		myanim.SetFloat("speed",Mathf.Abs(mybody.velocity.x));
 	}
 	void Movve(){
-		// Random.Range with ints excludes the top value, so k is 1 to 149. Each of the 20, 30 and
+		// Random.Range with ints excludes the top value, so roll is 1 to 149. Each of the 20, 30 and
 		// 40 slots fires on about 1 frame in 149 once its cooldown is up.
-		int k = Random.Range(1, 150);
+		int roll = Random.Range(1, 150);
 		if (!hurt && !att){
-			// k from 1 to 10 walks in the facing direction, and k from 11 to 14 stops, but only on
+			// roll from 1 to 10 walks in the facing direction, and roll from 11 to 14 stops, but only on
 			// the ground.
-			if (k>=1 && k<=10){
+			if (roll>=1 && roll<=10){
 				if (transform.localScale.x>0){
 					mybody.velocity = new Vector2(speed,mybody.velocity.y);
 				} else {mybody.velocity = new Vector2(-speed,mybody.velocity.y);}
 			}
-			if (k>10 && k<15 && ground){
+			if (roll>10 && roll<15 && ground){
 				mybody.velocity = new Vector2(0,mybody.velocity.y);
 			}
-			if (k==80){
+			if (roll==80){
 				Jumpp();
 			}
-			if (k==20 && t1>=max1){
+			if (roll==20 && t1>=max1){
 				mybody.velocity = new Vector2(0, mybody.velocity.y);
 				Skill1();
 			}
-			if (k==30 && t2>=max2){
+			if (roll==30 && t2>=max2){
 				Skill2();
 			}
-			if (k==40 && t3>=max3){
+			if (roll==40 && t3>=max3){
 				mybody.velocity = new Vector2(0, mybody.velocity.y);
 				Skill3();
 			}
@@ -257,11 +257,10 @@ public class TsunaddpLa : MonoBehaviour {
 			GetComponent<AudioSource>().Play();
 			hurt = true;
 			hurt1 = true;
-			int ne3on;
 			// The result is 1 to 8, so on about 1 hit in 8 the fighter is launched with jumpHigh
 			// and shows the die pose. Otherwise it is pushed back at half speed.
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				die = true;
 				if (transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(speed,jumpHigh);
@@ -275,9 +274,8 @@ public class TsunaddpLa : MonoBehaviour {
 		if (col.tag == "cau1"){
 			hurt = true;
 			hurt2 = true;
-			int ne3on;
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				die = true;
 				if (transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(speed,jumpHigh);
@@ -319,9 +317,8 @@ public class TsunaddpLa : MonoBehaviour {
 		if (col.gameObject.tag == "cau1"){
 			hurt = true;
 			hurt2 = true;
-			int ne3on;
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				die = true;
 				if (transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(speed,jumpHigh);
@@ -341,9 +338,8 @@ public class TsunaddpLa : MonoBehaviour {
 		if (col.gameObject.tag == "cau1"){
 			hurt = true;
 			hurt2 = true;
-			int ne3on;
-			ne3on = Random.Range(1, 9);
-			if (ne3on==1){
+			int roll = Random.Range(1, 9);
+			if (roll==1){
 				die = true;
 				if (transform.position.x>col.transform.position.x){
 					mybody.velocity = new Vector2(speed,jumpHigh);

@@ -240,7 +240,7 @@ public class rdHokagEne : MonoBehaviour
     /// </summary>
     void Movve()
     {
-        int Ng = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         
         if (!hurt)
         {
@@ -248,7 +248,7 @@ public class rdHokagEne : MonoBehaviour
             {
 
 
-                if (Ng >= 1 && Ng <= 10)
+                if (roll >= 1 && roll <= 10)
                 {
                     if (transform.localScale.x > 0)
                     {
@@ -260,9 +260,9 @@ public class rdHokagEne : MonoBehaviour
                     }
                 }
 
-                if (Ng > 10)
+                if (roll > 10)
                 {
-                    if (Ng < 15)
+                    if (roll < 15)
                     {
                         if (ground)
                         {
@@ -273,12 +273,12 @@ public class rdHokagEne : MonoBehaviour
                 }
 
 
-                if (Ng == 80)
+                if (roll == 80)
                 {
                     Jumpp();
                 }
 
-                if (Ng == 20)
+                if (roll == 20)
                 {
                     if (t1 >= max1)
                     {
@@ -287,7 +287,7 @@ public class rdHokagEne : MonoBehaviour
                     }
                 }
 
-                if (Ng == 30)
+                if (roll == 30)
                 {
                     if (t2 >= max2)
                     {
@@ -295,7 +295,7 @@ public class rdHokagEne : MonoBehaviour
                     }
                 }
 
-                if (Ng == 40)
+                if (roll == 40)
                 {
                     if (t3 >= max3)
                     {
@@ -412,8 +412,8 @@ public class rdHokagEne : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int NgauNhien = Random.Range(1, 9);
-            if (NgauNhien == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -443,8 +443,8 @@ public class rdHokagEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int NgauNhien = Random.Range(1, 9);
-            if (NgauNhien == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -516,8 +516,8 @@ public class rdHokagEne : MonoBehaviour
         if (col.gameObject.tag == "cau")
         {
             hurt = true;
-            hurt2 = true; int NgauNhien = Random.Range(1, 9);
-            if (NgauNhien == 1)
+            hurt2 = true; int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

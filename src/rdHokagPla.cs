@@ -226,12 +226,12 @@ public class rdHokagPla : MonoBehaviour
 
     void Movve()
     {
-        // The maximum is exclusive for ints, so k is in 1..149. Moving covers 10 of 149 values,
+        // The maximum is exclusive for ints, so roll is in 1..149. Moving covers 10 of 149 values,
         // stopping covers 4, and each of jump, skill 1, skill 2 and skill 3 covers 1.
-        int k = Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
-            if (k >= 1 && k <= 10)
+            if (roll >= 1 && roll <= 10)
             {
                 // Moves toward the side it is facing, because localScale.x sign encodes facing.
                 if (transform.localScale.x > 0)
@@ -243,24 +243,24 @@ public class rdHokagPla : MonoBehaviour
                     mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
-            if (k > 10 && k < 15 && ground)
+            if (roll > 10 && roll < 15 && ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
-            if (k == 80)
+            if (roll == 80)
             {
                 Jumpp();
             }
-            if (k == 20 && t1 >= max1)
+            if (roll == 20 && t1 >= max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
-            if (k == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
-            if (k == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -326,7 +326,7 @@ public class rdHokagPla : MonoBehaviour
     }
 
     /// <summary>
-    /// Knockback pushes away from the hitter. About 1 in 8 hits (k == 1 out of 1..8) launches
+    /// Knockback pushes away from the hitter. About 1 in 8 hits (roll == 1 out of 1..8) launches
     /// upward with die set; the others slide back at half speed with no vertical velocity.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D col)
@@ -336,8 +336,8 @@ public class rdHokagPla : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -365,8 +365,8 @@ public class rdHokagPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -436,8 +436,8 @@ public class rdHokagPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int k = Random.Range(1, 9);
-            if (k == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -326,8 +326,8 @@ public class zaBu : MonoBehaviour
             GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -359,8 +359,8 @@ public class zaBu : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -428,8 +428,8 @@ public class zaBu : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)
@@ -461,8 +461,8 @@ public class zaBu : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int rd = Random.Range(1, 9);
-            if (rd == 1)
+            int roll = Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (transform.position.x > col.transform.position.x)

@@ -239,11 +239,11 @@ public class zaBuEne : MonoBehaviour
         // Range(int, int) excludes the upper bound, so values are 1..149, each with probability
         // 1/149 per frame. Walk is 1..10, stop is 11..14, and the single values 20, 30, 40 and 80
         // trigger skills and jumps.
-        int Random = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
 
         if (!hurt&&!att)
         {
-            if (Random>=1&&Random<=10)
+            if (roll>=1&&roll<=10)
             {
                 // Walking follows the current facing sign, which lags the opponent by the flip
                 // delay.
@@ -259,12 +259,12 @@ public class zaBuEne : MonoBehaviour
             }
             
 
-            if(Random>10 && Random < 15&&ground)
+            if(roll>10 && roll < 15&&ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if(Random==80)
+            if(roll==80)
             {
                 Jumpp();
             } 
@@ -272,18 +272,18 @@ public class zaBuEne : MonoBehaviour
             // A skill fires only on its exact roll and after its cooldown time max1, max2 or max3
             // has passed. The Skill methods still require ground and no hurt, and they reset the
             // cooldown only on success.
-            if(Random == 20 && t1>=max1)
+            if(roll == 20 && t1>=max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (Random == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
 
-            if (Random == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -411,8 +411,8 @@ public class zaBuEne : MonoBehaviour
             hurt1 = true;
             // Values are 1..8, so there is a 1/8 chance of a launch with the fall animation.
             // Otherwise the fighter slides back at half speed with vertical velocity zeroed.
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 // Knockback always pushes away from the hitting collider along x.
@@ -446,8 +446,8 @@ public class zaBuEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)
@@ -524,8 +524,8 @@ public class zaBuEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)
@@ -562,8 +562,8 @@ public class zaBuEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)

@@ -225,11 +225,11 @@ public class zaBuPla : MonoBehaviour
     void Movve()
     {
         // Rolls range over 1..149, since the upper bound is exclusive.
-        int Random = UnityEngine.Random.Range(1, 150);
+        int roll = UnityEngine.Random.Range(1, 150);
 
         if (!hurt&&!att)
         {
-            if (Random>=1&&Random<=10)
+            if (roll>=1&&roll<=10)
             {
                 if(this.transform.localScale.x>0)
                 {
@@ -243,28 +243,28 @@ public class zaBuPla : MonoBehaviour
             }
             
 
-            if(Random>10 && Random < 15&&ground)
+            if(roll>10 && roll < 15&&ground)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
-            if(Random==80)
+            if(roll==80)
             {
                 Jumpp();
             } 
 
-            if(Random == 20 && t1>=max1)
+            if(roll == 20 && t1>=max1)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill1();
             }
 
-            if (Random == 30 && t2 >= max2)
+            if (roll == 30 && t2 >= max2)
             {
                 Skill2();
             }
 
-            if (Random == 40 && t3 >= max3)
+            if (roll == 40 && t3 >= max3)
             {
                 mybody.velocity = new Vector2(0, mybody.velocity.y);
                 Skill3();
@@ -389,8 +389,8 @@ public class zaBuPla : MonoBehaviour
             hurt1 = true;
             // There is a 1/8 launch chance. Otherwise knockback is half speed with vertical
             // velocity reset.
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)
@@ -423,8 +423,8 @@ public class zaBuPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)
@@ -500,8 +500,8 @@ public class zaBuPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)
@@ -537,8 +537,8 @@ public class zaBuPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int Random = UnityEngine.Random.Range(1, 9);
-            if (Random == 1)
+            int roll = UnityEngine.Random.Range(1, 9);
+            if (roll == 1)
             {
                 die = true;
                 if (this.transform.position.x > col.transform.position.x)
