@@ -155,7 +155,7 @@ public class Diedara : MonoBehaviour
                 demSkil3 = 0;
                 sk3 = false;
 
-                GameObject sk = Instantiate(skil3, transform.position, Quaternion.identity);
+                Instantiate(skil3, transform.position, Quaternion.identity);
             }
 
         }
@@ -257,8 +257,8 @@ public class Diedara : MonoBehaviour
     {
         if (sk3 == true)
     {
-        GameObject ag2 = Instantiate(attt1, cek.transform.position, Quaternion.identity);
-            GameObject ag3 = Instantiate(attt2, cek.transform.position, Quaternion.identity);
+        Instantiate(attt1, cek.transform.position, Quaternion.identity);
+            Instantiate(attt2, cek.transform.position, Quaternion.identity);
     }else
     {
         att = true;
@@ -285,9 +285,9 @@ public class Diedara : MonoBehaviour
         {
             t1 = 0;
 
-            GameObject ag1 = Instantiate(khoi1, transform.position, Quaternion.identity);
+            Instantiate(khoi1, transform.position, Quaternion.identity);
 
-            GameObject sk = Instantiate(skil1, transform.position, Quaternion.identity);
+            Instantiate(skil1, transform.position, Quaternion.identity);
         }
 
 
@@ -296,9 +296,9 @@ public class Diedara : MonoBehaviour
         {
             t1 = 0;
 
-            GameObject ag1 = Instantiate(khoi1, new Vector3(transform.position.x, -4.26f, transform.position.z), Quaternion.identity);
+            Instantiate(khoi1, new Vector3(transform.position.x, -4.26f, transform.position.z), Quaternion.identity);
 
-            GameObject sk = Instantiate(skil1, new Vector3(transform.position.x, -4.26f, transform.position.z), Quaternion.identity);
+            Instantiate(skil1, new Vector3(transform.position.x, -4.26f, transform.position.z), Quaternion.identity);
         }
     }
 
@@ -307,18 +307,18 @@ public class Diedara : MonoBehaviour
         if (hurt == false && sk3 == false)
         {
             t2 = 0;
-            GameObject ag2 = Instantiate(khoi2, cek1.transform.position, Quaternion.identity);
+            Instantiate(khoi2, cek1.transform.position, Quaternion.identity);
 
-            GameObject sk = Instantiate(skil2, cek1.transform.position, Quaternion.identity);
+            Instantiate(skil2, cek1.transform.position, Quaternion.identity);
         }
 
         if (sk3 == true)
         {
             t2 = 0;
 
-            GameObject ag2 = Instantiate(khoi2, transform.position, Quaternion.identity);
+            Instantiate(khoi2, transform.position, Quaternion.identity);
 
-            GameObject sk = Instantiate(skil22, transform.position, Quaternion.identity);
+            Instantiate(skil22, transform.position, Quaternion.identity);
         }
     }
 
@@ -331,7 +331,7 @@ public class Diedara : MonoBehaviour
         {
 
             t3 = 0;
-            GameObject ag3 = Instantiate(khoi2, transform.position, Quaternion.identity);
+            Instantiate(khoi2, transform.position, Quaternion.identity);
 
             sk3 = true;
         }

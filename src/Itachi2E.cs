@@ -282,7 +282,7 @@ public class Itachi2E : MonoBehaviour
         if (ground == true && hurt == false)
         {
             t1 = 0;
-            GameObject prefab = Instantiate(skil1, cek1.transform.position, Quaternion.identity);
+            Instantiate(skil1, cek1.transform.position, Quaternion.identity);
         }
     }
     /// <summary>
@@ -300,7 +300,7 @@ public class Itachi2E : MonoBehaviour
     IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
-        GameObject prefab2 = Instantiate(skil2, cek2.transform.position, Quaternion.identity);
+        Instantiate(skil2, cek2.transform.position, Quaternion.identity);
     }
     /// <summary>
     /// Skill 3 needs only ground, unlike skills 1 and 2 which also require not being hurt.

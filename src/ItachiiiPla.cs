@@ -262,7 +262,7 @@ public class ItachiiiPla : MonoBehaviour
         if(ground == true && hurt == false)
         {
             t1 = 0;
-            GameObject prefab = Instantiate(skil1,cek1.transform.position,Quaternion.identity);
+            Instantiate(skil1,cek1.transform.position,Quaternion.identity);
         }
     }
     public void Skill2()
@@ -280,7 +280,7 @@ public class ItachiiiPla : MonoBehaviour
     IEnumerator Skill2Effect()
     {
         yield return new WaitForSeconds(0.3f);
-        GameObject prefab2 = Instantiate(skil2, cek2.transform.position, Quaternion.identity);
+        Instantiate(skil2, cek2.transform.position, Quaternion.identity);
     }
 
     /// <summary>

@@ -225,20 +225,20 @@ public class Kakashii : MonoBehaviour {
 	/// </summary>
 	IEnumerator bien(){
 		mat.SetActive(true);
-		GameObject KamuI = Instantiate(Kamu,plaa.transform.position, Quaternion.identity);
+		Instantiate(Kamu,plaa.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.5f);
 		mybody.velocity = new Vector2(0,mybody.velocity.y);
 		transform.position = Vector3.MoveTowards(transform.position,new Vector3(plaa.transform.position.x,1,transform.position.z), 1000);
 		yield return new WaitForSeconds(0.1f);
 		sk3 = true;
 		yield return new WaitForSeconds(0.1f);
-		GameObject setI = Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
+		Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
 		yield return new WaitForSeconds(0.1f);
-		GameObject setII = Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
+		Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
 		yield return new WaitForSeconds(0.1f);
-		GameObject setIII = Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
+		Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
 		yield return new WaitForSeconds(0.1f);
-		GameObject setIV = Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
+		Instantiate(sett,new Vector3(plaa.transform.position.x,11,-1), Quaternion.identity);
 	}
 	void OnTriggerEnter2D(Collider2D col){
 		// Every branch is skipped while sk3 runs, so skill 3 makes the fighter immune to these

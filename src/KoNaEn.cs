@@ -390,7 +390,7 @@ public class KoNaEn : MonoBehaviour {
     }
     IEnumerator Skill2Effect () {
         yield return new WaitForSeconds (.3f);
-        GameObject SkillPre = Instantiate (skil2, cek2.position, Quaternion.identity);
+        Instantiate (skil2, cek2.position, Quaternion.identity);
     }
 
     //skill3
@@ -409,7 +409,7 @@ public class KoNaEn : MonoBehaviour {
 
 
         yield return new WaitForSeconds (.1f);
-        GameObject SkillPre = Instantiate (skil3, cek3.position, Quaternion.identity);
+        Instantiate (skil3, cek3.position, Quaternion.identity);
     }
 
     void OnTriggerEnter2D (Collider2D col) {

@@ -240,7 +240,7 @@ public class TsunaddpLa : MonoBehaviour {
 	IEnumerator Skill2Effect(){
 		if (!hurt){
 			yield return new WaitForSeconds(0.2f);
-			GameObject pfTsuna = Instantiate(skil2,cek.transform.position, Quaternion.identity);
+			Instantiate(skil2,cek.transform.position, Quaternion.identity);
 		}
 	}
 	/// <summary>
@@ -249,7 +249,7 @@ public class TsunaddpLa : MonoBehaviour {
 	public void Skill3(){
 		if (ground){
 			t3=0;
-			GameObject pfTsuna = Instantiate(skil3,cek1.transform.position, Quaternion.identity);
+			Instantiate(skil3,cek1.transform.position, Quaternion.identity);
 		}
 	}
 	void OnTriggerEnter2D(Collider2D col){

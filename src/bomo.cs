@@ -19,7 +19,7 @@ public class bomo : MonoBehaviour
     {
         yield return new WaitForSeconds(cho);
 
-        GameObject me = Instantiate(no, transform.position, Quaternion.identity);
+        Instantiate(no, transform.position, Quaternion.identity);
 
 
         Destroy(gameObject);
