@@ -14,10 +14,10 @@ public class QCfull : MonoBehaviour
     void Start()
     {
         DontDestroyOnLoad(gameObject);
-        StartCoroutine(LoadddAD());
+        StartCoroutine(LoadAD());
     }
 
-    IEnumerator LoadddAD()
+    IEnumerator LoadAD()
     {
         yield return new WaitForSeconds(0.5f);
        
@@ -27,8 +27,8 @@ public class QCfull : MonoBehaviour
 
     void RequestAD()
     {
-        string appid = "YOUR_AD_UNIT_ID";
-        inte = new InterstitialAd(appid);
+        string adUnitId = "YOUR_AD_UNIT_ID";
+        inte = new InterstitialAd(adUnitId);
         AdRequest req = new AdRequest.Builder().Build();
         inte.LoadAd(req);
     }

@@ -15,9 +15,9 @@ public class admmobb : MonoBehaviour
 
     private void RequestBanner()
     {
-        string add = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+        string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
         // The banner is shown as soon as it loads.
-        ban = new BannerView(add, AdSize.Banner, AdPosition.Bottom);
+        ban = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         ban.LoadAd(request);
     }
