@@ -7,36 +7,37 @@ using UnityEngine;
 public class GameMana : MonoBehaviour
 {
     /// <summary>
-    /// Static so other scripts can read k and stat; both are reset in Start for each scene load.
+    /// Static so other scripts can read elapsed and stopped; both are reset in Start for each scene
+    /// load.
     /// </summary>
-    public static float k;
-    public static bool stat;
+    public static float elapsed;
+    public static bool stopped;
     public GameObject dem;
     // Start is called before the first frame update
     private void Start()
     {
-        stat = false;
-        k = 0;
+        stopped = false;
+        elapsed = 0;
     }
 
     // Update is called once per frame
     private void Update()
     {
-        if (stat == false)
+        if (stopped == false)
         {
-            k = k + Time.deltaTime;
+            elapsed = elapsed + Time.deltaTime;
         }
-        // The bounds are exclusive, so dem is off at exactly k == 1 or k == 2.
-        if (k > 1 && k < 2)
+        // The bounds are exclusive, so dem is off at exactly elapsed == 1 or elapsed == 2.
+        if (elapsed > 1 && elapsed < 2)
         {
             dem.SetActive(true);
         }
-        if (k > 2)
+        if (elapsed > 2)
         {
             dem.SetActive(false);
-            // stat = true stops the counting, so the display shows only once per scene load.
-            stat = true;
-            k = 0;
+            // stopped = true stops the counting, so the display shows only once per scene load.
+            stopped = true;
+            elapsed = 0;
         }
 
     }
