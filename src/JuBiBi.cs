@@ -14,9 +14,7 @@ public class JuBiBi : MonoBehaviour {
 		if(Chu.transform.localScale.x>0){//set hướng bên phải
 
 		}else{//hướng bên trái
-			float wt =transform.localScale.x;
-			wt=-wt;
-			transform.localScale = new Vector3(wt,transform.localScale.y,1.0f);
+			transform.localScale = new Vector3(-transform.localScale.x,transform.localScale.y,1.0f);
 		}
 		
 	}

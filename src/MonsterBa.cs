@@ -25,9 +25,7 @@ public class MonsterBa : MonoBehaviour
         }
         else
         {
-            float x = transform.localScale.x;
-            x = -x;
-            transform.localScale = new Vector3(x, transform.localScale.y, 1f);
+            transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, 1f);
         }
 
         StartCoroutine(Ban(delay));

@@ -23,10 +23,7 @@ public class PaperBull : MonoBehaviour
         
         if(Chu.transform.localScale.x < 0)
         {
-            float xx = transform.localScale.x;
-           
-            xx = -xx;
-            transform.localScale = new Vector3(xx,transform.localScale.y,1);
+            transform.localScale = new Vector3(-transform.localScale.x,transform.localScale.y,1);
 
             // Goc is the angle used when the shooter faces left, and Goc0 when it faces right.
             transform.eulerAngles = new Vector3(0,0,Goc);

@@ -19,9 +19,7 @@ public class creepDuoi : MonoBehaviour
         // Mirrors the sprite to match an owner facing left at spawn.
         if (Chu.transform.localScale.x < 0)
         {
-            float q = transform.localScale.x;
-            q = -q;
-            transform.localScale = new Vector3(q, transform.localScale.y, 1);
+            transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, 1);
         }
     }
 

@@ -21,9 +21,7 @@ public class tobizDan : MonoBehaviour {
 		// Facing is taken once at spawn; the scale flip and rotation Goc mirror a left-facing
 		// owner.
 		if(Chu.transform.localScale.x<0){//nhan vat sang trai
-			float wt =transform.localScale.x;
-			wt=-wt;
-			transform.localScale = new Vector3(wt,transform.localScale.y,1.0f);//set huong
+			transform.localScale = new Vector3(-transform.localScale.x,transform.localScale.y,1.0f);//set huong
 			transform.Rotate(new Vector3(0,0,Goc));
 		}else{//nhan vat saqng phai
 			transform.Rotate(new Vector3(0,0,Goc0));
