@@ -98,7 +98,7 @@ public class Painn : MonoBehaviour
 			}
 			if (L)
 			{
-				mybody.velocity = new Vector2(0f - speed, mybody.velocity.y);
+				mybody.velocity = new Vector2(-speed, mybody.velocity.y);
 			}
 		}
 		if (ground)
@@ -186,13 +186,13 @@ public class Painn : MonoBehaviour
 
 	public void MoveR()
 	{
-		base.transform.localScale = new Vector3(2.5f, 2.5f, 1f);
+		transform.localScale = new Vector3(2.5f, 2.5f, 1f);
 		R = true;
 	}
 
 	public void MoveL()
 	{
-		base.transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
+		transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
 		L = true;
 	}
 
@@ -219,13 +219,13 @@ public class Painn : MonoBehaviour
 	public void Attackk()
 	{
 		att = true;
-		if (base.transform.localScale.x > 0f)
+		if (transform.localScale.x > 0f)
 		{
 			mybody.velocity = new Vector2(speed / 4f, mybody.velocity.y);
 		}
 		else
 		{
-			mybody.velocity = new Vector2((0f - speed) / 4f, mybody.velocity.y);
+			mybody.velocity = new Vector2(-speed / 4f, mybody.velocity.y);
 		}
 	}
 
@@ -251,7 +251,7 @@ public class Painn : MonoBehaviour
 	private IEnumerator Skill2Effect()
 	{
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(skil2, cek2.transform.position, Quaternion.identity);
+		Instantiate(skil2, cek2.transform.position, Quaternion.identity);
 	}
 
 	public void Skill3()
@@ -267,18 +267,18 @@ public class Painn : MonoBehaviour
 	private IEnumerator Skill3Effect()
 	{
 		yield return new WaitForSeconds(0.1f);
-		Object.Instantiate(khoi, base.transform.position, Quaternion.identity);
+		Instantiate(khoi, transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.5f);
-		Object.Instantiate(rock, cek31.transform.position, Quaternion.identity);
+		Instantiate(rock, cek31.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(rock, cek32.transform.position, Quaternion.identity);
+		Instantiate(rock, cek32.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(rock, cek33.transform.position, Quaternion.identity);
+		Instantiate(rock, cek33.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(1f);
-		Object.Instantiate(Maskk, sumon.transform.position, Quaternion.identity);
+		Instantiate(Maskk, sumon.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(2f);
-		Object.Instantiate(khoi, sumon.transform.position, Quaternion.identity);
-		Object.Instantiate(Wofl, sumon.transform.position, Quaternion.identity);
+		Instantiate(khoi, sumon.transform.position, Quaternion.identity);
+		Instantiate(Wofl, sumon.transform.position, Quaternion.identity);
 	}
 
 	private void OnTriggerEnter2D(Collider2D col)
@@ -298,7 +298,7 @@ public class Painn : MonoBehaviour
 				{
 					die = true;
 				}
-				if (base.transform.position.x > col.transform.position.x)
+				if (transform.position.x > col.transform.position.x)
 				{
 					mybody.velocity = new Vector2(10f, jumpHigh);
 				}
@@ -307,7 +307,7 @@ public class Painn : MonoBehaviour
 					mybody.velocity = new Vector2(-10f, jumpHigh);
 				}
 			}
-			else if (base.transform.position.x > col.transform.position.x)
+			else if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(5f, 0f);
 			}
@@ -330,7 +330,7 @@ public class Painn : MonoBehaviour
 				{
 					die = true;
 				}
-				if (base.transform.position.x > col.transform.position.x)
+				if (transform.position.x > col.transform.position.x)
 				{
 					mybody.velocity = new Vector2(10f, jumpHigh);
 				}
@@ -339,7 +339,7 @@ public class Painn : MonoBehaviour
 					mybody.velocity = new Vector2(-10f, jumpHigh);
 				}
 			}
-			else if (base.transform.position.x > col.transform.position.x)
+			else if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(5f, 0f);
 			}
@@ -359,7 +359,7 @@ public class Painn : MonoBehaviour
 			hurt = true;
 			hurt1 = true;
 			die = true;
-			if (base.transform.position.x > col.transform.position.x)
+			if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(10f, jumpHigh);
 			}
@@ -390,7 +390,7 @@ public class Painn : MonoBehaviour
 			if (roll == 1)
 			{
 				die = true;
-				if (base.transform.position.x > col.transform.position.x)
+				if (transform.position.x > col.transform.position.x)
 				{
 					mybody.velocity = new Vector2(10f, jumpHigh);
 				}
@@ -399,7 +399,7 @@ public class Painn : MonoBehaviour
 					mybody.velocity = new Vector2(-10f, jumpHigh);
 				}
 			}
-			else if (base.transform.position.x > col.transform.position.x)
+			else if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(5f, 0f);
 			}
