@@ -104,7 +104,7 @@ public class OrochimEne : MonoBehaviour
 
 
         // Ground check: a circle of radius 0.1 at cek, tested against the layers in las.
-        ground = (bool)Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
+        ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
 
         // A coroutine is started every frame and each one sets the facing after 0.5 s, so turning
         // toward the target lags by half a second. The sign of localScale.x is the forward
@@ -127,10 +127,10 @@ public class OrochimEne : MonoBehaviour
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
-            sight = (bool)Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
+            sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
             //tia att
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
-            sightAtt = (bool)Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
+            sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
         // While sightAtt holds, Attackk runs every frame and overrides horizontal speed.

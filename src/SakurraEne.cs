@@ -98,7 +98,7 @@ public class SakurraEne : MonoBehaviour
 
         // Ground check is a circle of radius 0.1 at cek against the las layers; Jumpp and the
         // skills all depend on it.
-        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, (int)this.las);
+        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, this.las);
         // A new facing coroutine starts every frame, so many run at once; each flip lands half a
         // second after the frame that queued it, which makes turning toward the opponent lag
         // behind.
@@ -119,11 +119,11 @@ public class SakurraEne : MonoBehaviour
         if (!this.hurt)
         {
             Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
-            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, (int)this.mas);
+            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, this.mas);
             Debug.DrawLine(this.stat.transform.position, this.attt.transform.position, Color.red);
             // sightAtt traces from stat to attt, a separate point from the endd used for sight;
             // only sightAtt starts an attack.
-            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);
+            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, this.mas);
         }
 
         if (this.sightAtt && !this.hurt && !this.chet)
