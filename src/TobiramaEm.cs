@@ -413,7 +413,7 @@ public class TobiramaEm : MonoBehaviour
             {
 
                 t3 = 0f;
-                sk3 = !false;
+                sk3 = true;
                 StartCoroutine(Skill3Effect());
 
             }

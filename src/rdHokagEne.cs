@@ -391,7 +391,7 @@ public class rdHokagEne : MonoBehaviour
             {
 
                 t3 = 0f;
-                sk3 = !false;
+                sk3 = true;
 
                 
             }
