@@ -226,7 +226,7 @@ public class PainnEn : MonoBehaviour
 				}
 				else
 				{
-					mybody.velocity = new Vector2(0f - speed, mybody.velocity.y);
+					mybody.velocity = new Vector2(-speed, mybody.velocity.y);
 				}
 			}
 			if (roll > 10 && roll < 15 && ground)
@@ -276,7 +276,7 @@ public class PainnEn : MonoBehaviour
 		}
 		else
 		{
-			mybody.velocity = new Vector2((0f - speed) / 4f, mybody.velocity.y);
+			mybody.velocity = new Vector2(-speed / 4f, mybody.velocity.y);
 		}
 	}
 
