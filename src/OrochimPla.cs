@@ -98,7 +98,7 @@ public class OrochimPla : MonoBehaviour
         }
 
 
-        ground = (bool)Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
+        ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
 
         // A delayed coroutine every frame means facing follows the target 0.5 s late. The sign of
         // localScale.x is forward.
@@ -119,10 +119,10 @@ public class OrochimPla : MonoBehaviour
         if (!hurt)
         {
             Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
-            sight = (bool)Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
+            sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
             //tia att
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
-            sightAtt = (bool)Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
+            sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
         if (sightAtt && !hurt && !chet)

@@ -92,7 +92,7 @@ public class SakuuraPla : MonoBehaviour
             this.Movve();
         }
 
-        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, (int)this.las);
+        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, this.las);
         // A facing coroutine is queued every frame, and each one applies its flip after half a
         // second.
         if (base.transform.position.x > this.plaa.transform.position.x)
@@ -111,11 +111,11 @@ public class SakuuraPla : MonoBehaviour
         if (!this.hurt)
         {
             Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
-            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, (int)this.mas);
+            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, this.mas);
             Debug.DrawLine(this.stat.transform.position, this.attt.transform.position, Color.red);
             // Only sightAtt, the trace from stat to attt, triggers Attackk; sight is computed but
             // does not drive movement here.
-            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, (int)this.mas);
+            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, this.mas);
         }
 
         if (this.sightAtt && !this.hurt && !this.chet)
