@@ -334,7 +334,7 @@ public class DanzEne : MonoBehaviour
                 }
                 else
                 {
-                    mybody.velocity = new Vector2(-10, jumpHigh); ;
+                    mybody.velocity = new Vector2(-10, jumpHigh);
                 }
 
             }
@@ -364,7 +364,7 @@ public class DanzEne : MonoBehaviour
                 }
                 else
                 {
-                    mybody.velocity = new Vector2(-10, jumpHigh); ;
+                    mybody.velocity = new Vector2(-10, jumpHigh);
                 }
 
             }
@@ -398,7 +398,7 @@ public class DanzEne : MonoBehaviour
             }
             else
             {
-                mybody.velocity = new Vector2(-10, jumpHigh); ;
+                mybody.velocity = new Vector2(-10, jumpHigh);
             }
           
         }
@@ -435,7 +435,7 @@ public class DanzEne : MonoBehaviour
                 }
                 else
                 {
-                    mybody.velocity = new Vector2(-10, jumpHigh); ;
+                    mybody.velocity = new Vector2(-10, jumpHigh);
                 }
 
             }

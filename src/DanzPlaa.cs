@@ -336,7 +336,7 @@ public class DanzPlaa : MonoBehaviour
                 }
                 else
                 {
-                    mybody.velocity = new Vector2(-10, jumpHigh); ;
+                    mybody.velocity = new Vector2(-10, jumpHigh);
                 }
 
             }
@@ -366,7 +366,7 @@ public class DanzPlaa : MonoBehaviour
                 }
                 else
                 {
-                    mybody.velocity = new Vector2(-10, jumpHigh); ;
+                    mybody.velocity = new Vector2(-10, jumpHigh);
                 }
 
             }
@@ -400,7 +400,7 @@ public class DanzPlaa : MonoBehaviour
             }
             else
             {
-                mybody.velocity = new Vector2(-10, jumpHigh); ;
+                mybody.velocity = new Vector2(-10, jumpHigh);
             }
 
         }
@@ -437,7 +437,7 @@ public class DanzPlaa : MonoBehaviour
                 }
                 else
                 {
-                    mybody.velocity = new Vector2(-10, jumpHigh); ;
+                    mybody.velocity = new Vector2(-10, jumpHigh);
                 }
 
             }

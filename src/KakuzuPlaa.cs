@@ -384,10 +384,10 @@ public class KakuzuPlaa : MonoBehaviour
             die = true;
             if (transform.position.x > plaa.transform.position.x)
             {
-                mybody.velocity = new Vector2(speed, +jumpHigh);
+                mybody.velocity = new Vector2(speed, jumpHigh);
             }
             else
-                mybody.velocity = new Vector2(-speed, +jumpHigh);
+                mybody.velocity = new Vector2(-speed, jumpHigh);
         }
         else
         {
@@ -417,10 +417,10 @@ public class KakuzuPlaa : MonoBehaviour
                 die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(speed, +jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-speed, +jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
             }
             else
             {
@@ -442,10 +442,10 @@ public class KakuzuPlaa : MonoBehaviour
                 die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(speed, +jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-speed, +jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
             }
             else
             {
@@ -470,10 +470,10 @@ public class KakuzuPlaa : MonoBehaviour
             die = true;
             if (transform.position.x > col.transform.position.x)
             {
-                mybody.velocity = new Vector2(10, +jumpHigh);
+                mybody.velocity = new Vector2(10, jumpHigh);
             }
             else
-                mybody.velocity = new Vector2(-10, +jumpHigh);
+                mybody.velocity = new Vector2(-10, jumpHigh);
         }
     }
     /// <summary>
@@ -503,10 +503,10 @@ public class KakuzuPlaa : MonoBehaviour
                 die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(speed, +jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-speed, +jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
             }
             else
             {
@@ -535,10 +535,10 @@ public class KakuzuPlaa : MonoBehaviour
                 die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(speed, +jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-speed, +jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
             }
             else
             {

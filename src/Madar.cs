@@ -307,10 +307,10 @@ public class Madar : MonoBehaviour
                 }
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(10, +jumpHigh);
+                    mybody.velocity = new Vector2(10, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-10, +jumpHigh);
+                    mybody.velocity = new Vector2(-10, jumpHigh);
             }
             else
             {
@@ -338,10 +338,10 @@ public class Madar : MonoBehaviour
                 }
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(10, +jumpHigh);
+                    mybody.velocity = new Vector2(10, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-10, +jumpHigh);
+                    mybody.velocity = new Vector2(-10, jumpHigh);
             }
             else
             {
@@ -366,10 +366,10 @@ public class Madar : MonoBehaviour
             die = true;
             if (transform.position.x > col.transform.position.x)
             {
-                mybody.velocity = new Vector2(10, +jumpHigh);
+                mybody.velocity = new Vector2(10, jumpHigh);
             }
             else
-                mybody.velocity = new Vector2(-10, +jumpHigh);
+                mybody.velocity = new Vector2(-10, jumpHigh);
         }
     }
     private void OnTriggerStay2D(Collider2D col)
@@ -395,10 +395,10 @@ public class Madar : MonoBehaviour
                 die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
-                    mybody.velocity = new Vector2(10, +jumpHigh);
+                    mybody.velocity = new Vector2(10, jumpHigh);
                 }
                 else
-                    mybody.velocity = new Vector2(-10, +jumpHigh);
+                    mybody.velocity = new Vector2(-10, jumpHigh);
             }
             else
             {
