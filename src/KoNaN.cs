@@ -291,14 +291,14 @@ public class KoNaN : MonoBehaviour
            if(roll==1)
            {
                die = true;
-                 if (this.transform.position.x > col.transform.position.x)
+                 if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(speed , jumpHigh);
         else
             mybody.velocity = new Vector2(-speed, jumpHigh);
            } else
         {
            
-             if (this.transform.position.x > col.transform.position.x)
+             if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(speed/2 , 0);
         else
             mybody.velocity = new Vector2(-speed/2, 0);
@@ -313,14 +313,14 @@ public class KoNaN : MonoBehaviour
            if(roll==1)
            {
                die = true;
-                 if (this.transform.position.x > col.transform.position.x)
+                 if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(speed , jumpHigh);
         else
             mybody.velocity = new Vector2(-speed, jumpHigh);
            } else
         {
            
-             if (this.transform.position.x > col.transform.position.x)
+             if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(speed/2 , 0);
         else
             mybody.velocity = new Vector2(-speed/2, 0);
@@ -342,7 +342,7 @@ public class KoNaN : MonoBehaviour
            hurt1=true;
                die = true;
                  // Unlike the other hits, this knockback uses a fixed 10 instead of speed.
-                 if (this.transform.position.x > col.transform.position.x)
+                 if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(10 , jumpHigh);
         else
             mybody.velocity = new Vector2(-10, jumpHigh);
@@ -375,14 +375,14 @@ public class KoNaN : MonoBehaviour
            if(roll==1)
            {
                die = true;
-                 if (this.transform.position.x > col.transform.position.x)
+                 if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(speed , jumpHigh);
         else
             mybody.velocity = new Vector2(-speed, jumpHigh);
            } else
         {
            
-             if (this.transform.position.x > col.transform.position.x)
+             if (transform.position.x > col.transform.position.x)
             mybody.velocity = new Vector2(speed/2 , 0);
         else
             mybody.velocity = new Vector2(-speed/2, 0);

@@ -197,7 +197,7 @@ public class MadarPla : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                this.die = this.die && this.hurt2;
+                die = die && hurt2;
                 ht1 = 0;
                 hurt = hurt2;
                 hurt1 = false;
@@ -213,7 +213,7 @@ public class MadarPla : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                this.die = this.die && this.hurt1;
+                die = die && hurt1;
                 ht2 = 0;
                 hurt = hurt1;
                 hurt2 = false;
@@ -228,7 +228,7 @@ public class MadarPla : MonoBehaviour
         myanim.SetBool("skil1", sk1);
         myanim.SetBool("skil3", sk3);
         myanim.SetBool("hurt", hurt);
-        myanim.SetBool("die", this.die);
+        myanim.SetBool("die", die);
         myanim.SetBool("chet", chet);
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
@@ -418,7 +418,7 @@ public class MadarPla : MonoBehaviour
             {
                 if (!sk3)
                 {
-                    this.die = true;
+                    die = true;
                 }
 
 
@@ -457,7 +457,7 @@ public class MadarPla : MonoBehaviour
             {
                 if (!sk3)
                 {
-                    this.die = true;
+                    die = true;
                 }
 
                 if (transform.position.x > col.transform.position.x)
@@ -488,7 +488,7 @@ public class MadarPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
 
         // "bay1" ignores sk3 and always hurts and launches.
@@ -496,7 +496,7 @@ public class MadarPla : MonoBehaviour
         {
             hurt = true;
             hurt1 = true;
-            this.die = true;
+            die = true;
 
             if (transform.position.x > col.transform.position.x)
             {
@@ -514,7 +514,7 @@ public class MadarPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
     }
     void OnCollisionEnter2D(Collision2D col)
@@ -526,7 +526,7 @@ public class MadarPla : MonoBehaviour
             int roll = Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
+                die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(10, jumpHigh);

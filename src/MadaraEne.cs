@@ -193,7 +193,7 @@ public class MadaraEne : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                this.die = this.die && this.hurt2;
+                die = die && hurt2;
                 ht1 = 0;
                 hurt = hurt2;
                 hurt1 = false;
@@ -208,7 +208,7 @@ public class MadaraEne : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                this.die = this.die && this.hurt1;
+                die = die && hurt1;
                 ht2 = 0;
                 hurt = hurt1;
                 hurt2 = false;
@@ -223,7 +223,7 @@ public class MadaraEne : MonoBehaviour
         myanim.SetBool("skil1", sk1);
         myanim.SetBool("skil3", sk3);
         myanim.SetBool("hurt", hurt);
-        myanim.SetBool("die", this.die);
+        myanim.SetBool("die", die);
         myanim.SetBool("chet", chet);
         myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
@@ -402,7 +402,7 @@ public class MadaraEne : MonoBehaviour
             {
                 if (!sk3)
                 {
-                    this.die = true;
+                    die = true;
                 }
 
 
@@ -440,7 +440,7 @@ public class MadaraEne : MonoBehaviour
             { 
                 if (!sk3)
                 {
-                    this.die = true;
+                    die = true;
                 }
 
                 if (transform.position.x > col.transform.position.x)
@@ -469,7 +469,7 @@ public class MadaraEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
 
         // "bay" hurts and launches even during sk3.
@@ -477,7 +477,7 @@ public class MadaraEne : MonoBehaviour
         {
             hurt = true;
             hurt1 = true;
-            this.die = true;
+            die = true;
 
             if (transform.position.x > col.transform.position.x)
             {
@@ -495,7 +495,7 @@ public class MadaraEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
     }
     void OnCollisionEnter2D (Collision2D col)
@@ -507,7 +507,7 @@ public class MadaraEne : MonoBehaviour
             int roll = Random.Range(1, 9);
             if (roll==1)
             {
-                this.die = true;
+                die = true;
                 if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(10, jumpHigh);

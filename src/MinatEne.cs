@@ -127,7 +127,7 @@ public class MinatEne : MonoBehaviour
             if (demSkil1 > 2.5)
             {
                 demSkil1 = 0;
-                this.sk1 = false;
+                sk1 = false;
             }
         }
         else
@@ -143,7 +143,7 @@ public class MinatEne : MonoBehaviour
             if (demSkil2 > .5f)
             {
                 demSkil2 = 0;
-                this.sk2 = false;
+                sk2 = false;
             }
         }
         else
@@ -172,7 +172,7 @@ public class MinatEne : MonoBehaviour
             {
                 att = false;
                 demSkil3 = 0;
-                this.sk3 = false;
+                sk3 = false;
             }
         }
         else
@@ -450,7 +450,7 @@ public class MinatEne : MonoBehaviour
         {
             if (sk3 == false)
             {
-                this.GetComponent<AudioSource>().Play();
+                GetComponent<AudioSource>().Play();
                 hurt = true;
                 hurt1 = true;
             }
@@ -461,7 +461,7 @@ public class MinatEne : MonoBehaviour
             {
                 if (sk3 == false)
                 {
-                    this.die = true;
+                    die = true;
                 }
                 // Knockback always points away from whatever hit.
                 if (transform.position.x > col.transform.position.x)
@@ -499,7 +499,7 @@ public class MinatEne : MonoBehaviour
             {
                 if (sk3 == false)
                 {
-                    this.die = true;
+                    die = true;
                 }
                 if (transform.position.x > col.transform.position.x)
                 {
@@ -531,7 +531,7 @@ public class MinatEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
 
         // bay always knocks down and launches away.
@@ -539,7 +539,7 @@ public class MinatEne : MonoBehaviour
         {
             hurt = true;
             hurt1 = true;
-            this.die = true;
+            die = true;
 
             if (transform.position.x > col.transform.position.x)
             {
@@ -557,7 +557,7 @@ public class MinatEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
     }
 
@@ -573,7 +573,7 @@ public class MinatEne : MonoBehaviour
             int roll = Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
+                die = true;
 
                 if (transform.position.x > col.transform.position.x)
                 {

@@ -132,7 +132,7 @@ public class MinatPlaa : MonoBehaviour
             if (demSkil1 > 2.5)
             {
                 demSkil1 = 0;
-                this.sk1 = false;
+                sk1 = false;
             }
         }
         else
@@ -149,7 +149,7 @@ public class MinatPlaa : MonoBehaviour
             if (demSkil2 > .5f)
             {
                 demSkil2 = 0;
-                this.sk2 = false;
+                sk2 = false;
             }
         }
         else
@@ -175,7 +175,7 @@ public class MinatPlaa : MonoBehaviour
             {
                 att = false;
                 demSkil3 = 0;
-                this.sk3 = false;
+                sk3 = false;
             }
         }
         else
@@ -427,7 +427,7 @@ public class MinatPlaa : MonoBehaviour
         {
             if (sk3 == false)
             {
-                this.GetComponent<AudioSource>().Play();
+                GetComponent<AudioSource>().Play();
                 hurt = true;
                 hurt1 = true;
             }
@@ -437,7 +437,7 @@ public class MinatPlaa : MonoBehaviour
             {
                 if (sk3 == false)
                 {
-                    this.die = true;
+                    die = true;
                 }
                 if (transform.position.x > col.transform.position.x)
                 {
@@ -473,7 +473,7 @@ public class MinatPlaa : MonoBehaviour
             {
                 if (sk3 == false)
                 {
-                    this.die = true;
+                    die = true;
                 }
                 if (transform.position.x > col.transform.position.x)
                 {
@@ -504,14 +504,14 @@ public class MinatPlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
 
         if (col.tag == "bay1" && sk3 == false)
         {
             hurt = true;
             hurt1 = true;
-            this.die = true;
+            die = true;
 
             if (transform.position.x > col.transform.position.x)
             {
@@ -529,7 +529,7 @@ public class MinatPlaa : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            this.die = true;
+            die = true;
         }
     }
 
@@ -545,7 +545,7 @@ public class MinatPlaa : MonoBehaviour
             int roll = Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
+                die = true;
 
                 if (transform.position.x > col.transform.position.x)
                 {

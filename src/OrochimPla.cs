@@ -210,12 +210,12 @@ public class OrochimPla : MonoBehaviour
     IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
-        this.transform.localScale = new Vector3(-2.6f, 2.6f, 1f);
+        transform.localScale = new Vector3(-2.6f, 2.6f, 1f);
     }
     IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
-        this.transform.localScale = new Vector3(2.6f, 2.6f, 1f);
+        transform.localScale = new Vector3(2.6f, 2.6f, 1f);
     }
     void Animm()
     {

@@ -104,7 +104,7 @@ public class PainnEn : MonoBehaviour
 			Movve();
 		}
 		ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
-		if (base.transform.position.x > plaa.transform.position.x)
+		if (transform.position.x > plaa.transform.position.x)
 		{
 			StartCoroutine(TurnLeft());
 		}
@@ -192,13 +192,13 @@ public class PainnEn : MonoBehaviour
 	private IEnumerator TurnLeft()
 	{
 		yield return new WaitForSeconds(0.5f);
-		base.transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
+		transform.localScale = new Vector3(-2.5f, 2.5f, 1f);
 	}
 
 	private IEnumerator TurnRight()
 	{
 		yield return new WaitForSeconds(0.5f);
-		base.transform.localScale = new Vector3(2.5f, 2.5f, 1f);
+		transform.localScale = new Vector3(2.5f, 2.5f, 1f);
 	}
 
 	private void Animm()
@@ -220,7 +220,7 @@ public class PainnEn : MonoBehaviour
 		{
 			if (roll >= 1 && roll <= 10)
 			{
-				if (base.transform.localScale.x > 0f)
+				if (transform.localScale.x > 0f)
 				{
 					mybody.velocity = new Vector2(speed, mybody.velocity.y);
 				}
@@ -270,7 +270,7 @@ public class PainnEn : MonoBehaviour
 	public void Attackk()
 	{
 		att = true;
-		if (base.transform.localScale.x > 0f)
+		if (transform.localScale.x > 0f)
 		{
 			mybody.velocity = new Vector2(speed / 4f, mybody.velocity.y);
 		}
@@ -302,7 +302,7 @@ public class PainnEn : MonoBehaviour
 	private IEnumerator Skill2Effect()
 	{
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(skil2, cek2.transform.position, Quaternion.identity);
+		Instantiate(skil2, cek2.transform.position, Quaternion.identity);
 	}
 
 	public void Skill3()
@@ -318,18 +318,18 @@ public class PainnEn : MonoBehaviour
 	private IEnumerator Skill3Effect()
 	{
 		yield return new WaitForSeconds(0.1f);
-		Object.Instantiate(khoi, base.transform.position, Quaternion.identity);
+		Instantiate(khoi, transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.5f);
-		Object.Instantiate(rock, cek31.transform.position, Quaternion.identity);
+		Instantiate(rock, cek31.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(rock, cek32.transform.position, Quaternion.identity);
+		Instantiate(rock, cek32.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.2f);
-		Object.Instantiate(rock, cek33.transform.position, Quaternion.identity);
+		Instantiate(rock, cek33.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(1f);
-		Object.Instantiate(Maskk, sumon.transform.position, Quaternion.identity);
+		Instantiate(Maskk, sumon.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(2f);
-		Object.Instantiate(khoi, sumon.transform.position, Quaternion.identity);
-		Object.Instantiate(Wofl, sumon.transform.position, Quaternion.identity);
+		Instantiate(khoi, sumon.transform.position, Quaternion.identity);
+		Instantiate(Wofl, sumon.transform.position, Quaternion.identity);
 	}
 
 	private void OnTriggerEnter2D(Collider2D col)
@@ -349,7 +349,7 @@ public class PainnEn : MonoBehaviour
 				{
 					die = true;
 				}
-				if (base.transform.position.x > col.transform.position.x)
+				if (transform.position.x > col.transform.position.x)
 				{
 					mybody.velocity = new Vector2(10f, jumpHigh);
 				}
@@ -358,7 +358,7 @@ public class PainnEn : MonoBehaviour
 					mybody.velocity = new Vector2(-10f, jumpHigh);
 				}
 			}
-			else if (base.transform.position.x > col.transform.position.x)
+			else if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(5f, 0f);
 			}
@@ -381,7 +381,7 @@ public class PainnEn : MonoBehaviour
 				{
 					die = true;
 				}
-				if (base.transform.position.x > col.transform.position.x)
+				if (transform.position.x > col.transform.position.x)
 				{
 					mybody.velocity = new Vector2(10f, jumpHigh);
 				}
@@ -390,7 +390,7 @@ public class PainnEn : MonoBehaviour
 					mybody.velocity = new Vector2(-10f, jumpHigh);
 				}
 			}
-			else if (base.transform.position.x > col.transform.position.x)
+			else if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(5f, 0f);
 			}
@@ -410,7 +410,7 @@ public class PainnEn : MonoBehaviour
 			hurt = true;
 			hurt1 = true;
 			die = true;
-			if (base.transform.position.x > col.transform.position.x)
+			if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(10f, jumpHigh);
 			}
@@ -441,7 +441,7 @@ public class PainnEn : MonoBehaviour
 			if (roll == 1)
 			{
 				die = true;
-				if (base.transform.position.x > col.transform.position.x)
+				if (transform.position.x > col.transform.position.x)
 				{
 					mybody.velocity = new Vector2(10f, jumpHigh);
 				}
@@ -450,7 +450,7 @@ public class PainnEn : MonoBehaviour
 					mybody.velocity = new Vector2(-10f, jumpHigh);
 				}
 			}
-			else if (base.transform.position.x > col.transform.position.x)
+			else if (transform.position.x > col.transform.position.x)
 			{
 				mybody.velocity = new Vector2(5f, 0f);
 			}

@@ -19,7 +19,7 @@ public class RanBan : MonoBehaviour
 
 
         // bann needs at least 7 entries.
-        if (this.gameObject.activeSelf)
+        if (gameObject.activeSelf)
         {
             Instantiate(dan, bann[0].transform.position, Quaternion.identity);
             Instantiate(dan, bann[1].transform.position, Quaternion.identity);

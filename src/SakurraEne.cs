@@ -59,14 +59,14 @@ public class SakurraEne : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        Mau = this.mauMax;
-        this.demm = 0f;
-        this.t1 = 0f;
-        this.t2 = 0f;
-        this.t3 = 0f;
-        this.plaa = GameObject.FindGameObjectWithTag("pla");
-        this.mybody = base.GetComponent<Rigidbody2D>();
-        this.myanim = base.GetComponent<Animator>();
+        Mau = mauMax;
+        demm = 0f;
+        t1 = 0f;
+        t2 = 0f;
+        t3 = 0f;
+        plaa = GameObject.FindGameObjectWithTag("pla");
+        mybody = GetComponent<Rigidbody2D>();
+        myanim = GetComponent<Animator>();
     }
 
     private void Update()
@@ -78,31 +78,31 @@ public class SakurraEne : MonoBehaviour
             demm += Time.deltaTime;
         }
 
-        this.t1 += Time.deltaTime;
-        this.t2 += Time.deltaTime;
-        this.t3 += Time.deltaTime;
-        this.Animm();
+        t1 += Time.deltaTime;
+        t2 += Time.deltaTime;
+        t3 += Time.deltaTime;
+        Animm();
         // Defeat is read from the shared HealthEne.Mau, not the local Mau; once chet is set it is
         // never cleared here, so movement stays off for good.
         if (HealthEne.Mau <= 0f)
         {
-            this.chet = true;
+            chet = true;
         }
 
         // Movement is blocked while a skill-1 dash runs, while hurt, during the spawn delay and
         // after defeat; demm must strictly exceed 3.
-        if ((!this.sk1 && !this.hurt) && demm >3f && !this.chet)
+        if ((!sk1 && !hurt) && demm >3f && !chet)
         {
-            this.Movve();
+            Movve();
         }
 
         // Ground check is a circle of radius 0.1 at cek against the las layers; Jumpp and the
         // skills all depend on it.
-        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, this.las);
+        ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
         // A new facing coroutine starts every frame, so many run at once; each flip lands half a
         // second after the frame that queued it, which makes turning toward the opponent lag
         // behind.
-        if (base.transform.position.x > this.plaa.transform.position.x)
+        if (transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(TurnLeft());
         }
@@ -110,40 +110,40 @@ public class SakurraEne : MonoBehaviour
         {
             StartCoroutine(TurnRight());
         }
-        if (this.ground)
+        if (ground)
         {
-            this.doubleJump = false;
+            doubleJump = false;
         }
 
         // The sight flags keep their last values while hurt; no attack runs while hurt or dead.
-        if (!this.hurt)
+        if (!hurt)
         {
-            Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
-            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, this.mas);
-            Debug.DrawLine(this.stat.transform.position, this.attt.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
+            sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // sightAtt traces from stat to attt, a separate point from the endd used for sight;
             // only sightAtt starts an attack.
-            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, this.mas);
+            sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (this.sightAtt && !this.hurt && !this.chet)
+        if (sightAtt && !hurt && !chet)
         {
-            this.Attackk();
+            Attackk();
         }
         else
         {
-            this.att = false;
+            att = false;
         }
 
         // Skill 1 lasts just over one second of frame time; demSkil1 is zeroed whenever sk1 is
         // off, so every dash starts its count from zero.
-        if (this.sk1)
+        if (sk1)
         {
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 1)
             {
                 demSkil1 = 0;
-                this.sk1 = false;
+                sk1 = false;
             }
         }
         else
@@ -153,33 +153,33 @@ public class SakurraEne : MonoBehaviour
 
         // Light damage over time drains 1 point per second until ht1 passes hu1; with hu1 = 0.5
         // that is about 0.5 health per hit.
-        if (this.hurt1)
+        if (hurt1)
         {
             Mau -= Time.deltaTime;
             HealthEne.TruMau();
-            this.ht1 += Time.deltaTime;
-            if (this.ht1 > this.hu1)
+            ht1 += Time.deltaTime;
+            if (ht1 > hu1)
             {
-                this.die = this.die && this.hurt2;
-                this.ht1 = 0f;
-                this.hurt = this.hurt2;
-                this.hurt1 = false;
+                die = die && hurt2;
+                ht1 = 0f;
+                hurt = hurt2;
+                hurt1 = false;
             }
         }
 
         // Heavy damage over time drains twice as fast as hurt1; with hu2 = 1 that is about 2
         // health. Both drains can run at once, and hurt holds until both have ended.
-        if (this.hurt2)
+        if (hurt2)
         {
             Mau -= 2 * Time.deltaTime;
             HealthEne.TruNhiuMau();
-            this.ht2 += Time.deltaTime;
-            if (this.ht2 > this.hu2)
+            ht2 += Time.deltaTime;
+            if (ht2 > hu2)
             {
-                this.die = this.die && this.hurt1;
-                this.ht2 = 0f;
-                this.hurt = this.hurt1;
-                this.hurt2 = false;
+                die = die && hurt1;
+                ht2 = 0f;
+                hurt = hurt1;
+                hurt2 = false;
             }
         }
     }
@@ -191,13 +191,13 @@ public class SakurraEne : MonoBehaviour
     IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
-        base.transform.localScale = new Vector3(-3.2f, 3.2f, 1);
+        transform.localScale = new Vector3(-3.2f, 3.2f, 1);
     }
     
     IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
-        base.transform.localScale = new Vector3(3.2f, 3.2f, 1);
+        transform.localScale = new Vector3(3.2f, 3.2f, 1);
     }
     
     /// <summary>
@@ -206,13 +206,13 @@ public class SakurraEne : MonoBehaviour
     /// </summary>
     private void Animm()
     {
-        this.myanim.SetBool("ground", this.ground);
-        this.myanim.SetBool("att", this.att);
-        this.myanim.SetBool("skil1", this.sk1);
-        this.myanim.SetBool("hurt", this.hurt);
-        this.myanim.SetBool("die", this.die);
-        this.myanim.SetBool("chet", this.chet);
-        this.myanim.SetFloat("speed", Mathf.Abs(this.mybody.velocity.x));
+        myanim.SetBool("ground", ground);
+        myanim.SetBool("att", att);
+        myanim.SetBool("skil1", sk1);
+        myanim.SetBool("hurt", hurt);
+        myanim.SetBool("die", die);
+        myanim.SetBool("chet", chet);
+        myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
 
     /// <summary>
@@ -223,47 +223,47 @@ public class SakurraEne : MonoBehaviour
     private void Movve()
     {
         int roll = UnityEngine.Random.Range(1, 150);
-        if (!this.hurt && !this.att)
+        if (!hurt && !att)
         {
             if (roll >= 1 && roll <= 10)
             {
                 // A positive x scale means facing right, so walking always goes toward the current
                 // facing.
-                if (base.transform.localScale.x > 0f)
+                if (transform.localScale.x > 0f)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.mybody.velocity.y);
+                    mybody.velocity = new Vector2(speed, mybody.velocity.y);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.mybody.velocity.y);
+                    mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
 
-            if (roll > 10 && roll < 15 && this.ground)
+            if (roll > 10 && roll < 15 && ground)
             {
-                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
+                mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
             if (roll == 80)
             {
-                this.Jumpp();
+                Jumpp();
             }
 
-            if (roll == 20 && this.t1 >= this.max1)
+            if (roll == 20 && t1 >= max1)
             {
-                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
-                this.Skill1();
+                mybody.velocity = new Vector2(0, mybody.velocity.y);
+                Skill1();
             }
 
-            if (roll == 30 && this.t2 >= this.max2)
+            if (roll == 30 && t2 >= max2)
             {
-                this.Skill2();
+                Skill2();
             }
 
-            if (roll == 40 && this.t3 >= this.max3)
+            if (roll == 40 && t3 >= max3)
             {
-                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
-                this.Skill3();
+                mybody.velocity = new Vector2(0, mybody.velocity.y);
+                Skill3();
             }
         }
     }
@@ -274,15 +274,15 @@ public class SakurraEne : MonoBehaviour
     /// </summary>
     public void Jumpp()
     {
-        if (this.ground)
+        if (ground)
         {
-            this.mybody.velocity = new Vector2(this.mybody.velocity.x, this.jumpHigh);
+            mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
 
-        if (!this.doubleJump)
+        if (!doubleJump)
         {
-            this.mybody.velocity = new Vector2(this.mybody.velocity.x, this.jumpHigh);
-            this.doubleJump = true;
+            mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
+            doubleJump = true;
         }
     }
 
@@ -292,23 +292,23 @@ public class SakurraEne : MonoBehaviour
     /// </summary>
     public void Attackk()
     {
-        this.att = true;
-        if (base.transform.localScale.x > 0f)
+        att = true;
+        if (transform.localScale.x > 0f)
         {
-            this.mybody.velocity = new Vector2(this.speed / 4f, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(speed / 4f, mybody.velocity.y);
         }
         else
         {
-            this.mybody.velocity = new Vector2(-this.speed / 4f, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(-speed / 4f, mybody.velocity.y);
         }
     }
 
     public void Skill1()
     {
-        if (ground && !this.hurt)
+        if (ground && !hurt)
         {
             t1 = 0;
-            this.sk1 = true;
+            sk1 = true;
             StartCoroutine(Skill1Effect());
         }
     }
@@ -320,22 +320,22 @@ public class SakurraEne : MonoBehaviour
     IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
-        if (base.transform.localScale.x > 0f)
+        if (transform.localScale.x > 0f)
         {
-            this.mybody.velocity = new Vector2(this.speed, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(speed, mybody.velocity.y);
         }
         else
         {
-            this.mybody.velocity = new Vector2(-this.speed, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(-speed, mybody.velocity.y);
         }
     }
 
     public void Skill2()
     {
-        if (ground && !this.hurt)
+        if (ground && !hurt)
         {
             t2 = 0;
-            this.myanim.SetTrigger("skil2");
+            myanim.SetTrigger("skil2");
             StartCoroutine(Skill2Effect());
         }
     }
@@ -346,10 +346,10 @@ public class SakurraEne : MonoBehaviour
     /// </summary>
     IEnumerator Skill2Effect()
     {
-        if(!this.hurt)
+        if(!hurt)
         {
         yield return new WaitForSeconds(0.2f);
-        Instantiate(this.skil2, this.cek.transform.position, Quaternion.identity);
+        Instantiate(skil2, cek.transform.position, Quaternion.identity);
         }
     }
 
@@ -361,7 +361,7 @@ public class SakurraEne : MonoBehaviour
         if (ground)
         {
             t3 = 0;
-            Instantiate(this.skil3, this.cek1.transform.position, Quaternion.identity);
+            Instantiate(skil3, cek1.transform.position, Quaternion.identity);
         }
     }
 
@@ -370,59 +370,59 @@ public class SakurraEne : MonoBehaviour
         
         if (col.tag == "danh")
         {
-            base.GetComponent<AudioSource>().Play();
-            this.hurt = true;
-            this.hurt1 = true;
+            GetComponent<AudioSource>().Play();
+            hurt = true;
+            hurt1 = true;
             // Range(1, 9) gives 1 to 8, so one hit in eight is a heavy knockback (die) that
             // launches the character upward and away from the hitter. The rest push horizontally
             // at half speed and cancel vertical speed.
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
 
         if (col.tag == "cau")
         {
-            this.hurt = true;
-            this.hurt2 = true;
+            hurt = true;
+            hurt2 = true;
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
 
@@ -430,24 +430,24 @@ public class SakurraEne : MonoBehaviour
         // OnTriggerStay2D repeats this every physics step while in contact.
         if (col.tag == "box")
         {
-            this.hurt = true;
-            this.hurt2 = true;
-            this.die = true;
+            hurt = true;
+            hurt2 = true;
+            die = true;
         }
 
         if (col.tag == "bay")
         {
-            this.hurt = true;
-            this.hurt1 = true;
-            this.die = true;
+            hurt = true;
+            hurt1 = true;
+            die = true;
             // The "bay" knockback uses a fixed horizontal speed of 10, not speed.
-            if (base.transform.position.x > col.transform.position.x)
+            if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(10, this.jumpHigh);
+                mybody.velocity = new Vector2(10, jumpHigh);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-10, this.jumpHigh);
+                mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
     }
@@ -456,9 +456,9 @@ public class SakurraEne : MonoBehaviour
     {
         if (col.tag == "box")
         {
-            this.hurt = true;
-            this.hurt2 = true;
-            this.die = true;
+            hurt = true;
+            hurt2 = true;
+            die = true;
         }
     }
     
@@ -470,28 +470,28 @@ public class SakurraEne : MonoBehaviour
     {
         if (col.gameObject.tag == "cau")
         {
-            this.hurt = true;
-            this.hurt2 = true;
+            hurt = true;
+            hurt2 = true;
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
     }
@@ -500,28 +500,28 @@ public class SakurraEne : MonoBehaviour
     {
         if (col.gameObject.tag == "cau")
         {
-            this.hurt = true;
-            this.hurt2 = true;
+            hurt = true;
+            hurt2 = true;
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
     }

@@ -56,14 +56,14 @@ public class SakuuraPla : MonoBehaviour
     public float mauMax;
     private void Start()
     {
-        Mau = this.mauMax;
-        this.demm = 0f;
-        this.t1 = 0f;
-        this.t2 = 0f;
-        this.t3 = 0f;
-        this.plaa = GameObject.FindGameObjectWithTag("ene");
-        this.mybody = base.GetComponent<Rigidbody2D>();
-        this.myanim = base.GetComponent<Animator>();
+        Mau = mauMax;
+        demm = 0f;
+        t1 = 0f;
+        t2 = 0f;
+        t3 = 0f;
+        plaa = GameObject.FindGameObjectWithTag("ene");
+        mybody = GetComponent<Rigidbody2D>();
+        myanim = GetComponent<Animator>();
     }
 
     /// <summary>
@@ -77,25 +77,25 @@ public class SakuuraPla : MonoBehaviour
             demm += Time.deltaTime;
         }
 
-        this.t1 += Time.deltaTime;
-        this.t2 += Time.deltaTime;
-        this.t3 += Time.deltaTime;
-        this.Animm();
+        t1 += Time.deltaTime;
+        t2 += Time.deltaTime;
+        t3 += Time.deltaTime;
+        Animm();
         // Defeat comes from the shared HealthPla.Mau, not the local Mau; chet is never reset here.
         if (HealthPla.Mau <= 0f)
         {
-            this.chet = true;
+            chet = true;
         }
 
-        if ((!this.sk1 && !this.hurt) && demm >3f && !this.chet)
+        if ((!sk1 && !hurt) && demm >3f && !chet)
         {
-            this.Movve();
+            Movve();
         }
 
-        this.ground = Physics2D.OverlapCircle(this.cek.transform.position, 0.1f, this.las);
+        ground = Physics2D.OverlapCircle(cek.transform.position, 0.1f, las);
         // A facing coroutine is queued every frame, and each one applies its flip after half a
         // second.
-        if (base.transform.position.x > this.plaa.transform.position.x)
+        if (transform.position.x > plaa.transform.position.x)
         {
             StartCoroutine(TurnLeft());
         }
@@ -103,37 +103,37 @@ public class SakuuraPla : MonoBehaviour
         {
             StartCoroutine(TurnRight());
         }
-        if (this.ground)
+        if (ground)
         {
-            this.doubleJump = false;
+            doubleJump = false;
         }
 
-        if (!this.hurt)
+        if (!hurt)
         {
-            Debug.DrawLine(this.stat.transform.position, this.endd.transform.position, Color.green);
-            this.sight = Physics2D.Linecast(this.stat.transform.position, this.endd.transform.position, this.mas);
-            Debug.DrawLine(this.stat.transform.position, this.attt.transform.position, Color.red);
+            Debug.DrawLine(stat.transform.position, endd.transform.position, Color.green);
+            sight = Physics2D.Linecast(stat.transform.position, endd.transform.position, mas);
+            Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             // Only sightAtt, the trace from stat to attt, triggers Attackk; sight is computed but
             // does not drive movement here.
-            this.sightAtt = Physics2D.Linecast(this.stat.transform.position, this.attt.transform.position, this.mas);
+            sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
 
-        if (this.sightAtt && !this.hurt && !this.chet)
+        if (sightAtt && !hurt && !chet)
         {
-            this.Attackk();
+            Attackk();
         }
         else
         {
-            this.att = false;
+            att = false;
         }
 
-        if (this.sk1)
+        if (sk1)
         {
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 1)
             {
                 demSkil1 = 0;
-                this.sk1 = false;
+                sk1 = false;
             }
         }
         else
@@ -143,31 +143,31 @@ public class SakuuraPla : MonoBehaviour
 
         // hurt1 drains 1 health per second and hurt2 drains 2 per second, each lasting until its
         // own timer passes hu1 or hu2.
-        if (this.hurt1)
+        if (hurt1)
         {
             Mau -= Time.deltaTime;
             HealthPla.TruMau();
-            this.ht1 += Time.deltaTime;
-            if (this.ht1 > this.hu1)
+            ht1 += Time.deltaTime;
+            if (ht1 > hu1)
             {
-                this.die = this.die && this.hurt2;
-                this.ht1 = 0f;
-                this.hurt = this.hurt2;
-                this.hurt1 = false;
+                die = die && hurt2;
+                ht1 = 0f;
+                hurt = hurt2;
+                hurt1 = false;
             }
         }
 
-        if (this.hurt2)
+        if (hurt2)
         {
             Mau -= 2 * Time.deltaTime;
             HealthPla.TruNhiuMau();
-            this.ht2 += Time.deltaTime;
-            if (this.ht2 > this.hu2)
+            ht2 += Time.deltaTime;
+            if (ht2 > hu2)
             {
-                this.die = this.die && this.hurt1;
-                this.ht2 = 0f;
-                this.hurt = this.hurt1;
-                this.hurt2 = false;
+                die = die && hurt1;
+                ht2 = 0f;
+                hurt = hurt1;
+                hurt2 = false;
             }
         }
     }
@@ -175,24 +175,24 @@ public class SakuuraPla : MonoBehaviour
     IEnumerator TurnLeft()
     {
         yield return new WaitForSeconds(0.5f);
-        base.transform.localScale = new Vector3(-3.2f, 3.2f, 1);
+        transform.localScale = new Vector3(-3.2f, 3.2f, 1);
     }
     
     IEnumerator TurnRight()
     {
         yield return new WaitForSeconds(0.5f);
-        base.transform.localScale = new Vector3(3.2f, 3.2f, 1);
+        transform.localScale = new Vector3(3.2f, 3.2f, 1);
     }
     
     private void Animm()
     {
-        this.myanim.SetBool("ground", this.ground);
-        this.myanim.SetBool("att", this.att);
-        this.myanim.SetBool("skil1", this.sk1);
-        this.myanim.SetBool("hurt", this.hurt);
-        this.myanim.SetBool("die", this.die);
-        this.myanim.SetBool("chet", this.chet);
-        this.myanim.SetFloat("speed", Mathf.Abs(this.mybody.velocity.x));
+        myanim.SetBool("ground", ground);
+        myanim.SetBool("att", att);
+        myanim.SetBool("skil1", sk1);
+        myanim.SetBool("hurt", hurt);
+        myanim.SetBool("die", die);
+        myanim.SetBool("chet", chet);
+        myanim.SetFloat("speed", Mathf.Abs(mybody.velocity.x));
     }
 
     private void Movve()
@@ -200,45 +200,45 @@ public class SakuuraPla : MonoBehaviour
         // Range(1, 150) returns 1 to 149; specific values map to the jump and the three skills,
         // about 1/149 chance each per frame.
         int roll = UnityEngine.Random.Range(1, 150);
-        if (!this.hurt && !this.att)
+        if (!hurt && !att)
         {
             if (roll >= 1 && roll <= 10)
             {
-                if (base.transform.localScale.x > 0f)
+                if (transform.localScale.x > 0f)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.mybody.velocity.y);
+                    mybody.velocity = new Vector2(speed, mybody.velocity.y);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.mybody.velocity.y);
+                    mybody.velocity = new Vector2(-speed, mybody.velocity.y);
                 }
             }
 
-            if (roll > 10 && roll < 15 && this.ground)
+            if (roll > 10 && roll < 15 && ground)
             {
-                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
+                mybody.velocity = new Vector2(0, mybody.velocity.y);
             }
 
             if (roll == 80)
             {
-                this.Jumpp();
+                Jumpp();
             }
 
-            if (roll == 20 && this.t1 >= this.max1)
+            if (roll == 20 && t1 >= max1)
             {
-                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
-                this.Skill1();
+                mybody.velocity = new Vector2(0, mybody.velocity.y);
+                Skill1();
             }
 
-            if (roll == 30 && this.t2 >= this.max2)
+            if (roll == 30 && t2 >= max2)
             {
-                this.Skill2();
+                Skill2();
             }
 
-            if (roll == 40 && this.t3 >= this.max3)
+            if (roll == 40 && t3 >= max3)
             {
-                this.mybody.velocity = new Vector2(0, this.mybody.velocity.y);
-                this.Skill3();
+                mybody.velocity = new Vector2(0, mybody.velocity.y);
+                Skill3();
             }
         }
     }
@@ -248,37 +248,37 @@ public class SakuuraPla : MonoBehaviour
     /// </summary>
     public void Jumpp()
     {
-        if (this.ground)
+        if (ground)
         {
-            this.mybody.velocity = new Vector2(this.mybody.velocity.x, this.jumpHigh);
+            mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
 
-        if (!this.doubleJump)
+        if (!doubleJump)
         {
-            this.mybody.velocity = new Vector2(this.mybody.velocity.x, this.jumpHigh);
-            this.doubleJump = true;
+            mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
+            doubleJump = true;
         }
     }
 
     public void Attackk()
     {
-        this.att = true;
-        if (base.transform.localScale.x > 0f)
+        att = true;
+        if (transform.localScale.x > 0f)
         {
-            this.mybody.velocity = new Vector2(this.speed / 4f, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(speed / 4f, mybody.velocity.y);
         }
         else
         {
-            this.mybody.velocity = new Vector2(-this.speed / 4f, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(-speed / 4f, mybody.velocity.y);
         }
     }
 
     public void Skill1()
     {
-        if (ground && !this.hurt)
+        if (ground && !hurt)
         {
             t1 = 0;
-            this.sk1 = true;
+            sk1 = true;
             StartCoroutine(Skill1Effect());
         }
     }
@@ -286,22 +286,22 @@ public class SakuuraPla : MonoBehaviour
     IEnumerator Skill1Effect()
     {
         yield return new WaitForSeconds(0.3f);
-        if (base.transform.localScale.x > 0f)
+        if (transform.localScale.x > 0f)
         {
-            this.mybody.velocity = new Vector2(this.speed, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(speed, mybody.velocity.y);
         }
         else
         {
-            this.mybody.velocity = new Vector2(-this.speed, this.mybody.velocity.y);
+            mybody.velocity = new Vector2(-speed, mybody.velocity.y);
         }
     }
 
     public void Skill2()
     {
-        if (ground && !this.hurt)
+        if (ground && !hurt)
         {
             t2 = 0;
-            this.myanim.SetTrigger("skil2");
+            myanim.SetTrigger("skil2");
             StartCoroutine(Skill2Effect());
         }
     }
@@ -311,10 +311,10 @@ public class SakuuraPla : MonoBehaviour
     /// </summary>
     IEnumerator Skill2Effect()
     {
-        if(!this.hurt)
+        if(!hurt)
         {
         yield return new WaitForSeconds(0.2f);
-        Instantiate(this.skil2, this.cek.transform.position, Quaternion.identity);
+        Instantiate(skil2, cek.transform.position, Quaternion.identity);
         }
     }
 
@@ -326,7 +326,7 @@ public class SakuuraPla : MonoBehaviour
         if (ground)
         {
             t3 = 0;
-            Instantiate(this.skil3, this.cek1.transform.position, Quaternion.identity);
+            Instantiate(skil3, cek1.transform.position, Quaternion.identity);
         }
     }
 
@@ -334,58 +334,58 @@ public class SakuuraPla : MonoBehaviour
     {
         if (col.tag == "danh1")
         {
-            base.GetComponent<AudioSource>().Play();
-            this.hurt = true;
-            this.hurt1 = true;
+            GetComponent<AudioSource>().Play();
+            hurt = true;
+            hurt1 = true;
             // One hit in eight (values 1 to 8) launches the character with speed and jumpHigh,
             // facing away from the hitter; otherwise it gets a flat half-speed push.
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
 
         if (col.tag == "cau1")
         {
-            this.hurt = true;
-            this.hurt2 = true;
+            hurt = true;
+            hurt2 = true;
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
 
@@ -393,24 +393,24 @@ public class SakuuraPla : MonoBehaviour
         // while inside.
         if (col.tag == "box1")
         {
-            this.hurt = true;
-            this.hurt2 = true;
-            this.die = true;
+            hurt = true;
+            hurt2 = true;
+            die = true;
         }
 
         if (col.tag == "bay1")
         {
-            this.hurt = true;
-            this.hurt1 = true;
-            this.die = true;
+            hurt = true;
+            hurt1 = true;
+            die = true;
             // The "bay1" launch uses a fixed x speed of 10 instead of speed.
-            if (base.transform.position.x > col.transform.position.x)
+            if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(10, this.jumpHigh);
+                mybody.velocity = new Vector2(10, jumpHigh);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-10, this.jumpHigh);
+                mybody.velocity = new Vector2(-10, jumpHigh);
             }
         }
     }
@@ -419,9 +419,9 @@ public class SakuuraPla : MonoBehaviour
     {
         if (col.tag == "box1")
         {
-            this.hurt = true;
-            this.hurt2 = true;
-            this.die = true;
+            hurt = true;
+            hurt2 = true;
+            die = true;
         }
     }
 
@@ -429,28 +429,28 @@ public class SakuuraPla : MonoBehaviour
     {
         if (col.gameObject.tag == "cau1")
         {
-            this.hurt = true;
-            this.hurt2 = true;
+            hurt = true;
+            hurt2 = true;
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
     }
@@ -463,28 +463,28 @@ public class SakuuraPla : MonoBehaviour
     {
         if (col.gameObject.tag == "cau1")
         {
-            this.hurt = true;
-            this.hurt2 = true;
+            hurt = true;
+            hurt2 = true;
             int roll = UnityEngine.Random.Range(1, 9);
             if (roll == 1)
             {
-                this.die = true;
-                if (base.transform.position.x > col.transform.position.x)
+                die = true;
+                if (transform.position.x > col.transform.position.x)
                 {
-                    this.mybody.velocity = new Vector2(this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(speed, jumpHigh);
                 }
                 else
                 {
-                    this.mybody.velocity = new Vector2(-this.speed, this.jumpHigh);
+                    mybody.velocity = new Vector2(-speed, jumpHigh);
                 }
             }
-            else if (base.transform.position.x > col.transform.position.x)
+            else if (transform.position.x > col.transform.position.x)
             {
-                this.mybody.velocity = new Vector2(this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(speed / 2f, 0f);
             }
             else
             {
-                this.mybody.velocity = new Vector2(-this.speed / 2f, 0f);
+                mybody.velocity = new Vector2(-speed / 2f, 0f);
             }
         }
     }

@@ -327,7 +327,7 @@ public class Tsunadde : MonoBehaviour
     {
         if (col.tag == "danh1")
         {
-            this.GetComponent<AudioSource>().Play();
+            GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
             // Random.Range with ints excludes the upper bound, so roll is 1..8 and a launch happens

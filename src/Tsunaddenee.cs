@@ -357,7 +357,7 @@ public class Tsunaddenee : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            this.GetComponent<AudioSource>().Play();
+            GetComponent<AudioSource>().Play();
             hurt = true;
             hurt1 = true;
             // Integer range 1..8, so one hit in eight launches.

@@ -179,7 +179,7 @@ public class zaBuEne : MonoBehaviour
             ht1 = ht1 + Time.deltaTime;
             if(ht1>hu1)
             {
-                this.die = this.die && this.hurt2;
+                die = die && hurt2;
                 ht1 = 0;
                 hurt = hurt2;
                 hurt1 = false;
@@ -197,7 +197,7 @@ public class zaBuEne : MonoBehaviour
             // too.
             if (ht2 > hu2)
             {
-                this.die = this.die && this.hurt1;
+                die = die && hurt1;
                 ht2 = 0;
                 hurt = hurt1;
                 hurt2 = false;
@@ -247,7 +247,7 @@ public class zaBuEne : MonoBehaviour
             {
                 // Walking follows the current facing sign, which lags the opponent by the flip
                 // delay.
-                if(this.transform.localScale.x>0)
+                if(transform.localScale.x>0)
                 {
                     mybody.velocity = new Vector2(speed, mybody.velocity.y);
                 }
@@ -355,9 +355,9 @@ public class zaBuEne : MonoBehaviour
         // Effects spawn at the fighter's position when the coroutine starts and again 0.5 s later,
         // wherever it has moved by then.
         Attackk();        
-        Instantiate(skil2, this.transform.position, Quaternion.identity);
+        Instantiate(skil2, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.5f);
-        Instantiate(skil2, this.transform.position, Quaternion.identity);
+        Instantiate(skil2, transform.position, Quaternion.identity);
         
     }
 
@@ -380,25 +380,25 @@ public class zaBuEne : MonoBehaviour
         Instantiate(song, new Vector3(0, -4.6f, 0.6f), Quaternion.identity);
         yield return new WaitForSeconds(.3f);
         Instantiate(song, new Vector3(0, -4.6f, 0.6f), Quaternion.identity);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
 
     }
 
@@ -416,7 +416,7 @@ public class zaBuEne : MonoBehaviour
             {
                 die = true;
                 // Knockback always pushes away from the hitting collider along x.
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -429,7 +429,7 @@ public class zaBuEne : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed/2, 0);
 
@@ -450,7 +450,7 @@ public class zaBuEne : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -463,7 +463,7 @@ public class zaBuEne : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed / 2, 0);
 
@@ -493,7 +493,7 @@ public class zaBuEne : MonoBehaviour
             hurt = true;
             hurt1 = true;
             die = true;
-            if (this.transform.position.x > col.transform.position.x)
+            if (transform.position.x > col.transform.position.x)
             {
                 // Trap knockback uses a fixed horizontal 10 rather than speed.
                 mybody.velocity = new Vector2(10, jumpHigh);
@@ -528,7 +528,7 @@ public class zaBuEne : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -541,7 +541,7 @@ public class zaBuEne : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed / 2, 0);
 
@@ -566,7 +566,7 @@ public class zaBuEne : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -579,7 +579,7 @@ public class zaBuEne : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed / 2, 0);
 

@@ -171,7 +171,7 @@ public class zaBuPla : MonoBehaviour
             ht1 = ht1 + Time.deltaTime;
             if(ht1>hu1)
             {
-                this.die = this.die && this.hurt2;
+                die = die && hurt2;
                 ht1 = 0;
                 hurt = hurt2;
                 hurt1 = false;
@@ -187,7 +187,7 @@ public class zaBuPla : MonoBehaviour
             ht2 = ht2 + Time.deltaTime;
             if (ht2 > hu2)
             {
-                this.die = this.die && this.hurt1;
+                die = die && hurt1;
                 ht2 = 0;
                 hurt = hurt1;
                 hurt2 = false;
@@ -231,7 +231,7 @@ public class zaBuPla : MonoBehaviour
         {
             if (roll>=1&&roll<=10)
             {
-                if(this.transform.localScale.x>0)
+                if(transform.localScale.x>0)
                 {
                     mybody.velocity = new Vector2(speed, mybody.velocity.y);
                 }
@@ -334,9 +334,9 @@ public class zaBuPla : MonoBehaviour
     {
         // Lunges, then spawns two effects 0.5 s apart at the fighter's current position.
         Attackk();        
-        Instantiate(skil2, this.transform.position, Quaternion.identity);
+        Instantiate(skil2, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.5f);
-        Instantiate(skil2, this.transform.position, Quaternion.identity);
+        Instantiate(skil2, transform.position, Quaternion.identity);
         
     }
 
@@ -358,25 +358,25 @@ public class zaBuPla : MonoBehaviour
         Instantiate(song, new Vector3(0, -4.6f, 0.6f), Quaternion.identity);
         yield return new WaitForSeconds(.3f);
         Instantiate(song, new Vector3(0, -4.6f, 0.6f), Quaternion.identity);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(.3f);
-        Instantiate(skil3, this.transform.position, Quaternion.identity);
+        Instantiate(skil3, transform.position, Quaternion.identity);
 
     }
 
@@ -393,7 +393,7 @@ public class zaBuPla : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -406,7 +406,7 @@ public class zaBuPla : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed/2, 0);
 
@@ -427,7 +427,7 @@ public class zaBuPla : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -440,7 +440,7 @@ public class zaBuPla : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed / 2, 0);
 
@@ -469,7 +469,7 @@ public class zaBuPla : MonoBehaviour
             hurt = true;
             hurt1 = true;
             die = true;
-            if (this.transform.position.x > col.transform.position.x)
+            if (transform.position.x > col.transform.position.x)
             {
                 // The trap launch uses a fixed horizontal speed of 10 away from the trap.
                 mybody.velocity = new Vector2(10, jumpHigh);
@@ -504,7 +504,7 @@ public class zaBuPla : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -517,7 +517,7 @@ public class zaBuPla : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed / 2, 0);
 
@@ -541,7 +541,7 @@ public class zaBuPla : MonoBehaviour
             if (roll == 1)
             {
                 die = true;
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed, jumpHigh);
 
@@ -554,7 +554,7 @@ public class zaBuPla : MonoBehaviour
             }
             else
             {
-                if (this.transform.position.x > col.transform.position.x)
+                if (transform.position.x > col.transform.position.x)
                 {
                     mybody.velocity = new Vector2(speed / 2, 0);
 
