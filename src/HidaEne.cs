@@ -227,7 +227,7 @@ public class HidaEne : MonoBehaviour
         // Random.Range with ints excludes the upper bound, so roll runs from 1 to 149. Each frame
         // there is a 10/149 chance to walk, a 4/149 chance to stop and a 1/149 chance for each of
         // jump and the three skills.
-        int roll = UnityEngine.Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
             if (roll >= 1 && roll <= 10)
@@ -342,7 +342,7 @@ public class HidaEne : MonoBehaviour
             hurt1 = true;
             // roll runs from 1 to 8, so a hit has a 1-in-8 chance to become a launch: 10 sideways and
             // jumpHigh up. Otherwise it is a flat push of 5 away from the hitter.
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll==1)
             {
                 die = true;
@@ -374,7 +374,7 @@ public class HidaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
@@ -444,7 +444,7 @@ public class HidaEne : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;

@@ -277,7 +277,7 @@ public class Hidan1 : MonoBehaviour
             hurt1 = true;
             // There is a 1-in-8 chance for a full launch. Otherwise the fighter is pushed 5 away
             // from the hitter.
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll==1)
             {
                 die = true;
@@ -309,7 +309,7 @@ public class Hidan1 : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
@@ -377,7 +377,7 @@ public class Hidan1 : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;

@@ -219,7 +219,7 @@ public class HidanPlla : MonoBehaviour
     {
         // roll runs from 1 to 149. Each frame there is a 10/149 chance to walk, a 4/149 chance to
         // stop on the ground and a 1/149 chance for the jump and for each skill.
-        int roll = UnityEngine.Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
         if (!hurt && !att)
         {
             if (roll >= 1 && roll <= 10)
@@ -324,7 +324,7 @@ public class HidanPlla : MonoBehaviour
             hurt = true;
             hurt1 = true;
             // There is a 1-in-8 chance to launch, otherwise a flat push of 5.
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll==1)
             {
                 die = true;
@@ -356,7 +356,7 @@ public class HidanPlla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
@@ -424,7 +424,7 @@ public class HidanPlla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;

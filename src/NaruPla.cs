@@ -143,7 +143,7 @@ public class NaruPla : MonoBehaviour {
 		if (sk3==true){
 			// Range(1, 10) excludes 10, so "attack" plays on about one frame in nine while skill 3
 			// is active.
-			int roll = UnityEngine.Random.Range (1, 10);
+			int roll = Random.Range (1, 10);
 			if(roll==3 && sk1!=true && sk2!=true){
 				Giaapp.GetComponent<Animator>().Play("attack");
 			}
@@ -212,7 +212,7 @@ public class NaruPla : MonoBehaviour {
 	void Movve(){
 		// Range(1, 100) gives 1 to 99; bands: 1-10 walk, 11-14 stop, 21-29 skill 1, 31-49 skill 2,
 		// 70 skill 3, 80 jump, the rest idle.
-		int roll = UnityEngine.Random.Range (1, 100);
+		int roll = Random.Range (1, 100);
 		if(hurt==false&&att==false){
 			if(roll>=1 && roll<=10){
 				// Facing comes from the sign of localScale.x set by the flip coroutines.
@@ -324,7 +324,7 @@ public class NaruPla : MonoBehaviour {
 				hurt=true;
 				hurt1=true;
 			}
-			int roll = UnityEngine.Random.Range (1, 9);
+			int roll = Random.Range (1, 9);
 			if(roll==1){
 				if(sk3==false){
 					die=true;
@@ -347,7 +347,7 @@ public class NaruPla : MonoBehaviour {
 				hurt=true;
 				hurt2=true;
 			}
-			int roll = UnityEngine.Random.Range (1, 9);
+			int roll = Random.Range (1, 9);
 			if(roll==1){
 				if(sk3==false){
 					die=true;
@@ -398,7 +398,7 @@ public class NaruPla : MonoBehaviour {
 		if(col.gameObject.tag=="cau1" && sk3==false){
 			hurt=true;
 			hurt2=true;
-			int roll = UnityEngine.Random.Range (1, 9);
+			int roll = Random.Range (1, 9);
 			if(roll==1){
 				die=true;
 				if(transform.position.x>col.transform.position.x){

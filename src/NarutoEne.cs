@@ -138,7 +138,7 @@ public class NarutoEne : MonoBehaviour {
 		// Skill 3 lasts at least 10 seconds and holds speed at 3 and jumping at 0; leaving it sets
 		// speed back to 10 and jump to 12.
 		if (sk3==true){
-			int roll = UnityEngine.Random.Range (1, 10);
+			int roll = Random.Range (1, 10);
 			if(roll==3 && sk1!=true && sk2!=true){
 				Giaapp.GetComponent<Animator>().Play("attack");
 			}
@@ -198,7 +198,7 @@ public class NarutoEne : MonoBehaviour {
 	}
 	void Movve(){
 		// Same ranges as the player copy: 1-99, with bands for walk, stop, skills and jump.
-		int roll = UnityEngine.Random.Range (1, 100);
+		int roll = Random.Range (1, 100);
 		if(hurt==false&&att==false){
 			if(roll>=1 && roll<=10){
 				if (transform.localScale.x > 0) {
@@ -308,7 +308,7 @@ public class NarutoEne : MonoBehaviour {
 				hurt=true;
 				hurt1=true;
 			}
-			int roll = UnityEngine.Random.Range (1, 9);
+			int roll = Random.Range (1, 9);
 			if(roll==1){
 				if(sk3==false){
 					die=true;
@@ -331,7 +331,7 @@ public class NarutoEne : MonoBehaviour {
 				hurt=true;
 				hurt2=true;
 			}
-			int roll = UnityEngine.Random.Range (1, 9);
+			int roll = Random.Range (1, 9);
 			if(roll==1){
 				if(sk3==false){
 					die=true;
@@ -382,7 +382,7 @@ public class NarutoEne : MonoBehaviour {
 		if(col.gameObject.tag=="cau" && sk3==false){
 			hurt=true;
 			hurt2=true;
-			int roll = UnityEngine.Random.Range (1, 9);
+			int roll = Random.Range (1, 9);
 			if(roll==1){
 				die=true;
 				if(transform.position.x>col.transform.position.x){

@@ -225,7 +225,7 @@ public class zaBuPla : MonoBehaviour
     void Movve()
     {
         // Rolls range over 1..149, since the upper bound is exclusive.
-        int roll = UnityEngine.Random.Range(1, 150);
+        int roll = Random.Range(1, 150);
 
         if (!hurt&&!att)
         {
@@ -389,7 +389,7 @@ public class zaBuPla : MonoBehaviour
             hurt1 = true;
             // There is a 1/8 launch chance. Otherwise knockback is half speed with vertical
             // velocity reset.
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
@@ -423,7 +423,7 @@ public class zaBuPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
@@ -500,7 +500,7 @@ public class zaBuPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
@@ -537,7 +537,7 @@ public class zaBuPla : MonoBehaviour
         {
             hurt = true;
             hurt2 = true;
-            int roll = UnityEngine.Random.Range(1, 9);
+            int roll = Random.Range(1, 9);
             if (roll == 1)
             {
                 die = true;
