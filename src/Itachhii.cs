@@ -431,7 +431,7 @@ public class Itachhii : MonoBehaviour
 
     /// <summary>
     /// dinh blocks horizontal input while the fighter touches a wall in the air, so air control
-    /// cannot push into it. Contacts with other objects also clear the flag.
+    /// cannot push into it.
     /// </summary>
     void OnCollisionStay2D(Collision2D col)
     {

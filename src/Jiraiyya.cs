@@ -53,7 +53,7 @@ public class Jiraiyya : MonoBehaviour
         Mau = mauMax;
 
         // t1..t3 count up from zero, so every skill starts on cooldown until tN reaches its maxN;
-        // ZabuzaControll reads the same pattern on zaBu to show ready buttons.
+        // JiraiyaControll reads them to show ready buttons.
         t1 = 0; t2 = 0; t3 = 0;
 
         mybody = GetComponent<Rigidbody2D>();

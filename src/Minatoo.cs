@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Boss controller driven from outside through MoveR/MoveL/Move0, Jumpp, Attackk and Skill1-3;
+/// Played fighter driven from outside through MoveR/MoveL/Move0, Jumpp, Attackk and Skill1-3;
 /// Update runs the timers that clear each state flag again.
 /// </summary>
 public class Minatoo : MonoBehaviour {

@@ -326,8 +326,7 @@ public class Tobiram : MonoBehaviour {
                }
                    }
     /// <summary>
-    /// Any contact that is not a wall clears dinh, so touching a wall and another body at once can
-    /// make the flag flicker.
+    /// Only wall contacts set or clear dinh: set in the air, cleared on the ground.
     /// </summary>
     void OnCollisionStay2D (Collision2D col){
                if(col.gameObject.tag == "wall"&& !ground){

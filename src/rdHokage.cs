@@ -405,8 +405,7 @@ public class rdHokage : MonoBehaviour
     }
 
     /// <summary>
-    /// The wall check runs per contact, so touching any other collider in the same step can reset
-    /// dinh to false.
+    /// Only wall contacts set or clear dinh: set in the air, cleared on the ground.
     /// </summary>
     private void OnCollisionStay2D(Collision2D col)
     {

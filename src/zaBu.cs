@@ -120,7 +120,7 @@ public class zaBu : MonoBehaviour
         if (sk3)
         {
             demSkil3 += Time.deltaTime;
-            // Skill 3 keeps sk3 for 3 s, shorter than the ~2.7 s spawn sequence plus margin.
+            // Skill 3 keeps sk3 for 3 s, a little longer than the ~2.7 s spawn sequence.
             if (demSkil3 > 3)
             {
                 demSkil3 = 0; activee = !sk1; sk3 = false;
