@@ -220,7 +220,8 @@ public class HashiramaEne : MonoBehaviour {
 	}
 	public void Jumpp()
 	{
-		// A jump from the ground also sets doubleJump, so no second jump can follow it.
+		// A jump from the ground also sets doubleJump, but Update, which calls this through Movve,
+		// clears it again that frame while the fighter is still grounded.
 		if (ground && !sk3) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 		}
